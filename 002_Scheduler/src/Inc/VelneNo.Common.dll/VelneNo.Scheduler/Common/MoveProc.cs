@@ -1,0 +1,4 @@
+namespace VelneNo.Scheduler.Common
+{
+  public delegate bool MoveProc();
+}

@@ -1,0 +1,13 @@
+namespace VelneNo.Scheduler.Common
+{
+  public enum NotifyReason
+  {
+    None,
+    Add,
+    Delete,
+    Modify,
+    Display,
+    Invalidate,
+    Unknown
+  }
+}

@@ -1,0 +1,11 @@
+namespace VelneNo.Scheduler.Common
+{
+  public enum ThemeName
+  {
+    None,
+    Blue,
+    HomeStead,
+    Metallic,
+    Custom
+  }
+}

@@ -1,0 +1,10 @@
+namespace VelneNo.Scheduler.Common
+{
+  public enum ViewBorderStyle
+  {
+    None,
+    Fixed3D,
+    FixedSingle,
+    System
+  }
+}

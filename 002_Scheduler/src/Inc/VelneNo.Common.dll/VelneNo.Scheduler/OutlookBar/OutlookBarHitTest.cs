@@ -1,0 +1,14 @@
+namespace VelneNo.Scheduler.OutlookBar
+{
+	public enum OutlookBarHitTest
+	{
+		NoWhere,
+		View,
+		Group,
+		Section,
+		SelectedGroup,
+		Splitter,
+		BottomBar
+	}
+
+}

@@ -1,0 +1,11 @@
+namespace VelneNo.Scheduler.Server
+{
+	public enum ItemKind
+	{
+		Free,
+		Busy,
+		Tentative,
+		Absent,
+		Other
+	}
+}

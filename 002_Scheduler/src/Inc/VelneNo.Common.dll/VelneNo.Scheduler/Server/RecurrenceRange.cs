@@ -1,0 +1,10 @@
+namespace VelneNo.Scheduler.Server
+{
+  public enum RecurrenceRange
+  {
+    Day,
+    Week,
+    Month,
+    Year
+  }
+}

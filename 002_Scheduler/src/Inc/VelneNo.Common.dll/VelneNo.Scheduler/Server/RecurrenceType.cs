@@ -1,0 +1,10 @@
+namespace VelneNo.Scheduler.Server
+{
+  public enum RecurrenceType
+  {
+    None,
+    Recurrence,
+    CanceledRecurrence,
+    DeletedRecurrence
+  }
+}

@@ -1,0 +1,10 @@
+namespace VelneNo.Scheduler.Server
+{
+	public enum UndoOperation
+	{
+		Add,
+		Delete,
+		Modify,
+    UndoBlock
+	}
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+using VelneNo.Scheduler.Core;
+
+namespace VelneNo.Scheduler
+{
+    using VelneNo.Scheduler.Styles;
+    using VelneNo.Scheduler.Common;
+    using VelneNo.Scheduler.Common.Styles;
+    public class MonthSelection : EventSelection
+    {
+        protected override ISelectionStyle CreateSelectionStyle()
+        {
+            return new MonthSelectionStyle();
+        }
+    }
+}

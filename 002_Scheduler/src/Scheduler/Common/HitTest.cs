@@ -1,0 +1,11 @@
+namespace VelneNo.Scheduler.Common
+{
+	/// <summary>
+	/// Hit test values.
+	/// </summary>
+	public enum HitTest
+	{
+		NoWhere,
+		View,
+	}
+}

@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace VelneNo.Scheduler.Common
+{
+	public interface IHitTestInfo
+	{
+		void Init();
+		void Assing(IHitTestInfo source);
+		IHitTestInfo Clone();
+		HitTest HitTest
+		{
+			get;
+			set;
+		}
+		Rectangle Rectangle
+		{
+			get;
+			set;
+		}
+	}
+}

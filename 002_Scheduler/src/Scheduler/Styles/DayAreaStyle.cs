@@ -1,0 +1,46 @@
+using System.Windows.Forms;
+using VelneNo.Scheduler.Common;
+using VelneNo.Scheduler.Common.Styles;
+
+namespace VelneNo.Scheduler.Styles
+{
+    /// <summary>
+    /// Implements the day area style item class.
+    /// </summary>
+    public class DayAreaStyle : ItemStyle
+    {
+        #region IStyle methods
+
+        /// <summary>
+        /// Resets all of the day area style properties.
+        /// </summary>
+        public override void Reset()
+        {
+            BeginUpdate();
+            try
+            {
+                base.Reset();
+                switch (Look)
+                {
+                    case ControlViewLook.Office2007:
+                        BrushStyle.BackColor = EventStyles2007Consts.DefaultDayAreaBackColor;
+                        BorderStyle.BorderColor = EventStyles2007Consts.DefaultDayAreaBorderColor;
+                        BorderStyle.BorderSide = Border3DSide.Right | Border3DSide.Bottom;
+                        break;
+
+                    default:
+                        BrushStyle.BackColor = EventStyles2010Consts.DefaultDayAreaBackColor;
+                        BorderStyle.BorderColor = EventStyles2010Consts.DefaultDayAreaBorderColor;
+                        BorderStyle.BorderSide = Border3DSide.Right | Border3DSide.Bottom;
+                        break;
+                }
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        #endregion
+    }
+}
