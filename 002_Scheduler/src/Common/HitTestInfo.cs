@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Server;
-using VelneNo.Scheduler.Resources;
 
 namespace VelneNo.Scheduler
 {

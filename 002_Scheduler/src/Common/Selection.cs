@@ -4,10 +4,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Collections;
 using VelneNo.Scheduler.Server;
 using VelneNo.Scheduler.Styles;
-using VelneNo.Scheduler.Html;
 
 using MemberInfo = System.Reflection.MemberInfo;//Avoid conflicting when using Nested Types.
 

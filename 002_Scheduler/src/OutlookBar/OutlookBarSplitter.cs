@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Collections;
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.OutlookBar.Styles;
 

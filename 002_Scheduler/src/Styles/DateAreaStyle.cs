@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Collections;
 using VelneNo.Scheduler.Common.Styles;
 
 using MemberInfo = System.Reflection.MemberInfo;//Avoid conflicting when using Nested Types.

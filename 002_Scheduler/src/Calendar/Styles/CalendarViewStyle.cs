@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
 using System.Globalization;
-using VelneNo.Scheduler.Common.Design.UI;
 
 namespace VelneNo.Scheduler.Calendar.Styles
 {

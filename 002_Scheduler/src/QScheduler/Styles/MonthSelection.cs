@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using VelneNo.Scheduler.Core;
 
 namespace VelneNo.Scheduler
 {

@@ -1,5 +1,4 @@
 namespace VelneNo.Scheduler.Styles {
-    using VelneNo.Common;
     using VelneNo.Scheduler.Common;
     using VelneNo.Scheduler.Common.Styles;
 	using VelneNo.Scheduler.Server;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using VelneNo.Scheduler.Server;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.ResourcesLoader;
 using VelneNo.Scheduler.Styles;
 
 namespace VelneNo.Scheduler

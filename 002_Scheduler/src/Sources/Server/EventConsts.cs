@@ -1,5 +1,4 @@
 using System;
-using VelneNo.Scheduler.Server.RecurrenceManager;
 
 namespace VelneNo.Scheduler.Server
 {

@@ -1,7 +1,6 @@
 using Color = System.Drawing.Color;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
-using VelneNo.Scheduler.Common.Serialization;
 using System.Windows.Forms;
 
 

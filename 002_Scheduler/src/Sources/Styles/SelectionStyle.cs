@@ -2,7 +2,6 @@ using System;
 using Color = System.Drawing.Color;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
-using VelneNo.Scheduler.Common.Serialization;
 
 namespace VelneNo.Scheduler.Styles
 {

@@ -2,8 +2,7 @@ using System;
 
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Serialization;
-using VelneNo.Scheduler.Wrappers;
+using VelneNo.Scheduler.Styles;
 
 
 

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Serialization;
 
 namespace VelneNo.Scheduler.Styles 
 {

@@ -1,6 +1,5 @@
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Serialization;
 
 namespace VelneNo.Scheduler.Styles 
 {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Globalization;
 
-using VelneNo.Scheduler.Design;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Server;

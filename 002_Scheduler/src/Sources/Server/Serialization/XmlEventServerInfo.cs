@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using VelneNo.Scheduler.Common.Serialization;
 
 namespace VelneNo.Scheduler.Server.Serialization
 {

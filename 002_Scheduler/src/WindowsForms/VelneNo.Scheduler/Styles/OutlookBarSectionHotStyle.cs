@@ -1,7 +1,5 @@
 using System.Drawing;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.OutlookBar.Collections;
-using VelneNo.Scheduler.Common.Drawing;
 
 // outlook bar section styles classes
 namespace VelneNo.Scheduler.OutlookBar.Styles

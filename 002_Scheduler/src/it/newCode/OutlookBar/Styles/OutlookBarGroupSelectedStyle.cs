@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Serialization;
-using VelneNo.Scheduler.Wrappers;
 
 namespace VelneNo.Scheduler.OutlookBar.Styles 
 {

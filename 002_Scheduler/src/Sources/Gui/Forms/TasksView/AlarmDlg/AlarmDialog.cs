@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Media;
 
 using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Gui.Reminders;
 using VelneNo.Scheduler.Server;
 
 namespace VelneNo.Scheduler.Dialogs

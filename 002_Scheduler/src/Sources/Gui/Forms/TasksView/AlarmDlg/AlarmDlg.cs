@@ -7,8 +7,6 @@ using System.Media;
 
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Server;
-using VelneNo.Scheduler.Gui;
-using VelneNo.Scheduler.Gui.Built_in;
 
 namespace VelneNo.Scheduler.Dialogs
 {

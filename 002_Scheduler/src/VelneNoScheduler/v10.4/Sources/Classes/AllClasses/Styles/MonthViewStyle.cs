@@ -2,7 +2,6 @@ using System;
 
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
-using VelneNo.Scheduler.Serialization;
 
 namespace VelneNo.Scheduler.Styles
 {

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace VelneNo.Scheduler.Common
+{
+    /// <summary>
+    /// The notifier item list.
+    /// </summary>
+    public interface INotifierItems : IList<INotifier>
+    {
+    }
+}
