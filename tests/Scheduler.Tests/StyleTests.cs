@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
+using VelneNo.Scheduler.Styles;
 using Xunit;
 
 namespace Scheduler.Tests
@@ -32,6 +33,43 @@ namespace Scheduler.Tests
 
             Assert.Equal(new object[] { style }, listener.Senders);
             Assert.True(style.BrushStyle.Active);
+        }
+
+        [Theory]
+        [InlineData(ControlViewLook.Office2007)]
+        [InlineData(ControlViewLook.Office2010)]
+        public void ResetUnderALookGivesThatLooksConstants(ControlViewLook look)
+        {
+            WeekDaysStyle style = new WeekDaysStyle();
+            style.Look = look;
+            style.BrushStyle.BackColor = Color.Red;
+            style.Reset();
+
+            Assert.Equal(look == ControlViewLook.Office2007 ? EventStyles2007Consts.DefaultWeekDaysBackColor
+                : EventStyles2010Consts.DefaultWeekDaysBackColor, style.BrushStyle.BackColor);
+            Assert.True(style.BrushStyle.Active);
+        }
+
+        [Fact]
+        public void ContainerStylePassesAChildsChangeOn()
+        {
+            EventViewStyle style = new EventViewStyle();
+            Listener listener = new Listener();
+            style.AddNotifier(listener);
+
+            style.HeaderStyle.ColorStyle.Color = Color.Red;
+
+            Assert.Equal(new object[] { style.HeaderStyle }, listener.Senders);
+        }
+
+        [Fact]
+        public void SchedViewStyleResetResetsThePrevNextDateStyles()
+        {
+            SchedViewStyle style = new SchedViewStyle();
+            style.PrevNextDateHotStyle.BrushStyle.Brush = Brushes.Red;
+            style.Reset();
+
+            Assert.IsType<System.Drawing.Drawing2D.LinearGradientBrush>(style.PrevNextDateHotStyle.BrushStyle.Brush);
         }
     }
 }

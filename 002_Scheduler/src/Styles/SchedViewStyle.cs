@@ -271,6 +271,8 @@ namespace VelneNo.Scheduler.Styles
 				ResetButtonActiveStyle();
 				ResetButtonHotStyle();
 				ResetButtonActiveHotStyle();
+				ResetPrevNextDateStyle();
+				ResetPrevNextDateHotStyle();
 			}
 			finally
 			{

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
@@ -104,6 +105,36 @@ namespace VelneNo.Scheduler.Styles
     }
   }
 
+  public class SelectionInactiveStyle : SelectionActiveStyle
+  {
+    public override void Reset()
+    {
+      BeginUpdate();
+      try
+      {
+        base.Reset();
+        switch (Look)
+        {
+          case ControlViewLook.Office2007:
+            ColorStyle.Color = EventStyles2007Consts.DefaultInactiveSelectionForeColor;
+            BrushStyle.BackColor = EventStyles2007Consts.DefaultInactiveSelectionBackColor;
+            break;
+          default:
+            ColorStyle.Color = EventStyles2010Consts.DefaultInactiveSelectionForeColor;
+            BrushStyle.Brush = new LinearGradientBrush(new Rectangle(0, 0, 1, 1),
+              EventStyles2010Consts.DefaultInactiveSelectionStartBackColor,
+              EventStyles2010Consts.DefaultInactiveSelectionEndBackColor, LinearGradientMode.Vertical);
+            BrushStyle.GradientMode = LinearGradientMode.Vertical;
+            break;
+        }
+      }
+      finally
+      {
+        EndUpdate();
+      }
+    }
+  }
+
   public class MonthSelectionActiveStyle : SelectionActiveStyle
   {
     public override void Reset()
@@ -158,6 +189,57 @@ namespace VelneNo.Scheduler.Styles
             return EventStyles2007Consts.DefaultAnniversaryLabelColor;
           default:
             return EventStyles2010Consts.DefaultAnniversaryLabelColor;
+        }
+      }
+    }
+  }
+
+  public class LabelMustAttendStyle : ItemLabelStyle
+  {
+    public override Color LabelColor
+    {
+      get
+      {
+        switch (Look)
+        {
+          case ControlViewLook.Office2007:
+            return EventStyles2007Consts.DefaultMustAttendLabelColor;
+          default:
+            return EventStyles2010Consts.DefaultMustAttendLabelColor;
+        }
+      }
+    }
+  }
+
+  public class LabelNeedPreparationStyle : ItemLabelStyle
+  {
+    public override Color LabelColor
+    {
+      get
+      {
+        switch (Look)
+        {
+          case ControlViewLook.Office2007:
+            return EventStyles2007Consts.DefaultNeedPreparationLabelColor;
+          default:
+            return EventStyles2010Consts.DefaultNeedPreparationLabelColor;
+        }
+      }
+    }
+  }
+
+  public class LabelPhoneCallStyle : ItemLabelStyle
+  {
+    public override Color LabelColor
+    {
+      get
+      {
+        switch (Look)
+        {
+          case ControlViewLook.Office2007:
+            return EventStyles2007Consts.DefaultPhoneCallLabelColor;
+          default:
+            return EventStyles2010Consts.DefaultPhoneCallLabelColor;
         }
       }
     }

@@ -6,7 +6,7 @@ namespace VelneNo.Scheduler.Styles
 	/// <summary>
 	/// Basic interface that expose common views selection properties.
 	/// </summary>
-	public interface ISelectionStyle : INotify, INotifier, IUpdate
+	public interface ISelectionStyle : INotify, INotifier, IUpdate, System.IDisposable
 	{
 		void Reset();
 

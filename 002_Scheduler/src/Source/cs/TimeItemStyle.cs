@@ -1,3 +1,4 @@
+using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
 using System.Drawing.Drawing2D;
 using System.Drawing;

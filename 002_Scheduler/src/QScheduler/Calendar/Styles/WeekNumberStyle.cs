@@ -18,8 +18,6 @@ namespace VelneNo.Scheduler.Calendar.Styles
                 base.Reset( );
                 switch( Look )
                 {
-                    case Common.ControlViewLook.Default:
-                        break;
                     case Common.ControlViewLook.Office2007:
                         BrushStyle.BackColor = CalendarStyles2007Consts.DefaultWeekAreaBackColor;
                         BrushStyle.Active = true;
@@ -38,9 +36,6 @@ namespace VelneNo.Scheduler.Calendar.Styles
                         BorderStyle.BorderSide = Border3DSide.Right;
 
                         ColorStyle.Color = CalendarStyles2010Consts.DefaultWeekNumberForeColor;
-                        break;
-
-                    case Common.ControlViewLook.Office2003:
                         break;
                 }
             }

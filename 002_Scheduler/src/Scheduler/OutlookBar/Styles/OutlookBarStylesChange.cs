@@ -22,7 +22,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles {
                         this.PenStyle.Pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         this.FontStyle.Font = null;
                         this.FontStyle.FontSize = 0;
-                        this.FontStyle.FontStyle = FontStyle.Bold;
+                        this.FontStyle.FontStyle = System.Drawing.FontStyle.Bold;
                         break;
                     case ControlViewLook.Office2010:
                         this.BrushStyle.BackColor = OutlookBarStyles2010Consts.DefaultOutlookSectionBackColor;

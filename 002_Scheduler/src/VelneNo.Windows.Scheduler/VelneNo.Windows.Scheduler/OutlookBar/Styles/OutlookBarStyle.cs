@@ -13,6 +13,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
 		public OutlookBarStyle()
 		{
 			this.groupsStyle = this.CreateGroupsStyle();
+			this.groupsStyle.AddNotifier(this);
 		}
 		#endregion OutlookBarStyle()
 

@@ -7,15 +7,16 @@ using VelneNo.Scheduler.Common.Styles;
 
 namespace VelneNo.Scheduler.OutlookBar.Styles
 {
-    public sealed class OutlookBarStylesConsts
+    public sealed class OutlookBarStyles2007Consts
     {    
-        private OutlookBarStylesConsts()
+        private OutlookBarStyles2007Consts()
         {
         }
 
         public static int DefaultOutlookGroupSelectedFontSize = 12;
         public static FontStyle DefaultOutlookGroupSelectedFontStyle = FontStyle.Bold;
         public static Color DefaultOutlookEdgeColor = Color.White;
+        public static Color DefaultOutlookBorderColor = Color.FromArgb(101, 147, 207);
         public static Color DefaultOutbarSectionColor = SystemColors.Window;
         public static Color DefaultOutbarGroupColor = SystemColors.Window;
         public static Color DefaultOutlookGroupBorderColor = Color.FromArgb(141, 174, 217);

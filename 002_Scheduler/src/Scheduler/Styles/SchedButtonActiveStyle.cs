@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using VelneNo.Scheduler.Common;
+
+namespace VelneNo.Scheduler.Styles
+{
+    /// <summary>
+    /// Implements the scheduler button active style class.
+    /// </summary>
+    public class SchedButtonActiveStyle : SchedButtonStyle
+    {
+        #region IStyle methods
+
+        /// <summary>
+        /// Resets all of the scheduler button style properties.
+        /// </summary>
+        public override void Reset()
+        {
+            BeginUpdate();
+            try
+            {
+                base.Reset();
+                switch (Look)
+                {
+                    case ControlViewLook.Office2007:
+                        BrushStyle.Brush = new LinearGradientBrush(new Rectangle(0, 0, 1, 1), 
+                            EventStyles2007Consts.DefaultSchedButtonActiveStartBackColor, 
+                            EventStyles2007Consts.DefaultSchedButtonActiveEndBackColor, 
+                            LinearGradientMode.Vertical);
+                        break;
+
+                    default:
+                        BrushStyle.Brush = new LinearGradientBrush(new Rectangle(0, 0, 1, 1),
+                            EventStyles2010Consts.DefaultSchedButtonActiveStartBackColor,
+                            EventStyles2010Consts.DefaultSchedButtonActiveEndBackColor,
+                            LinearGradientMode.Vertical);
+                        break;
+                }
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        #endregion
+    }
+}
