@@ -22,5 +22,8 @@ namespace VelneNo.Scheduler.Common
 		Focusing = 0x400,
 		Focused = 0x800,
 		SelectItem = 0x1000,
+		Hot = 0x2000,
+		AppointmentUpdated = 0x4000,
+		SelectionHasItem = 0x8000,
 	}
 }
