@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
 
-using VelneNo.Common;
+using VelneNo.Demo.Common;
 using VelneNo.Scheduler;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Editors;
@@ -130,7 +130,7 @@ namespace MainDemo
           item.Text, item.Location, item.Description, item.Start, item.Finish,
           (int)item.Kind, (int)item.Label, (int)item.Recurrence.RecurrenceType,
           (int)item.Recurrence.Range, item.Recurrence.Count, item.AlarmInfo.Enabled,
-          (int)item.AlarmInfo.Advance.TotalMinutes, (int)item.AlarmInfo.SnoozeTime.Ticks,
+          (int)item.AlarmInfo.Advance.TotalMinutes, item.AlarmInfo.SnoozeTime.Ticks,
           item.AlarmInfo.PlaySound, item.AlarmInfo.SoundPath, item.Recurrence.DayOfMonth,
           (int)item.Recurrence.DaysOfWeek, item.Recurrence.Instance, item.Recurrence.Interval,
           item.Recurrence.MaxDate, item.Recurrence.MonthOfYear);
@@ -143,7 +143,7 @@ namespace MainDemo
       if (row != null)
       {
         row.Advance = (int)item.AlarmInfo.Advance.TotalMinutes;
-        row.SnoozeInterval = (int)item.AlarmInfo.SnoozeTime.Ticks;
+        row.SnoozeInterval = item.AlarmInfo.SnoozeTime.Ticks;
         row.AlarmEnabled = item.AlarmInfo.Enabled;
         row.PlaySound = item.AlarmInfo.PlaySound;
         row.SoundPath = item.AlarmInfo.SoundPath;
@@ -233,9 +233,9 @@ namespace MainDemo
     {
       switch (e.Reason)
       {
-        case NotifyReason.Added: AddDataItem(e.Item); break;
-        case NotifyReason.Changed: EditDataItem(e.Item); break;
-        case NotifyReason.Removeded: DeleteDataItem(e.Item); break;
+        case NotifyReason.Add: AddDataItem(e.Item); break;
+        case NotifyReason.Modify: EditDataItem(e.Item); break;
+        case NotifyReason.Delete: DeleteDataItem(e.Item); break;
       }
     }
 
@@ -298,12 +298,12 @@ namespace MainDemo
 
     private void miAddRecurringAppointment_Click(object sender, System.EventArgs e)
     {
-
+      sched.View.OnAddItem(false, true);
     }
 
     private void miAddRecurringAllDayAppointment_Click(object sender, System.EventArgs e)
     {
-
+      sched.View.OnAddItem(true, true);
     }
 
     private void miToday_Click(object sender, System.EventArgs e)
@@ -400,22 +400,22 @@ namespace MainDemo
 
     private void minimumDetailsToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-      sched.MonthView.DisplayOptions &= ~DisplayOptions.Details;
-      sched.DisplayOptions &= ~DisplayOptions.Details;
+      sched.MonthView.DisplayOptions &= ~DisplayOptions.DisplayTimeAppointments;
+      sched.DisplayOptions &= ~DisplayOptions.DisplayTimeAppointments;
       sched.ViewMode = ViewMode.Month;
     }
 
     private void fullDetailsToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-      sched.MonthView.DisplayOptions |= DisplayOptions.Details;
-      sched.DisplayOptions |= DisplayOptions.Details;
+      sched.MonthView.DisplayOptions |= DisplayOptions.DisplayTimeAppointments;
+      sched.DisplayOptions |= DisplayOptions.DisplayTimeAppointments;
       sched.ViewMode = ViewMode.Month;
     }
 
     private void tsbMonth_DropDownOpening(object sender, System.EventArgs e)
     {
-      minimumDetailsToolStripMenuItem.Checked = (sched.MonthView.DisplayOptions & DisplayOptions.Details) == 0;
-      fullDetailsToolStripMenuItem.Checked = (sched.MonthView.DisplayOptions & DisplayOptions.Details) != 0; 
+      minimumDetailsToolStripMenuItem.Checked = (sched.MonthView.DisplayOptions & DisplayOptions.DisplayTimeAppointments) == 0;
+      fullDetailsToolStripMenuItem.Checked = (sched.MonthView.DisplayOptions & DisplayOptions.DisplayTimeAppointments) != 0; 
     }
 
     private void tsbMonth_ButtonClick(object sender, System.EventArgs e)
@@ -437,7 +437,7 @@ namespace MainDemo
 
       switch (look)
       {
-        case ControlViewLook.Outlook2007:
+        case ControlViewLook.Office2007:
           outlook2010ToolStripMenuItem.Checked = false;               
           tvFavoriteFolders.BackColor = SystemColors.Window;
           tvMailFolders.BackColor = SystemColors.Window;
@@ -450,7 +450,7 @@ namespace MainDemo
           toolStrip1.BackColor = outlook2007Color;
           splitter1.BackColor = outlook2007Color;
           break;
-        case ControlViewLook.Outlook2010:
+        case ControlViewLook.Office2010:
           outlook2007ToolStripMenuItem.Checked = false;          
           tvFavoriteFolders.BackColor = Color.FromArgb(232, 236, 240);
           tvMailFolders.BackColor = Color.FromArgb(232, 236, 240);
@@ -471,12 +471,12 @@ namespace MainDemo
 
     private void outllok2007ToolStripMenuItem_Click(object sender, EventArgs e)
     {      
-      SetOutlookLook(ControlViewLook.Outlook2007);
+      SetOutlookLook(ControlViewLook.Office2007);
     }
     
     private void outlook2010ToolStripMenuItem_Click(object sender, EventArgs e)
     {      
-      SetOutlookLook(ControlViewLook.Outlook2010);
+      SetOutlookLook(ControlViewLook.Office2010);
     }
 
     private void pnlTop_Paint(object sender, PaintEventArgs e)
@@ -484,7 +484,7 @@ namespace MainDemo
       if (e.ClipRectangle.IsEmpty)
         return;
 
-      if (sched.Look != ControlViewLook.Outlook2010)
+      if (sched.Look != ControlViewLook.Office2010)
         return;
 
       Brush brush = new LinearGradientBrush(
@@ -497,7 +497,7 @@ namespace MainDemo
       if (e.ClipRectangle.IsEmpty)
         return;
 
-      if (sched.Look != ControlViewLook.Outlook2010)
+      if (sched.Look != ControlViewLook.Office2010)
         return;
 
       Brush brush = new LinearGradientBrush(
@@ -652,18 +652,21 @@ namespace MainDemo
             this.miSaveData});
       this.cmAppointments.Name = "cmAppointments";
       this.cmAppointments.Size = new System.Drawing.Size(267, 198);
+      this.cmAppointments.Opening += new System.ComponentModel.CancelEventHandler(this.cmAppointments_Opening);
       // 
       // miAddAppointment
       // 
       this.miAddAppointment.Name = "miAddAppointment";
       this.miAddAppointment.Size = new System.Drawing.Size(266, 22);
       this.miAddAppointment.Text = "&New Appointment";
+      this.miAddAppointment.Click += new System.EventHandler(this.appointmentToolStripMenuItem_Click);
       // 
       // miAddAllDayAppointment
       // 
       this.miAddAllDayAppointment.Name = "miAddAllDayAppointment";
       this.miAddAllDayAppointment.Size = new System.Drawing.Size(266, 22);
       this.miAddAllDayAppointment.Text = "New All Day Appointment";
+      this.miAddAllDayAppointment.Click += new System.EventHandler(this.allDayEventToolStripMenuItem_Click);
       // 
       // toolStripSeparator1
       // 
@@ -675,12 +678,14 @@ namespace MainDemo
       this.miAddRecurringAppointment.Name = "miAddRecurringAppointment";
       this.miAddRecurringAppointment.Size = new System.Drawing.Size(266, 22);
       this.miAddRecurringAppointment.Text = "New Recurring Appointment";
+      this.miAddRecurringAppointment.Click += new System.EventHandler(this.miAddRecurringAppointment_Click);
       // 
       // miAddRecurringAllDayAppointment
       // 
       this.miAddRecurringAllDayAppointment.Name = "miAddRecurringAllDayAppointment";
       this.miAddRecurringAllDayAppointment.Size = new System.Drawing.Size(266, 22);
       this.miAddRecurringAllDayAppointment.Text = "New Recurring All Day Appointment";
+      this.miAddRecurringAllDayAppointment.Click += new System.EventHandler(this.miAddRecurringAllDayAppointment_Click);
       // 
       // toolStripSeparator2
       // 
