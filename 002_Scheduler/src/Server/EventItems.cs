@@ -134,7 +134,7 @@ namespace VelneNo.Scheduler.Server {
               currentItem = currentItems[i];
               if (
                    (currentItem.Start.Date <= date) &&
-                   (DateTimeUtils.Ceil(currentItem.Finish) >= date)
+                   (DateTimeUtils.Ceil(currentItem.Finish) > date)
                  ) {
                 switch (currentItem.Recurrence.RecurrenceType) {
                   case RecurrenceType.None:
@@ -164,7 +164,7 @@ namespace VelneNo.Scheduler.Server {
           item = cycleItem;
           if (item.Recurrence.RecurrenceType == RecurrenceType.Recurrence) {
             if (item.Start.Date <= finish)
-              recurrentItems.GetItems(item, start, finish, items);
+              if (recurrentItems.GetItems(item, start, finish, items) && items == null) return true;
           }
         }
       }

@@ -71,13 +71,13 @@ namespace VelneNo.Scheduler.Server.Serialization
 		#endregion Count
 
 		#region MaxDate
-		private string maxDate = EventConsts.DefaultRecurrenceMaxDate.ToString(DateTimeFormatInfo.InvariantInfo);
+		private string maxDate = EventConsts.DefaultRecurrenceMaxDate.ToString("o", DateTimeFormatInfo.InvariantInfo);
 
 		public string MaxDate
 		{
 			get 
 			{
-				return owner != null ? owner.MaxDate.ToString(DateTimeFormatInfo.InvariantInfo) : maxDate;
+				return owner != null ? owner.MaxDate.ToString("o", DateTimeFormatInfo.InvariantInfo) : maxDate;
 			}
 			set 
 			{

@@ -442,7 +442,7 @@ namespace VelneNo.Scheduler {
     protected virtual bool AllowChange(IEventItem item, DateTime start, DateTime finish) {
       return ((item.Recurrence.RecurrenceType == RecurrenceType.Recurrence) || 
               (item.Recurrence.RecurrenceType == RecurrenceType.CanceledRecurrence)) ? 
-                !Server.Items.RecurrentItems.CanChange(item, start, finish) : true;
+                Server.Items.RecurrentItems.CanChange(item, start, finish) : true;
     }
 
     public override bool GetHitTest(int xPos, int yPos, IHitTestInfo hitTestInfo) {

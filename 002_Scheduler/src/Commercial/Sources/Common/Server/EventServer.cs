@@ -700,6 +700,7 @@ namespace VelneNo.Scheduler.Server {
         case UndoOperation.Modify:
           undoData.Item.Changing();
           undoData.Item.Assign((IEventItem)undoData.Data);
+          undoData.Item.Changed();
           break;
       }
       if (this.fItemUndo != null)
