@@ -6,7 +6,7 @@ using control = VelneNo.Scheduler.Common.IControl;
 using VelneNo.Scheduler.Server;
 using System.Drawing.Design;
 using VelneNo.Scheduler.Styles;
-using hitTest = VelneNo.Scheduler.Common.EventHitTest;
+using hitTest = VelneNo.Scheduler.EventHitTest;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Permissions;
@@ -22,51 +22,6 @@ namespace VelneNo.Scheduler
 	[ToolboxBitmap(typeof(Scheduler), "Images.DayView.bmp")]
 	public class DayView: EventView, IDayView
 	{
-		#region class HolidayEventArgs
-
-		public class HolidayEventArgs: EventArgs
-		{
-			public HolidayEventArgs(DateTime dateTime): base() 
-			{ 
-				DateTime = dateTime;
-			}
-			#region properties
-
-			#region DateTime
-			private DateTime fDateTime = DateTime.MinValue;
-			public DateTime DateTime
-			{
-				get
-				{
-					return fDateTime;
-				}
-				set
-				{
-					fDateTime = value;
-				}
-			}
-			#endregion DateTime
-
-			#region IsHoliday
-			private bool fIsHoliday = false;
-			public bool IsHoliday
-			{
-				get
-				{
-					return fIsHoliday;
-				}
-				set
-				{
-					fIsHoliday = value;
-				}
-			}
-			#endregion IsHoliday
-
-			#endregion properties
-		} 
-
-		#endregion
-
 		#region constants
 
 		private int itemSpace = EventViewConsts.DefaultItemSpace;
@@ -3454,9 +3409,10 @@ namespace VelneNo.Scheduler
 			set { base.Height = value; }
 		}
 
-		void control.set_Bounds(Rectangle b)
+		Rectangle control.Bounds
 		{
-			base.Bounds = b;
+			get { return base.Bounds; }
+			set { base.Bounds = value; }
 		}
 
 		Region control.Region

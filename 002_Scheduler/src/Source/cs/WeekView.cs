@@ -244,6 +244,7 @@ namespace VelneNo.Scheduler
 
 		Rectangle IControl.Bounds
 		{
+			get { return base.Bounds; }
 			set { base.Bounds = value; }
 		}
 

@@ -349,7 +349,7 @@ namespace VelneNo.Scheduler {
       get { return displayOptions; }
       set {
         if (displayOptions != value) {
-          bool update = ((displayOptions ^ value) & DisplayOptions.UseWorkTime) != 0;
+          bool update = ((displayOptions ^ value) & DisplayOptions.DisplayTimeAppointments) != 0;
           displayOptions = value;
           OnDisplayOptionsChanged(update);
         }
@@ -1530,7 +1530,7 @@ namespace VelneNo.Scheduler {
       it.WordWrap = false;
       it.Multiline = true;
       it.Visible = false;
-      it.BorderStyle = BorderStyle.None;
+      it.BorderStyle = System.Windows.Forms.BorderStyle.None;
       it.Parent = this;
       return it;
     }
@@ -2392,6 +2392,7 @@ namespace VelneNo.Scheduler {
     }
 
     Rectangle IControl.Bounds {
+      get { return Bounds; }
       set { Bounds = value; }
     }
 
