@@ -1830,11 +1830,11 @@ namespace VelneNo.Scheduler
             }
 
             bool temporary = IsEditHintItem(item);
-            bool selected = ((State & ControlViewState.SelectItem) != 0) && !temporary;
+            bool selected = ((State & ControlViewState.SelectItem) != 0) && item == Selection.SelectedItem && !temporary;
             if (appointment.Selected != selected)
             {
                 result = true;
-                appointment.Selected = ((State & ControlViewState.SelectItem) != 0);
+                appointment.Selected = selected;
             }
 
             if (appointment != null)

@@ -136,6 +136,7 @@ namespace VelneNo.Scheduler
 			Style.TimeUnknownStyle.Look = Look;
 			Style.TodayStyle.Look = Look;
 			Style.WholeHourStyle.Look = Look;
+			Style.WorkAreaStyle.Look = Look;
 			Style.Reset();
 		}
 
@@ -584,7 +585,7 @@ namespace VelneNo.Scheduler
 			}
 			set
 			{
-				ShiftToDate(value);
+				ShiftToDate(AdjustStartDate(value));
 			}
 		}
 		#endregion StartDate
@@ -2374,7 +2375,7 @@ namespace VelneNo.Scheduler
 			}
 			bool editHint = IsEditHintItem(item);
 			bool select = 
-				(State & ControlViewState.SelectItem) != 0 &&
+				(State & ControlViewState.SelectItem) != 0 && item == Selection.SelectedItem &&
 				!editHint;
 			if (appointment.Selected != select)
 			{
@@ -3193,6 +3194,7 @@ namespace VelneNo.Scheduler
 				{
 					dayColumns.RemoveAt(dayColumns.Count - 1);
 					IDayColumn dayColumn = new DayColumn();
+					dayColumn.AddNotifier(this);
 					dayColumn.DateTime = dateTime;
 					dayColumns.Insert(0, dayColumn);
 				}
@@ -3219,6 +3221,7 @@ namespace VelneNo.Scheduler
 				{
 					dayColumns.RemoveAt(0);
 					IDayColumn dayColumn = new DayColumn();
+					dayColumn.AddNotifier(this);
 					dayColumn.DateTime = dateTime;
 					dayColumns.Add(dayColumn);
 				}

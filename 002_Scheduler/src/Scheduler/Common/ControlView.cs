@@ -98,8 +98,12 @@ namespace VelneNo.Scheduler.Common
 			return GetHitRect(hitTestInfo) && hitTestInfo.Rectangle.Contains(xPos, yPos);
 		}
 
+		/// <summary>
+		/// Starts the painter's style afresh from the view style (styles are assigned over it, active parts only).
+		/// </summary>
 		protected virtual void InitPainter(IViewPainter painter, IHitTestInfo hitTestInfo)
 		{
+			painter.Style.Reset();
 			painter.Style = Style.ViewStyle;
 		}
 
@@ -169,13 +173,23 @@ namespace VelneNo.Scheduler.Common
 			}
 		}
 
+		/// <summary>
+		/// WM_SETCURSOR (as Windows, not while the mouse is captured): the cursor set by the last one is dropped,
+		/// then <see cref="CheckCursor"/> may set its own.
+		/// </summary>
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
 		protected override void WndProc(ref Message m)
 		{
-			if (m.Msg == NativeMethods.WM_SETCURSOR && CheckCursor(PointToClient(MousePosition)))
-				m.Result = (IntPtr)1;
-			else
-				base.WndProc(ref m);
+			if (m.Msg == NativeMethods.WM_SETCURSOR && !Capture)
+			{
+				NativeMethods.SetCursor(IntPtr.Zero);
+				if (CheckCursor(PointToClient(MousePosition)))
+				{
+					m.Result = (IntPtr)1;
+					return;
+				}
+			}
+			base.WndProc(ref m);
 		}
 
 		protected override void OnPaintBackground(PaintEventArgs e)

@@ -88,10 +88,13 @@ namespace VelneNo.Scheduler.Common
 			return SystemInformation.DoubleClickTime;
 		}
 
+		/// <summary>
+		/// Sets the cursor until the next WM_SETCURSOR; IntPtr.Zero drops it.
+		/// </summary>
 		public static IntPtr SetCursor(IntPtr hCursor)
 		{
 			Cursor previous = Cursor.Current;
-			Cursor.Current = new Cursor(hCursor);
+			Cursor.Current = hCursor == IntPtr.Zero ? null : new Cursor(hCursor);
 			return previous != null ? previous.Handle : IntPtr.Zero;
 		}
 		#endregion
@@ -119,7 +122,8 @@ namespace VelneNo.Scheduler.Common
 
 		#region Scroll bars
 		// The window's scroll bars are ScrollBar controls docked in it (ControlView leaves them out of its
-		// client rectangle); they send WM_VSCROLL / WM_HSCROLL to it as the window's own scroll bars do.
+		// client rectangle). Their Scroll event sends WM_VSCROLL / WM_HSCROLL with the position and lParam 0,
+		// as the window's own scroll bars do (the notifications of a scroll bar control carry its handle).
 		private static ScrollBar GetScrollBar(IntPtr hWnd, bool vert, bool create)
 		{
 			Control control = Control.FromHandle(hWnd);
@@ -130,17 +134,28 @@ namespace VelneNo.Scheduler.Common
 					return (ScrollBar)child;
 			if (!create)
 				return null;
-			ScrollBar bar = vert ? (ScrollBar)new VScrollBar() : new HScrollBar();
+			ScrollBar bar = vert ? (ScrollBar)new WindowVScrollBar() : new WindowHScrollBar();
 			bar.Dock = vert ? DockStyle.Right : DockStyle.Bottom;
-			bar.TabStop = false;
 			bar.Visible = false;
 			bar.Scroll += delegate(object sender, ScrollEventArgs e)
 			{
 				SendMessage(control, vert ? WM_VSCROLL : WM_HSCROLL, (int)e.Type | (e.NewValue << 16), 0);
-				e.NewValue = bar.Value;
+				if (e.Type != ScrollEventType.ThumbTrack)
+					e.NewValue = bar.Value;
 			};
 			control.Controls.Add(bar);
 			return bar;
+		}
+
+		// A window's scroll bars do not take the focus.
+		private class WindowVScrollBar : VScrollBar
+		{
+			public WindowVScrollBar() { SetStyle(ControlStyles.Selectable, false); TabStop = false; }
+		}
+
+		private class WindowHScrollBar : HScrollBar
+		{
+			public WindowHScrollBar() { SetStyle(ControlStyles.Selectable, false); TabStop = false; }
 		}
 
 		/// <summary>

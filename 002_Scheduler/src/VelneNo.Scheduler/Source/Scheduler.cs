@@ -1364,15 +1364,15 @@ namespace VelneNo.Scheduler
                     top = HeaderHeight + 
                         EventViewConsts.DefaultSchedHeaderButtonOffset;
                     bottom = top + ButtonSize.Height;
-                    left = ButtonSize.Width;
+                    left = EventViewConsts.DefaultSchedHeaderButtonOffset;
                     right = left + ButtonSize.Width;
                     break;
                 case EventHitTest.NextDate:
                     top = HeaderHeight + 
                         EventViewConsts.DefaultSchedHeaderButtonOffset;
                     bottom = top + ButtonSize.Height;
-                    left = (ButtonSize.Width * 2) + 
-                        EventViewConsts.DefaultSchedHeaderButtonOffset;
+                    left = ButtonSize.Width + 
+                        EventViewConsts.DefaultSchedHeaderButtonOffset * 2;
                     right = left + ButtonSize.Width;
                     break;
                 case EventHitTest.Week:

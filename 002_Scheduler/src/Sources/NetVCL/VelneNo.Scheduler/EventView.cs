@@ -1011,7 +1011,7 @@ namespace VelneNo.Scheduler {
               try {
                 if (((DragOperation == DragOperation.Drag) && (drgevent.Effect == DragDropEffects.Copy)) || (item.Server != Server)) {
                   bool selected = item == selection.SelectedItem;
-                  Server.Add(item.Clone());
+                  Server.Add(item.ClonedItem.Clone());
                   if (selected) notSelectedItem = item;
                 } else {
                   if (AllowChange(item, item.ClonedItem.Start, item.ClonedItem.Finish)) {
@@ -1473,11 +1473,11 @@ namespace VelneNo.Scheduler {
     [SecurityPermission(SecurityAction.LinkDemand, Flags=SecurityPermissionFlag.UnmanagedCode)]
     protected override void WndProc(ref Message m) {
       switch (m.Msg) {
-        case NativeMethods.WM_HSCROLL:
+        case NativeMethods.WM_HSCROLL when m.LParam == IntPtr.Zero:
           m.Result = (IntPtr)1;
           DoScroll(NativeMethods.LoWord(m.WParam), NativeMethods.HiWord(m.WParam), false);
           break;
-        case NativeMethods.WM_VSCROLL:
+        case NativeMethods.WM_VSCROLL when m.LParam == IntPtr.Zero:
           m.Result = (IntPtr)1;
           DoScroll(NativeMethods.LoWord(m.WParam), NativeMethods.HiWord(m.WParam), true);
           break;
