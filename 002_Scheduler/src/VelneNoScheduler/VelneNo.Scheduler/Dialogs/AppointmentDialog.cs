@@ -248,6 +248,8 @@ namespace VelneNo.Scheduler.Dialogs
             {
                 case DialogResult.OK:
                 case DialogResult.Abort:
+                    dtpStartDate.Value = item.Start;
+                    dtpFinishDate.Value = chbAllDay.Checked ? (item.Finish.Subtract(item.Start).Days > 0 ? item.Finish.AddDays(-1) : item.Finish) : item.Finish;
                     UpdateTime();
                     UpdateRecurrence();
                     break;

@@ -59,7 +59,6 @@ namespace VelneNo.Scheduler.Dialogs
 	  {
 		alarmDlg = CreateAlarmDlg();
 		alarmDlg.Closed += new EventHandler(HandleClose);
-		if (view.Server != null) view.Server.AddNotifier(this);
 	  }
       DoShow();			
     }

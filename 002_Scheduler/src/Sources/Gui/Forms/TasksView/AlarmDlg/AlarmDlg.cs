@@ -57,7 +57,7 @@ namespace VelneNo.Scheduler.Dialogs
       btDefer.Enabled = enabled;
       btOpen.Enabled = enabled;
 
-        laEventSubject.Text = enabled ? curItem.UserName : string.Empty;
+        laEventSubject.Text = enabled ? curItem.Text : string.Empty;
 
         laEventStart.Text = enabled ? String.Format(System.Globalization.CultureInfo.CurrentCulture,
            VelneNo.Scheduler.Common.StringConsts.AlarmStartCaption,
@@ -119,12 +119,13 @@ namespace VelneNo.Scheduler.Dialogs
 
     private static void StopItem(IEventItem item)
     {
-      if (item != null)
+      if ((item != null) && item.Changing())
       {
         item.BeginUpdate();
         try
         {
           item.AlarmInfo.Enabled = false;
+          item.Changed();
         }
         finally
         {
@@ -209,7 +210,7 @@ namespace VelneNo.Scheduler.Dialogs
     private void btOpen_Click(object sender, System.EventArgs e)
     {
       if (curItem != null)
-        if (new AppointmentDialog().Execute(view, curItem, false, true, false) != DialogResult.OK) return;
+        view.OnEditItem(curItem);
     }
 
     private void btStop_Click(object sender, System.EventArgs e)
@@ -224,7 +225,7 @@ namespace VelneNo.Scheduler.Dialogs
       try
       {
         foreach (IEventItem item in items)
-          item.AlarmInfo.Enabled = false;
+          StopItem(item);
       }
       finally
       {
@@ -235,7 +236,7 @@ namespace VelneNo.Scheduler.Dialogs
 
     private void btDefer_Click(object sender, System.EventArgs e)
     {
-      if (curItem != null)
+      if ((curItem != null) && curItem.Changing())
       {
         if ((cbReminder.SelectedIndex >= 0) && (cbReminder.SelectedIndex < EventViewConsts.Reminders.Length-1))
           curItem.AlarmInfo.SnoozeTime = DateTime.Now.Add(EventViewConsts.Reminders[cbReminder.SelectedIndex+1]);
@@ -245,6 +246,7 @@ namespace VelneNo.Scheduler.Dialogs
           if (TimeSpan.TryParse(cbReminder.Text, out span))
             curItem.AlarmInfo.SnoozeTime = DateTime.Now.Add(span);
         }
+        curItem.Changed();
 
         ControlsFromItems();
       }
