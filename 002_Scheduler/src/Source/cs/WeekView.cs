@@ -54,7 +54,10 @@ namespace VelneNo.Scheduler
 
 		protected override DateTime AdjustStartDate(DateTime dateTime)
 		{
-			return GetWeekStart(base.AdjustStartDate(dateTime), FirstWeekDay);
+			dateTime = base.AdjustStartDate(dateTime);
+			if (!fullWeek) // the work week is the one inside the full week of the date
+				dateTime = GetWeekStart(dateTime, firstDayOfWeek != WeekDay.None ? firstDayOfWeek : Consts.DefaultStartOfWeek).AddDays(6);
+			return GetWeekStart(dateTime, FirstWeekDay);
 		}
 
 		protected virtual void UpdateColumns()

@@ -1,0 +1,150 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using VelneNo.Scheduler;
+using VelneNo.Scheduler.Server;
+using Xunit;
+
+namespace Scheduler.Tests
+{
+    public class ViewTests : IDisposable
+    {
+        // The day view with its protected mouse and key handlers reachable, as the scheduler creates it.
+        class TestScheduler : VelneNo.Scheduler.Scheduler
+        {
+            protected override IDayView CreateDayView()
+            {
+                IDayView view = new TestDayView();
+                UpdateView(view);
+                return view;
+            }
+        }
+
+        class TestDayView : DayView
+        {
+            public Point Slot(DateTime time)
+            {
+                IEventHitTestInfo hit = new EventHitTestInfo();
+                hit.HitTest = EventHitTest.DayItem;
+                hit.DateTime = time;
+                hit.Row = (int)time.TimeOfDay.TotalMinutes / TimeInterval;
+                Assert.True(GetHitRect(hit));
+                return new Point(hit.Rectangle.Left + hit.Rectangle.Width / 2, hit.Rectangle.Top + hit.Rectangle.Height / 2);
+            }
+
+            public void Click(DateTime time)
+            {
+                Point p = Slot(time);
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            }
+
+            public void Key(Keys key)
+            {
+                OnKeyDown(new KeyEventArgs(key));
+            }
+
+            public void Drag(DateTime from, DateTime to, DragOperation operation)
+            {
+                Point p = Slot(from);
+                DragOperation = operation;
+                Assert.True(OnStartDrag(p.X, p.Y));
+                p = PointToScreen(Slot(to));
+                DragEventArgs e = new DragEventArgs(new DataObject(Selection), 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.None);
+                OnDragOver(e);
+                OnDragDrop(e);
+            }
+        }
+
+        readonly Form form = new Form { Size = new Size(800, 1000) };
+        readonly TestScheduler sched = new TestScheduler { Dock = DockStyle.Fill };
+        readonly EventServer srv = new EventServer();
+        readonly DateTime day = new DateTime(2024, 5, 15);
+
+        public ViewTests()
+        {
+            sched.Server = srv;
+            sched.StartDate = day;
+            form.Controls.Add(sched);
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+            form.Dispose();
+        }
+
+        IEventItem Add(double startHour, double finishHour)
+        {
+            IEventItem item = new EventItem(srv);
+            item.Start = day.AddHours(startHour);
+            item.Finish = day.AddHours(finishHour);
+            srv.Add(item);
+            return item;
+        }
+
+        TestDayView DayView { get { return (TestDayView)sched.DayView; } }
+
+        [Fact]
+        public void EachViewModeShowsItsViewAndSpan()
+        {
+            sched.ViewMode = ViewMode.Day;
+            Assert.Same(sched.DayView, sched.View);
+            Assert.Equal(day, sched.StartDate);
+            Assert.Equal(day, sched.FinishDate);
+
+            sched.ViewMode = ViewMode.WorkWeek;
+            Assert.Same(sched.WeekView, sched.View);
+            Assert.Equal(new DateTime(2024, 5, 13), sched.StartDate);
+            Assert.Equal(new DateTime(2024, 5, 17), sched.FinishDate);
+
+            sched.ViewMode = ViewMode.Week;
+            Assert.Equal(6, (sched.FinishDate - sched.StartDate).Days);
+            Assert.InRange(day, sched.StartDate, sched.FinishDate);
+
+            sched.ViewMode = ViewMode.WorkWeek;
+            Assert.Equal(new DateTime(2024, 5, 13), sched.StartDate);
+
+            sched.ViewMode = ViewMode.Month;
+            Assert.Same(sched.MonthView, sched.View);
+            Assert.Equal(sched.MonthView.WeeksInView * 7 - 1, (sched.FinishDate - sched.StartDate).Days);
+        }
+
+        [Fact]
+        public void ArrowKeyMovesTheSelectedSlot()
+        {
+            DayView.Click(day.AddHours(1));
+            DayView.Key(Keys.Down);
+            Assert.Equal(day.AddHours(1.5), sched.DayView.Selection.SelectionStart);
+        }
+
+        [Fact]
+        public void DragMovesTheItemAndRaisesItemChanged()
+        {
+            IEventItem item = Add(2, 3);
+            IEventItem changed = null;
+            sched.ItemChanged += (s, e) => changed = e.Item;
+            DayView.Click(item.Start);
+            DayView.Drag(item.Start, day.AddHours(4), DragOperation.Drag);
+            Assert.Same(item, changed);
+            Assert.Equal(day.AddHours(4), item.Start);
+            Assert.Equal(day.AddHours(5), item.Finish);
+        }
+
+        [Fact]
+        public void DeleteRemovesOnlyTheSelectedItemAndUndoBringsItBack()
+        {
+            IEventItem selected = Add(2, 3);
+            IEventItem other = Add(5, 6);
+            DayView.Click(selected.Start);
+            Add(8, 9); // a server change while an item is selected rebuilds the view
+            DayView.Key(Keys.Delete);
+            Assert.False(srv.Items.ItemExists(selected));
+            Assert.True(srv.Items.ItemExists(other));
+            Assert.True(DayView.ProcessUndo());
+            Assert.True(srv.Items.ItemExists(selected));
+        }
+    }
+}
