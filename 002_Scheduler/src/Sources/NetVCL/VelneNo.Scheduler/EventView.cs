@@ -595,13 +595,14 @@ namespace VelneNo.Scheduler {
                   switch (recType) {
                     case RecurrenceType.None:
                       if (item.Recurrence.RecurrenceType == RecurrenceType.Recurrence) {
+                        item.Recurrence.Id = Server.Items.RecurrentItems.RecurrentId;
                         Server.Items.RecurrentItems.AddItem(item);
                         rec = false;
                       }
                       break;
                     case RecurrenceType.Recurrence:
                       Server.ClearRecurrentItems(item, false);
-                      if (item.Recurrence.RecurrenceType == RecurrenceType.None) Server.Items.AddItem(item);
+                      if (item.Recurrence.RecurrenceType == RecurrenceType.None) Server.Add(item);
                       rec = false;
                       break;
                   }
