@@ -1192,6 +1192,8 @@ namespace VelneNo.Scheduler.Calendar
 
             if(sender == Selection)     // notification from DateSelection object
                 OnSelect(Selection.SelectionStart, Selection.SelectionFinish);
+            else
+                base.Notification(sender, e);
         }
 
         private bool IsVisibleDay(ICalendarHitTestInfo hitTestInfo, DateTime start)
@@ -1336,9 +1338,16 @@ namespace VelneNo.Scheduler.Calendar
             }
         }
 
-        void VelneNo.Scheduler.Common.IControl.set_Bounds(Rectangle b)
+        Rectangle VelneNo.Scheduler.Common.IControl.Bounds
         {
-            Bounds = b;
+            get
+            {
+                return Bounds;
+            }
+            set
+            {
+                Bounds = value;
+            }
         }
 
         Region VelneNo.Scheduler.Common.IControl.Region
