@@ -767,7 +767,7 @@ namespace VelneNo.Scheduler
                 selection.SelectionFinish);
             DateTime finish = DateTimeUtils.MaxDate(selection.SelectionStart,
                 selection.SelectionFinish);
-            if (start != DateTime.MaxValue &&
+            if (start != DateTime.MinValue &&
                 finish != DateTime.MinValue)
             {
                 syncUpdateCount++;
