@@ -181,7 +181,7 @@ namespace VelneNo.Scheduler.OutlookBar
 		int IControl.Top{get{return Top;}set{Top = value;}}
 		int IControl.Width{get{return Width;}set{Width = value;}}
 		int IControl.Height{get{return Height;}set{Height = value;}}
-		Rectangle IControl.Bounds{set{Bounds = value;}}
+		Rectangle IControl.Bounds{get{return Bounds;}set{Bounds = value;}}
 		System.Drawing.Region IControl.Region{get{return Region;}set{Region = value;}}
 		Rectangle IControl.ClientRectangle{get{return ClientRectangle;}}
 		System.Windows.Forms.Control IControl.Parent{get{return Parent;}set{Parent = value;}}

@@ -199,7 +199,7 @@ namespace VelneNo.Scheduler.OutlookBar {
     int IControl.Top { get { return this.Top; } set { this.Top = value; } }
     int IControl.Width { get { return this.Width; } set { this.Width = value; } }
     int IControl.Height { get { return this.Height; } set { this.Height = value; } }
-    void IControl.set_Bounds(Rectangle b) { this.Bounds = b; }
+    Rectangle IControl.Bounds { get { return this.Bounds; } set { this.Bounds = value; } }
     Region IControl.Region { get { return this.Region; } set { this.Region = value; } }
     Rectangle IControl.ClientRectangle { get { return this.ClientRectangle; } }
     Control IControl.Parent { get { return this.Parent; } set { this.Parent = value; } }

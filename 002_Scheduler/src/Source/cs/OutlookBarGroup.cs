@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using VelneNo.Scheduler.Common;
+using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.OutlookBar.Styles;
 
 namespace VelneNo.Scheduler.OutlookBar
@@ -500,6 +501,7 @@ namespace VelneNo.Scheduler.OutlookBar
 
 		Rectangle IControl.Bounds
 		{
+			get { return base.Bounds; }
 			set { base.Bounds = value; }
 		}
 

@@ -39,6 +39,7 @@ namespace VelneNo.Scheduler.OutlookBar
 			base.OnLookChanged();
 			foreach (IOutlookBarGroup group in groups)
 				group.Look = this.Look;
+			Splitter.Look = Look;
 			ShowGroupHeader = Look == ControlViewLook.Office2007;
 			Style.GroupsStyle.ActiveHotStyle.Look = Look;
 			Style.GroupsStyle.ActiveStyle.Look = Look;
@@ -72,7 +73,7 @@ namespace VelneNo.Scheduler.OutlookBar
 
 		protected virtual void OnShowGroupHeaderChanged()
 		{
-			Invalidate();
+			UpdateLayout();
 		}
 		#endregion
 

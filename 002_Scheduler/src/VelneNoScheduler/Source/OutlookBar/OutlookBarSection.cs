@@ -312,6 +312,7 @@ namespace VelneNo.Scheduler.OutlookBar
 
 		Rectangle IControl.Bounds
 		{
+			get { return base.Bounds; }
 			set { base.Bounds = value; }
 		}
 
