@@ -8,6 +8,9 @@ using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Server;
 using Xunit;
 
+// Mono's WinForms (one X connection) does not bear forms made on several threads at once: run test classes one by one.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Scheduler.Tests
 {
     public class CalendarTests : IDisposable
