@@ -5,9 +5,6 @@ using VelneNo.Scheduler;
 using VelneNo.Scheduler.Server;
 using Xunit;
 
-// WinForms and GDI+ under Mono are not safe across threads: the test classes run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Scheduler.Tests
 {
     public class ViewTests : IDisposable
