@@ -32,7 +32,7 @@ namespace Scheduler.Tests
                 return new Point(hit.Rectangle.Left + hit.Rectangle.Width / 2, hit.Rectangle.Top + hit.Rectangle.Height / 2);
             }
 
-            public void Click(DateTime time)
+            public void ClickAt(DateTime time)
             {
                 Point p = Slot(time);
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
@@ -115,7 +115,7 @@ namespace Scheduler.Tests
         [Fact]
         public void ArrowKeyMovesTheSelectedSlot()
         {
-            DayView.Click(day.AddHours(1));
+            DayView.ClickAt(day.AddHours(1));
             DayView.Key(Keys.Down);
             Assert.Equal(day.AddHours(1.5), sched.DayView.Selection.SelectionStart);
         }
@@ -126,7 +126,7 @@ namespace Scheduler.Tests
             IEventItem item = Add(2, 3);
             IEventItem changed = null;
             sched.ItemChanged += (s, e) => changed = e.Item;
-            DayView.Click(item.Start);
+            DayView.ClickAt(item.Start);
             DayView.Drag(item.Start, day.AddHours(4), DragOperation.Drag);
             Assert.Same(item, changed);
             Assert.Equal(day.AddHours(4), item.Start);
@@ -138,7 +138,7 @@ namespace Scheduler.Tests
         {
             IEventItem selected = Add(2, 3);
             IEventItem other = Add(5, 6);
-            DayView.Click(selected.Start);
+            DayView.ClickAt(selected.Start);
             Add(8, 9); // a server change while an item is selected rebuilds the view
             DayView.Key(Keys.Delete);
             Assert.False(srv.Items.ItemExists(selected));
