@@ -52,7 +52,7 @@ namespace Scheduler.Tests
         }
 
         [Fact]
-        public void ServerChangesReachDataSetAndAfterClosingTheDataFile()
+        public void ServerChangesReachDataSetAndAfterClosingTheNextStart()
         {
             WithDemo((main, srv) =>
             {
@@ -60,8 +60,8 @@ namespace Scheduler.Tests
 
                 IEventItem added = srv.CreateItem();
                 added.Text = "Added";
-                added.Start = DateTime.Today.AddHours(9);
-                added.Finish = DateTime.Today.AddHours(10);
+                added.Start = DateTime.Today.AddDays(3).AddHours(9);
+                added.Finish = added.Start.AddHours(1);
                 added.AlarmInfo.SnoozeTime = DateTime.Now.AddMinutes(5);
                 srv.Add(added);
                 Assert.Equal("Added", table.FindByAppointmentID((int)added.UserData).Subject);
@@ -77,11 +77,14 @@ namespace Scheduler.Tests
                 Assert.Null(table.FindByAppointmentID((int)deleted.UserData));
 
                 main.Close();
-                AppointmentsDataSet saved = new AppointmentsDataSet();
-                saved.ReadXml(DataFile);
-                Assert.Equal(new[] { "Changed", "Team call", "Added" },
-                    saved.Appointments.Rows.Cast<AppointmentsDataSet.AppointmentsRow>().Select(r => r.Subject));
-                Assert.Equal(added.AlarmInfo.SnoozeTime, new DateTime(saved.Appointments[2].SnoozeInterval));
+                MainDemo.Main next = new MainDemo.Main();
+                next.Show();
+                IEventItemList items = Field<EventServer>(next, "srv").Items;
+                Assert.Equal(new[] { "Added", "Changed", "Team call" }, items.Select(i => i.Text).OrderBy(t => t));
+                IEventItem reloaded = items.Single(i => i.Text == "Added");
+                Assert.Equal(added.Start, reloaded.Start);
+                Assert.Equal(added.AlarmInfo.SnoozeTime, reloaded.AlarmInfo.SnoozeTime);
+                next.Close();
             });
         }
 

@@ -192,6 +192,8 @@ namespace MainDemo
         item.Description = row.Description;
         item.Start = row.Start.AddDays(dayOffset);
         item.Finish = row.End.AddDays(dayOffset);
+        row.Start = item.Start;
+        row.End = item.Finish;
         item.Kind = (ItemKind)row.Kind;
         item.Label = (ItemLabel)row.Label;
         item.Recurrence.Count = row.RecurrenceCount;
