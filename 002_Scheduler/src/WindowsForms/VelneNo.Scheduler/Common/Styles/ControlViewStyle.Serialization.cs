@@ -1,3 +1,5 @@
+// Stand-in: the other half of the partial ControlViewStyle. The library has no style serializer and nothing
+// loads or saves styles, so these two overloads read and write nothing (see README).
 using System;
 using System.IO;
 
