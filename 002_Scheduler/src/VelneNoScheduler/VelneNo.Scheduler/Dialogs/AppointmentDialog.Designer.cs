@@ -270,7 +270,7 @@ namespace VelneNo.Scheduler.Dialogs
             // dtpFinishDate
             // 
             this.dtpFinishDate.CustomFormat = "";
-            this.dtpFinishDate.Format = DateTimePickerFormat.Custom;
+            this.dtpFinishDate.Format = DateTimePickerFormat.Short;
             this.dtpFinishDate.Location = new Point(86, 34);
             this.dtpFinishDate.Name = "dtpFinishDate";
             this.dtpFinishDate.Size = new Size(171, 20);
@@ -279,7 +279,7 @@ namespace VelneNo.Scheduler.Dialogs
             // dtpStartDate
             // 
             this.dtpStartDate.CustomFormat = "";
-            this.dtpStartDate.Format = DateTimePickerFormat.Custom;
+            this.dtpStartDate.Format = DateTimePickerFormat.Short;
             this.dtpStartDate.Location = new Point(86, 8);
             this.dtpStartDate.Name = "dtpStartDate";
             this.dtpStartDate.Size = new Size(171, 20);
