@@ -146,5 +146,18 @@ namespace Scheduler.Tests
             Assert.True(DayView.ProcessUndo());
             Assert.True(srv.Items.ItemExists(selected));
         }
+
+        [Fact]
+        public void AButtonDownAfterADoubleClickWhoseButtonUpADialogTookIsASingleClick()
+        {
+            int clicks = 0;
+            DayView.ItemAdding += (s, e) => e.ActionAllowed = false; // a second click would open the dialog
+            DayView.MouseDown += (s, e) => clicks = e.Clicks;
+            typeof(Control).GetField("mouse_clicks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(DayView, 2);
+            Point p = DayView.Slot(day.AddHours(1));
+            Message m = Message.Create(DayView.Handle, 0x201, (IntPtr)1, (IntPtr)(p.Y << 16 | p.X));
+            DayView.WindowTarget.OnMessage(ref m);
+            Assert.Equal(1, clicks);
+        }
     }
 }

@@ -180,6 +180,8 @@ namespace VelneNo.Scheduler.Common
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
 		protected override void WndProc(ref Message m)
 		{
+			if (m.Msg == NativeMethods.WM_LBUTTONDOWN)
+				NativeMethods.ResetClickCount(this);
 			if (m.Msg == NativeMethods.WM_SETCURSOR && !Capture)
 			{
 				NativeMethods.SetCursor(IntPtr.Zero);

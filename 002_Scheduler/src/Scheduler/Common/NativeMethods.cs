@@ -15,6 +15,7 @@ namespace VelneNo.Scheduler.Common
 		public const int WM_SETCURSOR = 0x20;
 		public const int WM_HSCROLL = 0x114;
 		public const int WM_VSCROLL = 0x115;
+		public const int WM_LBUTTONDOWN = 0x201;
 
 		#region Device contexts
 		// A device context is the HDC of a Graphics kept here until it is released.
@@ -86,6 +87,17 @@ namespace VelneNo.Scheduler.Common
 		public static int GetDoubleClickTime()
 		{
 			return SystemInformation.DoubleClickTime;
+		}
+
+		/// <summary>
+		/// A plain button-down is a first click. Mono counts clicks on until a button-up, which a modal dialog opened
+		/// by a double-click takes, so its count is set back here (Windows has no such field).
+		/// </summary>
+		public static void ResetClickCount(Control control)
+		{
+			System.Reflection.FieldInfo clicks = typeof(Control).GetField("mouse_clicks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (clicks != null)
+				clicks.SetValue(control, 1);
 		}
 
 		/// <summary>
