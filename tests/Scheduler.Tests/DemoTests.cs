@@ -37,16 +37,19 @@ namespace Scheduler.Tests
         }
 
         [Fact]
-        public void StartFillsServerFromDataFileShiftedToToday()
+        public void StartFillsServerFromDataFileShiftedToNow()
         {
+            DateTime before = DateTime.Now;
             WithDemo((main, srv) =>
             {
                 Assert.Equal(3, srv.Items.Count);
-                Assert.Equal(DateTime.Today, srv.Items.Min(i => i.Start).Date);
+                // Main shifts by the whole days from the earliest start to Now: it lands within the last day, on today or yesterday.
+                DateTime earliest = srv.Items.Min(i => i.Start);
+                Assert.InRange(earliest, before.AddDays(-1), DateTime.Now);
                 IEventItem call = srv.Items.Single(i => i.Text == "Team call");
                 Assert.Equal(RecurrenceType.Recurrence, call.Recurrence.RecurrenceType);
                 Assert.True(call.AlarmInfo.Enabled);
-                Assert.Equal(DateTime.Today.AddDays(2), call.Start.Date);
+                Assert.Equal(earliest.Date.AddDays(2), call.Start.Date);
                 main.Close();
             });
         }
