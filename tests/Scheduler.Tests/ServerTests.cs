@@ -171,6 +171,22 @@ namespace Scheduler.Tests
         }
 
         [Fact]
+        public void FindPrevItemAfterAChangeOfTimeWithinADay()
+        {
+            EventServer srv = new EventServer();
+            IEventItem dentist = Add(srv, "Dentist", Monday.AddHours(9), 1);
+            dentist.Start = Monday.AddDays(1).AddHours(10);
+            dentist.Finish = Monday.AddDays(1).AddHours(11);
+            IEventItem early = Add(srv, "Early", Monday.AddDays(1).AddHours(9), 0.5);
+            Assert.True(early.Changing());
+            early.Start = Monday.AddDays(1).AddHours(11);
+            early.Finish = Monday.AddDays(1).AddHours(12);
+            early.Changed();
+
+            Assert.Same(dentist, srv.Items.FindPrevItem(Monday.AddDays(1).AddHours(10.5)));
+        }
+
+        [Fact]
         public void SaveFileThenLoadFileGivesTheSameItems()
         {
             EventServer srv = new EventServer();

@@ -141,7 +141,7 @@ namespace VelneNo.Scheduler.Server {
 			get { return start; }
 			set {
 				if(start == value) return;
-				if((Server != null) && (start.Date != value.Date) && Server.Items.ItemExists(this)) {
+				if((Server != null) && Server.Items.ItemExists(this)) {
 					Server.Items.RemoveItem(this);
 					start = value;
 					Server.Items.AddItem(this);
