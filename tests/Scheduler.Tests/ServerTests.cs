@@ -187,6 +187,25 @@ namespace Scheduler.Tests
         }
 
         [Fact]
+        public void ReminderOfTwoSeriesGivesOneOccurrenceEach()
+        {
+            DateTime now = DateTime.Now;
+            DateTime start = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddDays(-3).AddMinutes(-10);
+            EventServer srv = new EventServer();
+            IEventItem a = Series(srv, RecurrenceRange.Day, start);
+            IEventItem b = Series(srv, RecurrenceRange.Day, start.AddMinutes(5));
+            a.AlarmInfo.Enabled = true;
+            b.AlarmInfo.Enabled = true;
+            srv.Add(a);
+            srv.Add(b);
+
+            EventItemList started = new EventItemList();
+            srv.GetReminderItems(started, null, true);
+            Assert.Equal(new[] { start.AddDays(3), start.AddDays(3).AddMinutes(5) }, started.Select(i => i.Start));
+            Assert.NotEqual(started[0].Recurrence.Id, started[1].Recurrence.Id);
+        }
+
+        [Fact]
         public void SaveFileThenLoadFileGivesTheSameItems()
         {
             EventServer srv = new EventServer();

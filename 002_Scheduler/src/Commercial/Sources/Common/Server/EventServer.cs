@@ -364,13 +364,13 @@ namespace VelneNo.Scheduler.Server {
     /// </summary>
     /// <param name="items">List of items. </param>
     protected virtual void RemoveDuplicateRecurrentItems(IEventItemList items) {
-      int id = -1;
+      List<int> ids = new List<int>();
       for (int i = items.Count - 1; i >= 0; i--) {
         IEventItem item = items[i];
         if (item.Recurrence.RecurrenceType == RecurrenceType.Recurrence)
-          if (item.Recurrence.Id == id)
+          if (ids.Contains(item.Recurrence.Id))
             items.RemoveAt(i);
-          else id = item.Recurrence.Id;
+          else ids.Add(item.Recurrence.Id);
       }
     }
     /// <summary>
