@@ -700,7 +700,8 @@ namespace VelneNo.Scheduler.Server {
         case UndoOperation.Modify:
           undoData.Item.Changing();
           undoData.Item.Assign((IEventItem)undoData.Data);
-          undoData.Item.Changed();
+          if (items.ItemExists(undoData.Item))
+            undoData.Item.Changed();
           break;
       }
       if (this.fItemUndo != null)
