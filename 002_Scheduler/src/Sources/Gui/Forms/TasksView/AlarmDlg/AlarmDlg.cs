@@ -236,17 +236,18 @@ namespace VelneNo.Scheduler.Dialogs
 
     private void btDefer_Click(object sender, System.EventArgs e)
     {
-      if ((curItem != null) && curItem.Changing())
+      IEventItem item = curItem;
+      if ((item != null) && item.Changing())
       {
         if ((cbReminder.SelectedIndex >= 0) && (cbReminder.SelectedIndex < EventViewConsts.Reminders.Length-1))
-          curItem.AlarmInfo.SnoozeTime = DateTime.Now.Add(EventViewConsts.Reminders[cbReminder.SelectedIndex+1]);
+          item.AlarmInfo.SnoozeTime = DateTime.Now.Add(EventViewConsts.Reminders[cbReminder.SelectedIndex+1]);
         else
         {
           TimeSpan span = TimeSpan.Zero;
           if (TimeSpan.TryParse(cbReminder.Text, out span))
-            curItem.AlarmInfo.SnoozeTime = DateTime.Now.Add(span);
+            item.AlarmInfo.SnoozeTime = DateTime.Now.Add(span);
         }
-        curItem.Changed();
+        item.Changed();
 
         ControlsFromItems();
       }
