@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using MainDemo;
 using VelneNo.Demo.Common;
+using VelneNo.Scheduler.Dialogs;
 using VelneNo.Scheduler.Server;
 using Xunit;
 
@@ -19,6 +20,28 @@ namespace Scheduler.Tests
         static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        static EventServer Restart(ref MainDemo.Main main)
+        {
+            main.Close();
+            main = new MainDemo.Main();
+            main.Show();
+            return Field<EventServer>(main, "srv");
+        }
+
+        static string[] On(EventServer srv, DateTime day)
+        {
+            IEventItemList list = new EventItemList();
+            srv.Items.GetItems(day.Date, day.Date.AddDays(1), list, true);
+            return list.Select(i => i.Text + " " + i.Start.ToString("HH:mm")).ToArray();
+        }
+
+        static IEventItem Occurrence(EventServer srv, DateTime day)
+        {
+            IEventItemList list = new EventItemList();
+            srv.Items.GetItems(day.Date, day.Date.AddDays(1), list, true);
+            return list.Single();
         }
 
         static void WithDemo(Action<MainDemo.Main, EventServer> action)
@@ -88,6 +111,102 @@ namespace Scheduler.Tests
                 Assert.Equal(added.Start, reloaded.Start);
                 Assert.Equal(added.AlarmInfo.SnoozeTime, reloaded.AlarmInfo.SnoozeTime);
                 next.Close();
+            });
+        }
+
+        [Fact]
+        public void OccurrenceEditsKeptUndoneAndDeletedStandAfterTheNextStart()
+        {
+            WithDemo((main, srv) =>
+            {
+                IEventItem call = srv.Items.Single(i => i.Text == "Team call"), review = call.Clone();
+                DateTime start = call.Start;
+                review.Text = "Review";
+                srv.Add(review); // a second series: the next start gives it the first one's Id
+                srv.Delete(call);
+                // as the view's "Open this occurrence" with Save and Close, then Ctrl+Z, and "Remove this occurrence" do
+                foreach (int week in new[] { 1, 2 })
+                {
+                    IEventItem item = Occurrence(srv, start.AddDays(7 * week)), clone = item.Clone();
+                    clone.Text = "Moved";
+                    clone.Start = clone.Start.Date.AddHours(16);
+                    clone.Finish = clone.Start.AddHours(1);
+                    srv.BeginUndo();
+                    srv.BeginUpdate();
+                    Assert.True(item.Changing());
+                    item.Assign(clone);
+                    srv.RecurrentItemChanged(item);
+                    item.Changed();
+                    srv.EndUpdate();
+                    srv.EndUndo();
+                }
+                srv.Undo();
+                srv.DeleteRecurrentItem(Occurrence(srv, start.AddDays(21)), false);
+
+                srv = Restart(ref main);
+                Assert.Equal(new[] { "Review 14:00" }, On(srv, start));
+                Assert.Equal(new[] { "Moved 16:00" }, On(srv, start.AddDays(7)));
+                Assert.Equal(new[] { "Review 14:00" }, On(srv, start.AddDays(14)));
+                Assert.Empty(On(srv, start.AddDays(21)));
+                Assert.Equal(new[] { "Review 14:00" }, On(srv, start.AddDays(28)));
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void ItemsFromLoadDataStandAfterTheNextStart()
+        {
+            string file = Path.GetTempFileName();
+            WithDemo((main, srv) =>
+            {
+                srv.SaveFile(file);
+                srv.Delete(srv.Items.Single(i => i.Text == "Conference"));
+                // Load... answered from the open dialog's own controls
+                OpenFileDialog dialog = Field<OpenFileDialog>(main, "openFileDialog1");
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    Func<string, Control> control = name => (Control)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    control("fileNameComboBox").Text = file;
+                    ((Button)control("openSaveButton")).PerformClick();
+                };
+                timer.Start();
+                main.GetType().GetMethod("miLoadData_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, EventArgs.Empty });
+                Assert.Contains(srv.Items, i => i.Text == "Conference");
+
+                srv = Restart(ref main);
+                Assert.Equal(new[] { "Conference", "Project meeting", "Team call" }, srv.Items.Select(i => i.Text).OrderBy(t => t));
+                main.Close();
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void SnoozeFromTheReminderStandsAfterTheNextStart()
+        {
+            WithDemo((main, srv) =>
+            {
+                foreach (string text in new[] { "Soon", "Later" })
+                {
+                    IEventItem item = srv.CreateItem();
+                    item.Text = text;
+                    item.Start = DateTime.Now.AddMinutes(text.Length);
+                    item.Finish = item.Start.AddHours(1);
+                    item.AlarmInfo.Enabled = true;
+                    srv.Add(item);
+                }
+                srv.GetType().GetMethod("HandleOnTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(srv, new object[] { srv, EventArgs.Empty });
+                Form dlg = Application.OpenForms.OfType<AlarmDlg>().Single();
+                Field<ComboBox>(dlg, "cbReminder").SelectedIndex = 0;
+                dlg.GetType().GetMethod("btDefer_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+                DateTime snooze = srv.Items.Single(i => i.Text == "Soon").AlarmInfo.SnoozeTime;
+                Assert.True(snooze > DateTime.Now);
+                dlg.Close();
+
+                srv = Restart(ref main);
+                Assert.Equal(snooze, srv.Items.Single(i => i.Text == "Soon").AlarmInfo.SnoozeTime);
+                main.Close();
             });
         }
 

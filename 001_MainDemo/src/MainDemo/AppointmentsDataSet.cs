@@ -54,6 +54,7 @@ namespace MainDemo
         Columns.Add("Interval", typeof(int));
         Columns.Add("MaxDate", typeof(DateTime));
         Columns.Add("MonthOfYear", typeof(int));
+        Columns.Add("RecurrenceId", typeof(int));
       }
 
       public int Count
@@ -70,12 +71,12 @@ namespace MainDemo
         DateTime Start, DateTime End, int Kind, int Label, int RecurrenceType, int RecurrenceRange,
         int RecurrenceCount, bool AlarmEnabled, int Advance, long SnoozeInterval, bool PlaySound,
         string SoundPath, int DayOfMonth, int DaysOfWeek, int Instance, int Interval, DateTime MaxDate,
-        int MonthOfYear)
+        int MonthOfYear, int RecurrenceId)
       {
         AppointmentsRow row = (AppointmentsRow)NewRow();
         row.ItemArray = new object[] { null, Subject, Location, Description, Start, End, Kind, Label,
           RecurrenceType, RecurrenceRange, RecurrenceCount, AlarmEnabled, Advance, SnoozeInterval,
-          PlaySound, SoundPath, DayOfMonth, DaysOfWeek, Instance, Interval, MaxDate, MonthOfYear };
+          PlaySound, SoundPath, DayOfMonth, DaysOfWeek, Instance, Interval, MaxDate, MonthOfYear, RecurrenceId };
         Rows.Add(row);
         return row;
       }
@@ -132,6 +133,7 @@ namespace MainDemo
       public int Interval { get { return (int)this["Interval"]; } set { this["Interval"] = value; } }
       public DateTime MaxDate { get { return (DateTime)this["MaxDate"]; } set { this["MaxDate"] = value; } }
       public int MonthOfYear { get { return (int)this["MonthOfYear"]; } set { this["MonthOfYear"] = value; } }
+      public int RecurrenceId { get { return IsNull("RecurrenceId") ? 0 : (int)this["RecurrenceId"]; } set { this["RecurrenceId"] = value; } }
     }
   }
 }

@@ -133,7 +133,7 @@ namespace MainDemo
           (int)item.AlarmInfo.Advance.TotalMinutes, item.AlarmInfo.SnoozeTime.Ticks,
           item.AlarmInfo.PlaySound, item.AlarmInfo.SoundPath, item.Recurrence.DayOfMonth,
           (int)item.Recurrence.DaysOfWeek, item.Recurrence.Instance, item.Recurrence.Interval,
-          item.Recurrence.MaxDate, item.Recurrence.MonthOfYear);
+          item.Recurrence.MaxDate, item.Recurrence.MonthOfYear, item.Recurrence.Id);
       row.AppointmentID = id;
     }
 
@@ -161,6 +161,7 @@ namespace MainDemo
         row.Interval = item.Recurrence.Interval;
         row.MaxDate = item.Recurrence.MaxDate;
         row.MonthOfYear = item.Recurrence.MonthOfYear;
+        row.RecurrenceId = item.Recurrence.Id;
         row.Location = item.Location;
         row.Subject = item.Text;
       }
@@ -205,10 +206,14 @@ namespace MainDemo
         item.Recurrence.Interval = row.Interval;
         item.Recurrence.MaxDate = row.MaxDate;
         item.Recurrence.MonthOfYear = row.MonthOfYear;
+        item.Recurrence.Id = row.RecurrenceId;
         item.Text = row.Subject;
         item.Location = row.Location;
         item.UserData = row.AppointmentID;
         srv.Add(item);
+        //Keep the stored series Id that its changed and deleted occurrences name; older data have none
+        if (row.RecurrenceId != 0) item.Recurrence.Id = row.RecurrenceId;
+        row.RecurrenceId = item.Recurrence.Id;
       }
     }
 
@@ -335,7 +340,10 @@ namespace MainDemo
     private void LoadDataFromXml()
     {
       if (openFileDialog1.ShowDialog() == DialogResult.OK)
+      {
         srv.LoadFile(openFileDialog1.FileName);
+        SaveAppointments();
+      }
     }
 
     private void miLoadData_Click(object sender, System.EventArgs e)
