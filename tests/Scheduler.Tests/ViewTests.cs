@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using VelneNo.Scheduler;
 using VelneNo.Scheduler.Server;
@@ -42,6 +43,11 @@ namespace Scheduler.Tests
             public void Key(Keys key)
             {
                 OnKeyDown(new KeyEventArgs(key));
+            }
+
+            public IEventItem Next(DateTime time)
+            {
+                return FindNextAppointment(time);
             }
 
             public void Drag(DateTime from, DateTime to, DragOperation operation)
@@ -158,6 +164,23 @@ namespace Scheduler.Tests
             Message m = Message.Create(DayView.Handle, 0x201, (IntPtr)1, (IntPtr)(p.Y << 16 | p.X));
             DayView.WindowTarget.OnMessage(ref m);
             Assert.Equal(1, clicks);
+        }
+
+        [Fact]
+        public void NextAppointmentPassesHiddenOccurrencesAndEndsWhenNoVisibleItemCanFollow()
+        {
+            IEventItem series = new EventItem(srv);
+            series.Start = day.AddHours(14);
+            series.Finish = day.AddHours(15);
+            series.Recurrence.RecurrenceType = RecurrenceType.Recurrence;
+            series.Recurrence.Range = RecurrenceRange.Week; // no end
+            srv.Add(series);
+            DayView.DisplayOptions &= ~DisplayOptions.DisplayTimeAppointments; // as Minimum Details: every occurrence hidden
+            Task<IEventItem> next = Task.Run(() => DayView.Next(day));
+            Assert.True(next.Wait(5000));
+            Assert.Null(next.Result);
+            IEventItem later = Add(24 * 21, 24 * 22); // all-day, after three hidden occurrences
+            Assert.Same(later, DayView.Next(day));
         }
     }
 }

@@ -417,8 +417,12 @@ namespace VelneNo.Scheduler {
     /// Returns the <see cref="IEventItem"/> that start later than the <i>dateTime</i>
     /// </returns>
     protected virtual IEventItem FindNextAppointment(DateTime dateTime) {
-      IEventItem item = Server.Items.FindNextItem(dateTime);
-      while (item != null && !IsItemVisible(item)) item = FindNextAppointment(item.Start);
+      IEventItem item = Server.Items.FindNextItem(dateTime), first = null;
+      while (item != null && !IsItemVisible(item)) {
+        if (first == null && item.Start > Server.Items[Server.Items.Count - 1].Start) first = item;
+        else if (first != null && first.Recurrence.Id == item.Recurrence.Id && first.Start.DayOfWeek == item.Start.DayOfWeek) return null;
+        item = Server.Items.FindNextItem(item.Start);
+      }
       return item;
     }
 
