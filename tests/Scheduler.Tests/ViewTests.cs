@@ -182,5 +182,17 @@ namespace Scheduler.Tests
             IEventItem later = Add(24 * 21, 24 * 22); // all-day, after three hidden occurrences
             Assert.Same(later, DayView.Next(day));
         }
+
+        [Fact]
+        public void LeftAndRightAtTheEdgeOfADayViewOfSeveralDaysSelectTheNeighbourDay()
+        {
+            sched.FinishDate = day.AddDays(3);
+            DayView.ClickAt(day.AddHours(9));
+            DayView.Key(Keys.Left);
+            Assert.Equal(day.AddDays(-1).AddHours(9), sched.DayView.Selection.SelectionStart);
+            DayView.ClickAt(day.AddDays(2).AddHours(9));
+            DayView.Key(Keys.Right);
+            Assert.Equal(day.AddDays(3).AddHours(9), sched.DayView.Selection.SelectionStart);
+        }
     }
 }

@@ -3021,7 +3021,7 @@ namespace VelneNo.Scheduler
 					{
 						DateTime firstDate = ((IDayColumn)dayColumns[0]).DateTime;
 						ShiftLeft();
-						int count = (int)firstDate.Subtract(((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime).TotalDays;
+						int count = Math.Max((int)firstDate.Subtract(((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime).TotalDays, 1);
 						start = start.AddDays(1 - count);
 						finish = finish.AddDays(1 - count);
 					}
@@ -3058,7 +3058,7 @@ namespace VelneNo.Scheduler
 					{
 						DateTime dateTime = ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime;
 						ShiftRight();
-						int count = (int)((IDayColumn)dayColumns[0]).DateTime.Subtract(dateTime).TotalDays;
+						int count = Math.Max((int)((IDayColumn)dayColumns[0]).DateTime.Subtract(dateTime).TotalDays, 1);
 						start = start.AddDays(count - 1);
 						finish = finish.AddDays(count - 1);
 					}
