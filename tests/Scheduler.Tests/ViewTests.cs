@@ -50,6 +50,17 @@ namespace Scheduler.Tests
                 return FindNextAppointment(time);
             }
 
+            // The "click to add" hint over a slot, as the hint timer makes it after a mouse move.
+            public void Hint(DateTime time)
+            {
+                Point p = Slot(time);
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+                IEventHitTestInfo hit = new EventHitTestInfo();
+                hit.Init();
+                Assert.True(GetHitTest(p.X, p.Y, hit) && ShouldShowEditHint(hit));
+                CreateHintItem(hit);
+            }
+
             public void Drag(DateTime from, DateTime to, DragOperation operation)
             {
                 Point p = Slot(from);
@@ -193,6 +204,16 @@ namespace Scheduler.Tests
             DayView.ClickAt(day.AddDays(2).AddHours(9));
             DayView.Key(Keys.Right);
             Assert.Equal(day.AddDays(3).AddHours(9), sched.DayView.Selection.SelectionStart);
+        }
+
+        [Fact]
+        public void TabPassesOverTheClickToAddHint()
+        {
+            IEventItem item = Add(2, 3);
+            DayView.Hint(day.AddHours(5));
+            DayView.ProcessTab();
+            DayView.ProcessTab();
+            Assert.Same(item, DayView.Selection.SelectedItem);
         }
     }
 }

@@ -2949,11 +2949,11 @@ namespace VelneNo.Scheduler
 		{
 			IAppointments items = new Appointments();
 			foreach (IAppointment appointment in Appointments)
-				items.Add(appointment);
+				if (!appointment.Temporary) items.Add(appointment);
 			foreach (IDayColumn dayColumn in dayColumns)
 			{
 				foreach (IAppointment appointment in dayColumn.Appointments)
-					items.Add(appointment);
+					if (!appointment.Temporary) items.Add(appointment);
 			}
 			return base.SelectPrevOrNextItem(items, direction);
 		}
