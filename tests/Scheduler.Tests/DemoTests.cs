@@ -6,7 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using MainDemo;
 using VelneNo.Demo.Common;
+using VelneNo.Scheduler;
 using VelneNo.Scheduler.Dialogs;
+using VelneNo.Scheduler.Editors;
 using VelneNo.Scheduler.Server;
 using Xunit;
 
@@ -20,6 +22,23 @@ namespace Scheduler.Tests
         static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        // Answers the modal dialog that the next call opens, from inside its loop.
+        static void WhenModal(Action answer)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                answer();
+            };
+            timer.Start();
+        }
+
+        static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
         }
 
         static EventServer Restart(ref MainDemo.Main main)
@@ -163,16 +182,13 @@ namespace Scheduler.Tests
                 srv.Delete(srv.Items.Single(i => i.Text == "Conference"));
                 // Load... answered from the open dialog's own controls
                 OpenFileDialog dialog = Field<OpenFileDialog>(main, "openFileDialog1");
-                Timer timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
+                WhenModal(() =>
                 {
-                    timer.Stop();
                     Func<string, Control> control = name => (Control)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
                     control("fileNameComboBox").Text = file;
                     ((Button)control("openSaveButton")).PerformClick();
-                };
-                timer.Start();
-                main.GetType().GetMethod("miLoadData_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { main, EventArgs.Empty });
+                });
+                Click(main, "miLoadData_Click");
                 Assert.Contains(srv.Items, i => i.Text == "Conference");
 
                 srv = Restart(ref main);
@@ -199,13 +215,48 @@ namespace Scheduler.Tests
                 srv.GetType().GetMethod("HandleOnTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(srv, new object[] { srv, EventArgs.Empty });
                 Form dlg = Application.OpenForms.OfType<AlarmDlg>().Single();
                 Field<ComboBox>(dlg, "cbReminder").SelectedIndex = 0;
-                dlg.GetType().GetMethod("btDefer_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+                Click(dlg, "btDefer_Click");
                 DateTime snooze = srv.Items.Single(i => i.Text == "Soon").AlarmInfo.SnoozeTime;
                 Assert.True(snooze > DateTime.Now);
                 dlg.Close();
 
                 srv = Restart(ref main);
                 Assert.Equal(snooze, srv.Items.Single(i => i.Text == "Soon").AlarmInfo.SnoozeTime);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void GoToDateShowsTheDateInTheModeChosenCancelKeepsTheViewAndTodayComesBack()
+        {
+            WithDemo((main, srv) =>
+            {
+                VelneNo.Scheduler.Scheduler sched = Field<VelneNo.Scheduler.Scheduler>(main, "sched");
+                GotoDateDlg dlg = Field<GotoDateDlg>(main, "gotoDateDlg");
+                Action<string, DateTime, ViewMode> goTo = (button, date, mode) =>
+                {
+                    WhenModal(() =>
+                    {
+                        Field<DateTimePicker>(dlg, "dtpDate").Value = date;
+                        Field<ComboBox>(dlg, "cbViewMode").SelectedIndex = (int)mode;
+                        Field<Button>(dlg, button).PerformClick();
+                    });
+                    Click(main, "miGotoDate_Click");
+                };
+                DateTime chosen = DateTime.Today.AddDays(100);
+                goTo("btOk", chosen, ViewMode.Month);
+                Assert.Equal(ViewMode.Month, sched.ViewMode);
+                Assert.Equal(chosen, sched.View.Selection.SelectionStart);
+                DateTime start = sched.View.StartDate;
+                Assert.InRange(chosen, start, sched.View.FinishDate);
+
+                goTo("btCancel", chosen.AddDays(40), ViewMode.Day);
+                Assert.Equal(ViewMode.Month, sched.ViewMode);
+                Assert.Equal(start, sched.View.StartDate);
+
+                Click(main, "miToday_Click");
+                Assert.Equal(DateTime.Today, sched.View.Selection.SelectionStart.Date);
+                Assert.InRange(DateTime.Now, sched.View.StartDate, sched.View.FinishDate);
                 main.Close();
             });
         }
