@@ -49,18 +49,16 @@ namespace Scheduler.Tests
             return Field<EventServer>(main, "srv");
         }
 
-        static string[] On(EventServer srv, DateTime day)
+        static IEventItemList ItemsOn(EventServer srv, DateTime day)
         {
             IEventItemList list = new EventItemList();
             srv.Items.GetItems(day.Date, day.Date.AddDays(1), list, true);
-            return list.Select(i => i.Text + " " + i.Start.ToString("HH:mm")).ToArray();
+            return list;
         }
 
-        static IEventItem Occurrence(EventServer srv, DateTime day)
+        static string[] On(EventServer srv, DateTime day)
         {
-            IEventItemList list = new EventItemList();
-            srv.Items.GetItems(day.Date, day.Date.AddDays(1), list, true);
-            return list.Single();
+            return ItemsOn(srv, day).Select(i => i.Text + " " + i.Start.ToString("HH:mm")).ToArray();
         }
 
         static void WithDemo(Action<MainDemo.Main, EventServer> action)
@@ -146,7 +144,7 @@ namespace Scheduler.Tests
                 // as the view's "Open this occurrence" with Save and Close, then Ctrl+Z, and "Remove this occurrence" do
                 foreach (int week in new[] { 1, 2 })
                 {
-                    IEventItem item = Occurrence(srv, start.AddDays(7 * week)), clone = item.Clone();
+                    IEventItem item = ItemsOn(srv, start.AddDays(7 * week)).Single(), clone = item.Clone();
                     clone.Text = "Moved";
                     clone.Start = clone.Start.Date.AddHours(16);
                     clone.Finish = clone.Start.AddHours(1);
@@ -160,7 +158,7 @@ namespace Scheduler.Tests
                     srv.EndUndo();
                 }
                 srv.Undo();
-                srv.DeleteRecurrentItem(Occurrence(srv, start.AddDays(21)), false);
+                srv.DeleteRecurrentItem(ItemsOn(srv, start.AddDays(21)).Single(), false);
 
                 srv = Restart(ref main);
                 Assert.Equal(new[] { "Review 14:00" }, On(srv, start));
