@@ -37,7 +37,7 @@ namespace VelneNo.Scheduler.Common.Styles
                 base.Assign(source);
                 IPenItemStyle item = source as IPenItemStyle;
                 if (item != null)
-                    Pen = item.Pen;
+                    Pen = item.Pen != null ? (Pen)item.Pen.Clone() : null;
             }
             finally
             {
