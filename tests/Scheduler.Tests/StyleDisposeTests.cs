@@ -31,5 +31,14 @@ namespace Scheduler.Tests
             source.Dispose();
             DrawWith(clone.Pen, null);
         }
+
+        [Fact]
+        public void DisposingAFontStyleLeavesTheFontItWasGivenByAssignToItsSource()
+        {
+            FontItemStyle source = new FontItemStyle();
+            IFontItemStyle clone = (IFontItemStyle)source.Clone();
+            clone.Dispose();
+            DrawWith(null, source.Font);
+        }
     }
 }

@@ -26,6 +26,7 @@ namespace VelneNo.Scheduler.Common.Styles
         private Font font = new Font(StylesConsts.DefaultFontName, StylesConsts.DefaultFontSize);
         private float fontSize = StylesConsts.DefaultFontSize;
         private FontStyle fontStyle = StylesConsts.DefaultFontStyle;
+        private bool fontCreated = true;
 
         public override void Update()
         {
@@ -33,7 +34,10 @@ namespace VelneNo.Scheduler.Common.Styles
             if (UpdateCount == 0)
             {
                 if ((font != null) && ((font.Size != fontSize) || (font.Style != fontStyle)))
+                {
                     font = new Font(font.FontFamily, fontSize, fontStyle);
+                    fontCreated = true;
+                }
             }
         }       
         #endregion Private
@@ -76,6 +80,7 @@ namespace VelneNo.Scheduler.Common.Styles
         {
             Font = new Font(StylesConsts.DefaultFontName,
                 StylesConsts.DefaultFontSize, StylesConsts.DefaultFontStyle);
+            fontCreated = true;
         }
 
         public virtual void ResetFontSize()
@@ -132,6 +137,7 @@ namespace VelneNo.Scheduler.Common.Styles
                 if (font != value)
                 {
                     font = value;
+                    fontCreated = false;
                     if (value != null)
                     {
                         fontSize = value.Size;
@@ -177,7 +183,8 @@ namespace VelneNo.Scheduler.Common.Styles
             {
                 if (font != null)
                 {
-                    font.Dispose();
+                    if (fontCreated)
+                        font.Dispose();
                     font = null;
                 }
             }
