@@ -21,6 +21,7 @@ namespace VelneNo.Scheduler.Common.Styles
         #region Private fields
 
         private Pen pen = new Pen(StylesConsts.DefaultPenColor);
+        private bool penCreated = true;
 
         #endregion
         #region IStyle methods
@@ -37,7 +38,10 @@ namespace VelneNo.Scheduler.Common.Styles
                 base.Assign(source);
                 IPenItemStyle item = source as IPenItemStyle;
                 if (item != null)
+                {
                     Pen = item.Pen != null ? (Pen)item.Pen.Clone() : null;
+                    penCreated = true;
+                }
             }
             finally
             {
@@ -62,6 +66,7 @@ namespace VelneNo.Scheduler.Common.Styles
         public virtual void ResetPen()
         {
             Pen = new Pen(StylesConsts.DefaultPenColor);
+            penCreated = true;
         }
 
         /// <summary>
@@ -103,7 +108,10 @@ namespace VelneNo.Scheduler.Common.Styles
             {
                 if (pen != value)
                 {
+                    if (penCreated && pen != null)
+                        pen.Dispose();
                     pen = value;
+                    penCreated = false;
                     OnPenChanged();
                 }
             }
