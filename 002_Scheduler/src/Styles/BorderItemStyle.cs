@@ -23,12 +23,16 @@ namespace VelneNo.Scheduler.Common.Styles
     protected virtual void OnBorderWidthChanged()
     {
       OnChanged();
+      if (pen != null)
+        pen.Dispose();
       pen = null;
     }
 
     protected virtual void OnBorderColorChanged()
     {
       OnChanged();
+      if (pen != null)
+        pen.Dispose();
       pen = null;
     }
 
