@@ -34,10 +34,12 @@ namespace VelneNo.Scheduler.OutlookBar {
               try {
                 switch (Look) {
                   case ControlViewLook.Office2007:
-                    g.DrawRectangle(new Pen(OutlookBarStyles2007Consts.DefaultOutlookBorderColor), new Rectangle(0, 0, Width - 1, Height - 1));
+                    using (Pen pen = new Pen(OutlookBarStyles2007Consts.DefaultOutlookBorderColor))
+                      g.DrawRectangle(pen, new Rectangle(0, 0, Width - 1, Height - 1));
                     break;
                   default:
-                    g.DrawRectangle(new Pen(OutlookBarStyles2010Consts.DefaultOutlookBorderColor), new Rectangle(0, 0, Width - 1, Height - 1));
+                    using (Pen pen = new Pen(OutlookBarStyles2010Consts.DefaultOutlookBorderColor))
+                      g.DrawRectangle(pen, new Rectangle(0, 0, Width - 1, Height - 1));
                     break;
                 }
               }
