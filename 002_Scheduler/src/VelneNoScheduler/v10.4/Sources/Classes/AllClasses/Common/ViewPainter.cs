@@ -39,9 +39,9 @@ namespace VelneNo.Scheduler.Common
 		{
 			Brush prev = Style.BrushStyle.Brush;
 			GraphicsState state = graphics.Save();
+			SolidBrush brush = new SolidBrush(shadowStyle.Color);
 			try
 			{
-				SolidBrush brush = new SolidBrush(shadowStyle.Color);
 				Style.BrushStyle.Brush = brush;
 				for (int i = 0; i < Consts.DefaultShadowSize; i++)
 				{
@@ -54,6 +54,7 @@ namespace VelneNo.Scheduler.Common
 			finally
 			{
 				Style.BrushStyle.Brush = prev;
+				brush.Dispose();
 				graphics.Restore(state);
 			}
 		}
