@@ -390,6 +390,7 @@ namespace VelneNo.Scheduler.Common
 
 					AdjustRect(borderStyle, ref rect, borderStyle.BorderWidth);
 				}
+				path.Dispose();
 			}
 		}
 
