@@ -567,7 +567,8 @@ namespace VelneNo.Scheduler.Common
 			graphics.TranslateTransform(0, rect.Top + rect.Bottom, MatrixOrder.Append);
 			int width = StringWidth(text);
 			Point p = new Point(rect.Top + Math.Max(0, (rect.Height - width) / 2), rect.Left + (rect.Width - Style.FontStyle.Font.Height) / 2);
-			graphics.DrawString(text, Style.FontStyle.Font, new SolidBrush(Style.ColorStyle.Color), new Rectangle(p, new Size(rect.Height, rect.Width)));
+			using (Brush brush = new SolidBrush(Style.ColorStyle.Color))
+				graphics.DrawString(text, Style.FontStyle.Font, brush, new Rectangle(p, new Size(rect.Height, rect.Width)));
 			graphics.ResetTransform();
 		}
 
