@@ -607,7 +607,10 @@ namespace VelneNo.Scheduler.Common
 				}
 			}
 			if (measureDC != IntPtr.Zero)
+			{
 				NativeMethods.DeleteDC(measureDC);
+				measureDC = IntPtr.Zero;
+			}
 		}
 		#endregion
 
