@@ -18,8 +18,9 @@ namespace VelneNo.Scheduler.Common
 		public const int WM_LBUTTONDOWN = 0x201;
 
 		#region Device contexts
-		// A device context is the HDC of a Graphics kept here until it is released.
+		// A device context is the HDC of a Graphics kept here until it is released (with the bitmap of a memory one).
 		private static Dictionary<IntPtr, Graphics> graphicsOfDC = new Dictionary<IntPtr, Graphics>();
+		private static Dictionary<IntPtr, Bitmap> bitmapOfDC = new Dictionary<IntPtr, Bitmap>();
 
 		private static IntPtr AddDC(Graphics graphics)
 		{
@@ -51,7 +52,11 @@ namespace VelneNo.Scheduler.Common
 		/// </summary>
 		public static IntPtr CreateCompatibleDC(IntPtr hdc)
 		{
-			return AddDC(Graphics.FromImage(new Bitmap(1, 1)));
+			Bitmap bitmap = new Bitmap(1, 1);
+			IntPtr result = AddDC(Graphics.FromImage(bitmap));
+			lock (graphicsOfDC)
+				bitmapOfDC[result] = bitmap;
+			return result;
 		}
 
 		public static int ReleaseDC(IntPtr hWnd, IntPtr hdc)
@@ -62,14 +67,19 @@ namespace VelneNo.Scheduler.Common
 		public static bool DeleteDC(IntPtr hdc)
 		{
 			Graphics graphics;
+			Bitmap bitmap;
 			lock (graphicsOfDC)
 			{
 				if (!graphicsOfDC.TryGetValue(hdc, out graphics))
 					return false;
 				graphicsOfDC.Remove(hdc);
+				if (bitmapOfDC.TryGetValue(hdc, out bitmap))
+					bitmapOfDC.Remove(hdc);
 			}
 			graphics.ReleaseHdc(hdc);
 			graphics.Dispose();
+			if (bitmap != null)
+				bitmap.Dispose();
 			return true;
 		}
 
