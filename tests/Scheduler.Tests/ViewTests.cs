@@ -45,6 +45,13 @@ namespace Scheduler.Tests
                 OnKeyDown(new KeyEventArgs(key));
             }
 
+            public void ClickTimeRuler(DateTime time)
+            {
+                Point p = Slot(time);
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 2, p.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 2, p.Y, 0));
+            }
+
             public IEventItem Next(DateTime time)
             {
                 return FindNextAppointment(time);
@@ -214,6 +221,14 @@ namespace Scheduler.Tests
             DayView.ProcessTab();
             DayView.ProcessTab();
             Assert.Same(item, DayView.Selection.SelectedItem);
+        }
+
+        [Fact]
+        public void AClickOnTheTimeRulerSelectsThatTimeOnTheSelectedDay()
+        {
+            DayView.ClickAt(day.AddHours(10));
+            DayView.ClickTimeRuler(day.AddHours(9));
+            Assert.Equal(day.AddHours(9), sched.DayView.Selection.SelectionStart);
         }
     }
 }

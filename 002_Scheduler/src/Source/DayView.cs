@@ -1037,7 +1037,7 @@ namespace VelneNo.Scheduler
 						return true;
 					hitTestInfo.Row = (yPos - rect.Top - 1) / this.DayItemHeight + StartRow;
 					if (Selection.SelectionFinish != DateTime.MinValue)
-						hitTestInfo.DateTime = Selection.SelectionFinish;
+						hitTestInfo.DateTime = Selection.SelectionFinish.Date;
 					else
 						hitTestInfo.DateTime = ((IDayColumn)dayColumns[0]).DateTime;
 					hitTestInfo.DateTime = hitTestInfo.DateTime.AddMinutes(hitTestInfo.Row * timeInterval);
