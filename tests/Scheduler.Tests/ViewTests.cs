@@ -52,6 +52,12 @@ namespace Scheduler.Tests
                 OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 2, p.Y, 0));
             }
 
+            public bool RowShown(DateTime time)
+            {
+                int row = (int)time.TimeOfDay.TotalMinutes / TimeInterval;
+                return row >= StartRow && row < StartRow + VisibleItemsCount;
+            }
+
             public IEventItem Next(DateTime time)
             {
                 return FindNextAppointment(time);
@@ -229,6 +235,21 @@ namespace Scheduler.Tests
             DayView.ClickAt(day.AddHours(10));
             DayView.ClickTimeRuler(day.AddHours(9));
             Assert.Equal(day.AddHours(9), sched.DayView.Selection.SelectionStart);
+        }
+
+        [Fact]
+        public void MakeVisibleShowsAnItemBelowTheShownRows()
+        {
+            form.Height = 400;
+            Application.DoEvents();
+            DayView.TopTime = TimeSpan.Zero;
+            IEventItem late = Add(23, 25); // on into the next day
+            sched.DayView.MakeVisible(late);
+            Assert.True(DayView.RowShown(late.Start));
+            DayView.TopTime = TimeSpan.Zero;
+            IEventItem brief = Add(20, 20.25); // within one row
+            sched.DayView.MakeVisible(brief);
+            Assert.True(DayView.RowShown(brief.Start));
         }
     }
 }

@@ -2826,10 +2826,10 @@ namespace VelneNo.Scheduler
 						int visibleItemsCount = VisibleItemsCount;
 						if (top >= StartRow + visibleItemsCount)
 						{
-							if (bottom >= 0 && bottom >= StartRow + visibleItemsCount)
+							if (bottom > top && bottom >= StartRow + visibleItemsCount)
 								StartRow = bottom - visibleItemsCount;
 							else
-								StartRow = top - visibleItemsCount;
+								StartRow = top - visibleItemsCount + 1;
 						}
 					}
 				}
