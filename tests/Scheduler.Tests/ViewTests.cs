@@ -251,5 +251,18 @@ namespace Scheduler.Tests
             sched.DayView.MakeVisible(brief);
             Assert.True(DayView.RowShown(brief.Start));
         }
+
+        [Theory]
+        [InlineData(Keys.Right)]
+        public void MovingPastTheLastShownWeekOfAShortMonthViewShiftsTheView(Keys key)
+        {
+            sched.ViewMode = ViewMode.Month;
+            sched.FinishDate = sched.StartDate.AddDays(13); // two weeks, as the calendar selects them
+            Assert.Equal(2, sched.MonthView.WeeksInView);
+            DateTime last = sched.FinishDate;
+            sched.MonthView.Selection.SelectDates(last, last);
+            Assert.True(key == Keys.Right ? sched.MonthView.MoveRight() : sched.MonthView.MoveDown());
+            Assert.InRange(sched.MonthView.Selection.SelectionStart, sched.StartDate, sched.FinishDate);
+        }
     }
 }
