@@ -254,6 +254,7 @@ namespace Scheduler.Tests
 
         [Theory]
         [InlineData(Keys.Right)]
+        [InlineData(Keys.Down)]
         public void MovingPastTheLastShownWeekOfAShortMonthViewShiftsTheView(Keys key)
         {
             sched.ViewMode = ViewMode.Month;

@@ -2393,7 +2393,7 @@ namespace VelneNo.Scheduler
                 DateTime start = Selection.SelectionStart.AddDays(days);
                 DateTime finish = Selection.SelectionFinish.AddDays(days);
                 SetSelectedItem(null, false);
-                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(7 * EventViewConsts.DefaultWeeksInView)) ShiftBottom();
+                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(7 * WeeksInView)) ShiftBottom();
                 Selection.SelectDates(start, finish);
             }
             return result;
