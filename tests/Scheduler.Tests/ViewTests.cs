@@ -265,5 +265,15 @@ namespace Scheduler.Tests
             Assert.True(key == Keys.Right ? sched.MonthView.MoveRight() : sched.MonthView.MoveDown());
             Assert.InRange(sched.MonthView.Selection.SelectionStart, sched.StartDate, sched.FinishDate);
         }
+
+        [Fact]
+        public void SettingTheCurrentDayMakesItTheOnlySelectedColumn()
+        {
+            sched.FinishDate = day.AddDays(3);
+            sched.DayView.CurrentDay = sched.DayView.DayColumns[1];
+            sched.DayView.CurrentDay = sched.DayView.DayColumns[2];
+            Assert.Same(sched.DayView.DayColumns[2], sched.DayView.CurrentDay);
+            Assert.False(sched.DayView.DayColumns[1].Selected);
+        }
     }
 }

@@ -423,7 +423,8 @@ namespace VelneNo.Scheduler
 				if (CurrentDay != value)
 				{
 					if (value != null)
-						value.Selected = true;
+						foreach (IDayColumn dayColumn in dayColumns)
+							dayColumn.Selected = dayColumn == value;
 					OnCurrentDayChanged();
 				}
 			}
