@@ -275,5 +275,18 @@ namespace Scheduler.Tests
             Assert.Same(sched.DayView.DayColumns[2], sched.DayView.CurrentDay);
             Assert.False(sched.DayView.DayColumns[1].Selected);
         }
+
+        [Fact]
+        public void TheDateRangeOfAnItemEndingAtMidnightLeavesOutTheColumnOfItsFinishDay()
+        {
+            DayColumns columns = new DayColumns();
+            columns.Add(new DayColumn { DateTime = day });
+            columns.Add(new DayColumn { DateTime = day.AddDays(2) });
+            IEventItem item = Add(10, 48); // ends as day + 2 begins
+            DateTime start = DateTime.MinValue, finish = DateTime.MinValue;
+            Assert.True(columns.GetDateRange(item, ref start, ref finish));
+            Assert.Equal(day, start);
+            Assert.Equal(day, finish);
+        }
     }
 }

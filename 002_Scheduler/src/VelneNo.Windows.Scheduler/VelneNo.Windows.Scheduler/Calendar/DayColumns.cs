@@ -56,7 +56,7 @@ namespace VelneNo.Scheduler
                 int finishIndex = 0;
                 FindIndexOfDate(DateTimeUtils.Ceil(item.Finish.AddDays(-1)), ref finishIndex);
                 finish = this[finishIndex].DateTime.Date;
-                if( finish > item.Finish.Date )
+                if( finish > DateTimeUtils.Ceil(item.Finish.AddDays(-1)) )
                 {
                     finishIndex--;
                     if( finishIndex < 0 )
