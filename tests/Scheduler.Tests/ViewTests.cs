@@ -288,5 +288,15 @@ namespace Scheduler.Tests
             Assert.Equal(day, start);
             Assert.Equal(day, finish);
         }
+
+        [Fact]
+        public void ASelectionExtendedUpwardHoldsTheTimesWithin()
+        {
+            DayView.ClickAt(day.AddHours(10));
+            DayView.Key(Keys.Shift | Keys.Up);
+            DayView.Key(Keys.Shift | Keys.Up);
+            Assert.Equal(day.AddHours(9), sched.DayView.Selection.SelectionFinish);
+            Assert.True(sched.DayView.Selection.IsSelected(day.AddHours(9.5)));
+        }
     }
 }

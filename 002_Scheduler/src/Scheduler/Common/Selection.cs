@@ -296,7 +296,8 @@ namespace VelneNo.Scheduler.Common
         public virtual Boolean IsSelected(DateTime dateTime)
         {
             return !IsEmpty && 
-                selectionStart <= dateTime && dateTime <= selectionFinish;
+                DateTimeUtils.MinDate(selectionStart, selectionFinish) <= dateTime &&
+                dateTime <= DateTimeUtils.MaxDate(selectionStart, selectionFinish);
         }
 
         /// <summary>
