@@ -403,7 +403,7 @@ namespace VelneNo.Scheduler {
     /// </returns>
     protected virtual IEventItem FindPrevAppointment(DateTime dateTime) {
       IEventItem item = Server.Items.FindPrevItem(dateTime);
-      while (item != null && !IsItemVisible(item)) item = FindPrevAppointment(item.Start);
+      while (item != null && !IsItemVisible(item)) item = Server.Items.FindPrevItem(item.Start);
       return item;
     }
 
