@@ -1497,7 +1497,8 @@ namespace VelneNo.Scheduler {
                 ControlViewLook look = Look;
                 Color color = (look == ControlViewLook.Office2007) ? EventStyles2007Consts.DefaultEventViewBorderColor :
                   EventStyles2010Consts.DefaultEventViewBorderColor;
-                graphics.DrawRectangle(new Pen(color), new Rectangle(0, 0, Width - 1, Height - 1));
+                using (Pen pen = new Pen(color))
+                  graphics.DrawRectangle(pen, new Rectangle(0, 0, Width - 1, Height - 1));
               } finally {
                 graphics.Dispose();
               }
