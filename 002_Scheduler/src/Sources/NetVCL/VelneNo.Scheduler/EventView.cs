@@ -1346,7 +1346,7 @@ namespace VelneNo.Scheduler {
       get {
         Font savedFont = Painter.Style.FontStyle.Font;
         Painter.Style.FontStyle.Font = Font;
-        Size size = new Size(Font.Height + 8, Math.Max(Painter.StringWidth(StringConsts.PrevAppointment), Painter.StringWidth(StringConsts.NextAppointment) + 64));
+        Size size = new Size(Font.Height + 8, Math.Max(Painter.StringWidth(StringConsts.PrevAppointment), Painter.StringWidth(StringConsts.NextAppointment)) + 64);
         Painter.Style.FontStyle.Font = savedFont;
         return size;
       }
