@@ -2145,7 +2145,7 @@ namespace VelneNo.Scheduler
 						if (proc(this, appointment.Item, dayColumn.DateTime, dayColumn.DateTime, i, level))
 						{
 							if (invalidate)
-								InvalidateItem(appointment.Item, start, finish);
+								InvalidateItem(appointment.Item, dayColumn.DateTime, dayColumn.DateTime);
 							result = true;
 						}
 					}
