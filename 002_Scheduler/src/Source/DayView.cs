@@ -181,6 +181,8 @@ namespace VelneNo.Scheduler
 				else
 					r = middle - 1;
 			}
+			if (l > r)
+				middle = r < 0 || (l < values.Length && values[l] - interval < interval - values[r]) ? l : r;
 			return middle >= 0 ? values[middle] : interval;
 		} 
 		#endregion
