@@ -66,6 +66,7 @@ namespace VelneNo.Scheduler
 
 		private int selStartRow;
 		private int selFinishRow;
+		private Font editorFont;
 
 		private int totalItems = (24 * 60) / EventViewConsts.DefaultTimeInterval;
 		#endregion fields
@@ -2449,10 +2450,14 @@ namespace VelneNo.Scheduler
 			if (ItemEditor != null)
 			{
 				IFontItemStyle s = isTime ? Style.TimeItemStyle.FontStyle : Style.AppointmentStyle.FontStyle;
-				ItemEditor.Font = s.Font != null ? s.Font :
+				Font font = editorFont;
+				editorFont = s.Font != null ? null :
 					new Font(Font.FontFamily,
 						s.FontSize != default(float) ? s.FontSize : Font.Size,
 						s.FontStyle != default(FontStyle) ? s.FontStyle : Font.Style);
+				ItemEditor.Font = s.Font != null ? s.Font : editorFont;
+				if (font != null)
+					font.Dispose();
 			}
 		}
 
