@@ -64,6 +64,7 @@ namespace VelneNo.Scheduler
 				Temporary = src.Temporary;
 				Item = src.Item;
 				Appointment = src.Appointment;
+				Level = src.Level;
 			}
 		}
 		#endregion
