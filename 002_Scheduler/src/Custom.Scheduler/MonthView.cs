@@ -1299,8 +1299,6 @@ namespace VelneNo.Scheduler
                             OnCustomDraw(painter, DrawStage.After, hitTestInfo);
                         }
 
-                        OnCustomDraw(painter, DrawStage.After, hitTestInfo);
-
                         hitTestInfo.HitTest = EventHitTest.LeftDragBar;
                         if (GetHitRect(hitTestInfo))
                         {
