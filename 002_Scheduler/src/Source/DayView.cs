@@ -1179,6 +1179,7 @@ namespace VelneNo.Scheduler
 									OnCustomDraw(painter, DrawStage.After, hitTestInfo);
 								}
 								
+								hitTestInfo.HitTest = isTime ? hitTest.TimeAppointment : hitTest.Appointment;
 								OnCustomDraw(painter, DrawStage.After, hitTestInfo);
 								if (isTime)
 								{
