@@ -1231,6 +1231,7 @@ namespace VelneNo.Scheduler
                     DateTime min = hitTestInfo.DateTime;
                     while (min <= appointment.Finish)
                     {
+                        hitTestInfo.DateTime = min;
                         hitTestInfo.HitTest = EventHitTest.MoreDown;
                         if (GetHitRect(hitTestInfo))
                         {
@@ -1246,9 +1247,10 @@ namespace VelneNo.Scheduler
                         }
                         min = min.AddDays(1);
                     }
-                    min = hitTestInfo.DateTime;
+                    min = appointment.Start;
                     while (min <= appointment.Finish)
                     {
+                        hitTestInfo.DateTime = min;
                         hitTestInfo.HitTest = EventHitTest.MoreUp;
                         if (GetHitRect(hitTestInfo))
                         {
