@@ -1968,8 +1968,8 @@ namespace VelneNo.Scheduler
 
                 if (weekIndex > currentWeek)
                 {
-                    if (weekLevels[weekIndex] >= maxLevel)
-                        weekLevels[weekIndex] = 0;
+                    if (weekLevels[currentWeek] >= maxLevel)
+                        weekLevels[currentWeek] = 0;
                     for (int i = currentWeek + 1; i < weekIndex; i++)
                         weekLevels[i] = 0;
                     currentWeek = weekIndex;
