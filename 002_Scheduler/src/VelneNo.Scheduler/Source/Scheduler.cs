@@ -1717,6 +1717,12 @@ namespace VelneNo.Scheduler
                     fullDetailsButton.CheckedChanged -= HandleMonthModeChange;
                     fullDetailsButton = null;
                 }
+                if (calendar != null)
+                {
+                    if (calendar.Selection != null) // null once the calendar is disposed
+                        calendar.Selection.RemoveNotifier(this);
+                    calendar = null;
+                }
             }
             base.Dispose(disposing);
         }
