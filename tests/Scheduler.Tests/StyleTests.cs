@@ -71,5 +71,21 @@ namespace Scheduler.Tests
 
             Assert.IsType<System.Drawing.Drawing2D.LinearGradientBrush>(style.PrevNextDateHotStyle.BrushStyle.Brush);
         }
+
+        [Fact]
+        public void ACloneCopiesTheViewStyleAndDisposingItLeavesTheOriginalsAlone()
+        {
+            EventViewStyle style = new EventViewStyle();
+            style.ViewStyle.ColorStyle.Color = Color.Red;
+            IControlViewStyle clone = style.Clone();
+            Assert.Equal(Color.Red, clone.ViewStyle.ColorStyle.Color);
+            clone.Dispose();
+
+            Listener listener = new Listener();
+            style.AddNotifier(listener);
+            style.ViewStyle.ColorStyle.Color = Color.Blue;
+
+            Assert.Equal(new object[] { style.ViewStyle }, listener.Senders);
+        }
     }
 }

@@ -51,13 +51,13 @@ namespace VelneNo.Scheduler.Common.Styles
 		#region Methods
 
         /// <summary>
-        /// This method supports the basic assignment functionality. It takes over the view style 
-        /// of the source.
+        /// This method supports the basic assignment functionality. It copies the view style
+        /// of the source into this style's own view style.
         /// </summary>
         /// <param name="source">The source view style</param>
 		public virtual void Assign( IControlViewStyle source )
 		{
-			this.ViewStyle			= source.ViewStyle;
+			this.ViewStyle.Assign( source.ViewStyle );
 		}
 
         /// <summary>
