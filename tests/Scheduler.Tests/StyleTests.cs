@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Styles;
@@ -86,6 +87,36 @@ namespace Scheduler.Tests
             style.ViewStyle.ColorStyle.Color = Color.Blue;
 
             Assert.Equal(new object[] { style.ViewStyle }, listener.Senders);
+        }
+
+        // Each item style property the type declares: once a new style is set, its changes are heard and the old one's are not.
+        [Theory]
+        [InlineData(typeof(ControlViewStyle))]
+        public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type)
+        {
+            INotify owner = (INotify)Activator.CreateInstance(type);
+            Listener listener = new Listener();
+            owner.AddNotifier(listener);
+            List<string> tried = new List<string>(), unheard = new List<string>();
+            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                if (property.PropertyType != typeof(IItemStyle) || !property.CanWrite)
+                    continue;
+                IItemStyle old = (IItemStyle)property.GetValue(owner);
+                IItemStyle style = new ItemStyle();
+                property.SetValue(owner, style);
+                listener.Senders.Clear();
+
+                style.ColorStyle.Color = Color.Red;
+                old.ColorStyle.Color = Color.Blue;
+
+                tried.Add(property.Name);
+                if (listener.Senders.Count != 1 || listener.Senders[0] != style)
+                    unheard.Add(property.Name);
+            }
+
+            Assert.NotEmpty(tried);
+            Assert.Empty(unheard);
         }
     }
 }

@@ -100,7 +100,7 @@ namespace VelneNo.Scheduler.Common.Styles
 		public virtual IItemStyle ViewStyle 
 		{
 			get { return viewStyle; }
-			set { if (viewStyle != value) { viewStyle = value; OnViewStyleChanged(); } }
+			set { if (viewStyle != value) { viewStyle.RemoveNotifier( this ); viewStyle = value; viewStyle.AddNotifier( this ); OnViewStyleChanged(); } }
 		}
 			
 		#endregion
