@@ -92,6 +92,7 @@ namespace Scheduler.Tests
         // Each item style property the type declares: once a new style is set, its changes are heard and the old one's are not.
         [Theory]
         [InlineData(typeof(ControlViewStyle))]
+        [InlineData(typeof(EventViewStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

@@ -445,7 +445,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (appointmentStyle != value) {
+					appointmentStyle.RemoveNotifier(this);
 					appointmentStyle = value;
+					appointmentStyle.AddNotifier(this);
 					OnAppointmentStyleChanged();
 				}
 			}
@@ -457,7 +459,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeAppointmentStyle != value) {
+					timeAppointmentStyle.RemoveNotifier(this);
 					timeAppointmentStyle = value;
+					timeAppointmentStyle.AddNotifier(this);
 					OnTimeAppointmentStyleChanged();
 				}
 			}
@@ -469,7 +473,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (appointmentAreaStyle != value) {
+					appointmentAreaStyle.RemoveNotifier(this);
 					appointmentAreaStyle = value;
+					appointmentAreaStyle.AddNotifier(this);
 					OnAppointmentAreaStyleChanged();
 				}
 			}
@@ -481,7 +487,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (headerStyle != value) {
+					headerStyle.RemoveNotifier(this);
 					headerStyle = value;
+					headerStyle.AddNotifier(this);
 					OnHeaderStyleChanged();
 				}
 			}
@@ -493,7 +501,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (headerActiveStyle != value) {
+					headerActiveStyle.RemoveNotifier(this);
 					headerActiveStyle = value;
+					headerActiveStyle.AddNotifier(this);
 					OnHeaderActiveStyleChanged();
 				}
 			}
@@ -505,7 +515,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (appointmentHintItemStyle != value) {
+					appointmentHintItemStyle.RemoveNotifier(this);
 					appointmentHintItemStyle = value;
+					appointmentHintItemStyle.AddNotifier(this);
 					OnAppointmentHintItemStyleChanged();
 				}
 			}
@@ -517,7 +529,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (moreAreaStyle != value) {
+					moreAreaStyle.RemoveNotifier(this);
 					moreAreaStyle = value;
+					moreAreaStyle.AddNotifier(this);
 					OnMoreAreaStyleChanged();
 				}
 			}
@@ -529,7 +543,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (moreAreaActiveStyle != value) {
+					moreAreaActiveStyle.RemoveNotifier(this);
 					moreAreaActiveStyle = value;
+					moreAreaActiveStyle.AddNotifier(this);
 					OnMoreAreaActiveStyleChanged();
 				}
 			}
@@ -541,7 +557,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (nextAppointmentStyle != value) {
+					nextAppointmentStyle.RemoveNotifier(this);
 					nextAppointmentStyle = value;
+					nextAppointmentStyle.AddNotifier(this);
 					OnNextAppointmentStyleChanged();
 				}
 			}
@@ -553,7 +571,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (nextAppointmentActiveStyle != value) {
+					nextAppointmentActiveStyle.RemoveNotifier(this);
 					nextAppointmentActiveStyle = value;
+					nextAppointmentActiveStyle.AddNotifier(this);
 					OnNextAppointmentActiveStyleChanged();
 				}
 			}
@@ -566,7 +586,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (nextAppointmentInactiveStyle != value) {
+					nextAppointmentInactiveStyle.RemoveNotifier(this);
 					nextAppointmentInactiveStyle = value;
+					nextAppointmentInactiveStyle.AddNotifier(this);
 					OnNextAppointmentInactiveStyleChanged();
 				}
 			}
@@ -578,7 +600,10 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeItemStyle != value) {
+					timeItemStyle.RemoveNotifier(this);
 					timeItemStyle = value;
+					if (timeItemStyle != null)
+						timeItemStyle.AddNotifier(this);
 					OnTimeItemStyleChanged();
 				}
 			}
@@ -641,7 +666,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeFreeStyle != value) {
+					timeFreeStyle.RemoveNotifier(this);
 					timeFreeStyle = value;
+					timeFreeStyle.AddNotifier(this);
 					OnTimeFreeStyleChanged();
 				}
 			}
@@ -653,7 +680,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeTentativeStyle != value) {
+					timeTentativeStyle.RemoveNotifier(this);
 					timeTentativeStyle = value;
+					timeTentativeStyle.AddNotifier(this);
 					OnTimeTentativeStyleChanged();
 				}
 			}
@@ -665,7 +694,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeBusyStyle != value) {
+					timeBusyStyle.RemoveNotifier(this);
 					timeBusyStyle = value;
+					timeBusyStyle.AddNotifier(this);
 					OnTimeBusyStyleChanged();
 				}
 			}
@@ -677,7 +708,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeAbsentStyle != value) {
+					timeAbsentStyle.RemoveNotifier(this);
 					timeAbsentStyle = value;
+					timeAbsentStyle.AddNotifier(this);
 					OnTimeAbsentStyleChanged();
 				}
 			}
@@ -689,7 +722,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (timeUnknownStyle != value) {
+					timeUnknownStyle.RemoveNotifier(this);
 					timeUnknownStyle = value;
+					timeUnknownStyle.AddNotifier(this);
 					OnTimeUnknownStyleChanged();
 				}
 			}
@@ -774,7 +809,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelImportantStyle != value) {
+					labelImportantStyle.RemoveNotifier(this);
 					labelImportantStyle = value;
+					labelImportantStyle.AddNotifier(this);
 					OnLabelImportantStyleChanged();
 				}
 			}
@@ -786,7 +823,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelBusinessStyle != value) {
+					labelBusinessStyle.RemoveNotifier(this);
 					labelBusinessStyle = value;
+					labelBusinessStyle.AddNotifier(this);
 					OnLabelBusinessStyleChanged();
 				}
 			}
@@ -798,7 +837,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelPersonalStyle != value) {
+					labelPersonalStyle.RemoveNotifier(this);
 					labelPersonalStyle = value;
+					labelPersonalStyle.AddNotifier(this);
 					OnLabelPersonalStyleChanged();
 				}
 			}
@@ -810,7 +851,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelVacationStyle != value) {
+					labelVacationStyle.RemoveNotifier(this);
 					labelVacationStyle = value;
+					labelVacationStyle.AddNotifier(this);
 					OnLabelVacationStyleChanged();
 				}
 			}
@@ -822,7 +865,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelMustAttendStyle != value) {
+					labelMustAttendStyle.RemoveNotifier(this);
 					labelMustAttendStyle = value;
+					labelMustAttendStyle.AddNotifier(this);
 					OnLabelMustAttendStyleChanged();
 				}
 			}
@@ -834,7 +879,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelTravelRequiredStyle != value) {
+					labelTravelRequiredStyle.RemoveNotifier(this);
 					labelTravelRequiredStyle = value;
+					labelTravelRequiredStyle.AddNotifier(this);
 					OnLabelTravelRequiredStyleChanged();
 				}
 			}
@@ -846,7 +893,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelNeedPreparationStyle != value) {
+					labelNeedPreparationStyle.RemoveNotifier(this);
 					labelNeedPreparationStyle = value;
+					labelNeedPreparationStyle.AddNotifier(this);
 					OnLabelNeedPreparationStyleChanged();
 				}
 			}
@@ -858,7 +907,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelBirthdayStyle != value) {
+					labelBirthdayStyle.RemoveNotifier(this);
 					labelBirthdayStyle = value;
+					labelBirthdayStyle.AddNotifier(this);
 					OnLabelBirthdayStyleChanged();
 				}
 			} 
@@ -870,7 +921,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelAnniversaryStyle != value) {
+					labelAnniversaryStyle.RemoveNotifier(this);
 					labelAnniversaryStyle = value;
+					labelAnniversaryStyle.AddNotifier(this);
 					OnLabelAnniversaryStyleChanged();
 				}
 			} 
@@ -882,7 +935,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelPhoneCallStyle != value) {
+					labelPhoneCallStyle.RemoveNotifier(this);
 					labelPhoneCallStyle = value;
+					labelPhoneCallStyle.AddNotifier(this);
 					OnLabelPhoneCallStyleChanged();
 				}
 			} 
@@ -894,7 +949,9 @@ namespace VelneNo.Scheduler.Styles {
 			} 
 			set { 
 				if (labelOtherStyle != value) {
+					labelOtherStyle.RemoveNotifier(this);
 					labelOtherStyle = value;
+					labelOtherStyle.AddNotifier(this);
 					OnLabelOtherStyleChanged();
 				}
 			} 
