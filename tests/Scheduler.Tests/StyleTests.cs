@@ -93,6 +93,7 @@ namespace Scheduler.Tests
         [Theory]
         [InlineData(typeof(ControlViewStyle))]
         [InlineData(typeof(EventViewStyle))]
+        [InlineData(typeof(MonthViewStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

@@ -259,7 +259,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (monthAreaStyle != value)
 				{
+					monthAreaStyle.RemoveNotifier(this);
 					monthAreaStyle = value;
+					monthAreaStyle.AddNotifier(this);
 					OnMonthAreaStyleChanged();
 				}
 			}
@@ -275,7 +277,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (anotherMonthAreaStyle != value)
 				{
+					anotherMonthAreaStyle.RemoveNotifier(this);
 					anotherMonthAreaStyle = value;
+					anotherMonthAreaStyle.AddNotifier(this);
 					OnAnotherMonthAreaStyleChanged();
 				}
 			}
@@ -291,7 +295,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (weekAreaStyle != value)
 				{
+					weekAreaStyle.RemoveNotifier(this);
 					weekAreaStyle = value;
+					weekAreaStyle.AddNotifier(this);
 					OnWeekAreaStyleChanged();
 				}
 			}
@@ -307,7 +313,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (weekNumberStyle != value)
 				{
+					weekNumberStyle.RemoveNotifier(this);
 					weekNumberStyle = value;
+					weekNumberStyle.AddNotifier(this);
 					OnWeekNumberStyleChanged();
 				}
 			}
@@ -323,7 +331,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (weekNumberActiveStyle != value)
 				{
+					weekNumberActiveStyle.RemoveNotifier(this);
 					weekNumberActiveStyle = value;
+					weekNumberActiveStyle.AddNotifier(this);
 					OnWeekNumberActiveStyleChanged();
 				}
 			}
@@ -339,7 +349,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (weekDaysStyle != value)
 				{
+					weekDaysStyle.RemoveNotifier(this);
 					weekDaysStyle = value;
+					weekDaysStyle.AddNotifier(this);
 					OnWeekDaysStyleChanged();
 				}
 			}
