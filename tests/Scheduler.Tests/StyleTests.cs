@@ -89,12 +89,14 @@ namespace Scheduler.Tests
             Assert.Equal(new object[] { style.ViewStyle }, listener.Senders);
         }
 
-        // Each item style property the type declares: once a new style is set, its changes are heard and the old one's are not.
+        // Each item style property the type declares (or just the one named): once a new style is set, its changes are
+        // heard and the old one's are not.
         [Theory]
         [InlineData(typeof(ControlViewStyle))]
         [InlineData(typeof(EventViewStyle))]
         [InlineData(typeof(MonthViewStyle))]
-        public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type)
+        [InlineData(typeof(DateViewStyle), "TodayStyle")]
+        public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);
             Listener listener = new Listener();
@@ -102,7 +104,7 @@ namespace Scheduler.Tests
             List<string> tried = new List<string>(), unheard = new List<string>();
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
-                if (property.PropertyType != typeof(IItemStyle) || !property.CanWrite)
+                if (property.PropertyType != typeof(IItemStyle) || !property.CanWrite || (only != null && property.Name != only))
                     continue;
                 IItemStyle old = (IItemStyle)property.GetValue(owner);
                 IItemStyle style = new ItemStyle();

@@ -130,7 +130,7 @@ namespace VelneNo.Scheduler.Styles
 		public virtual IItemStyle TodayStyle 
 		{
 			get { return todayStyle; }
-			set { if (todayStyle != value) { todayStyle = value; OnTodayStyleChanged(); } }
+			set { if (todayStyle != value) { todayStyle.RemoveNotifier( this ); todayStyle = value; todayStyle.AddNotifier( this ); OnTodayStyleChanged(); } }
 		}
 
         /// <summary>
