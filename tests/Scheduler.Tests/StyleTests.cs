@@ -95,7 +95,7 @@ namespace Scheduler.Tests
         [InlineData(typeof(ControlViewStyle))]
         [InlineData(typeof(EventViewStyle))]
         [InlineData(typeof(MonthViewStyle))]
-        [InlineData(typeof(DateViewStyle), "TodayStyle")]
+        [InlineData(typeof(DateViewStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

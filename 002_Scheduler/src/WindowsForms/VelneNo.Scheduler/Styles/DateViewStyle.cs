@@ -140,7 +140,7 @@ namespace VelneNo.Scheduler.Styles
 		public virtual IItemStyle DateStyle 
 		{
 			get { return dateStyle; }
-			set { if (dateStyle != value) { dateStyle = value; OnDateStyleChanged(); } }
+			set { if (dateStyle != value) { dateStyle.RemoveNotifier( this ); dateStyle = value; dateStyle.AddNotifier( this ); OnDateStyleChanged(); } }
 		}
 
 		#endregion
