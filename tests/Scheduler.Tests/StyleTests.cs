@@ -96,6 +96,7 @@ namespace Scheduler.Tests
         [InlineData(typeof(EventViewStyle))]
         [InlineData(typeof(MonthViewStyle))]
         [InlineData(typeof(DateViewStyle))]
+        [InlineData(typeof(SelectionStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

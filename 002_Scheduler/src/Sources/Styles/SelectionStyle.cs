@@ -124,7 +124,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (activeStyle != value)
         {
+          activeStyle.RemoveNotifier(this);
           activeStyle = value;
+          activeStyle.AddNotifier(this);
           OnActiveStyleChanged();
         }
       }
@@ -140,7 +142,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (inactiveStyle != value)
         {
+          inactiveStyle.RemoveNotifier(this);
           inactiveStyle = value;
+          inactiveStyle.AddNotifier(this);
           OnInactiveStyleChanged();
         }
       }
@@ -156,7 +160,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (dragStyle != value)
         {
+          dragStyle.RemoveNotifier(this);
           dragStyle = value;
+          dragStyle.AddNotifier(this);
           OnDragStyleChanged();
         }
       }
