@@ -123,5 +123,34 @@ namespace Scheduler.Tests
             Assert.NotEmpty(tried);
             Assert.Empty(unheard);
         }
+
+        [Fact]
+        public void ANewSubStyleSetThroughAnItemStylePropertyIsHeardInsteadOfTheOldOne()
+        {
+            ItemStyle style = new ItemStyle();
+            Listener listener = new Listener();
+            style.AddNotifier(listener);
+            List<string> tried = new List<string>(), unheard = new List<string>();
+            foreach (PropertyInfo property in typeof(ItemStyle).GetProperties())
+            {
+                if (!typeof(IStyle).IsAssignableFrom(property.PropertyType))
+                    continue;
+                IStyle old = (IStyle)property.GetValue(style);
+                IStyle sub = (IStyle)Activator.CreateInstance(old.GetType());
+                property.SetValue(style, sub);
+                listener.Senders.Clear();
+
+                sub.Active = !sub.Active;
+                int heard = listener.Senders.Count;
+                old.Active = !old.Active;
+
+                tried.Add(property.Name);
+                if (heard != 1 || listener.Senders.Count != 1)
+                    unheard.Add(property.Name);
+            }
+
+            Assert.Equal(7, tried.Count);
+            Assert.Empty(unheard);
+        }
     }
 }

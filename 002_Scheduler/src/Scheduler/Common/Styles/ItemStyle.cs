@@ -138,13 +138,13 @@ namespace VelneNo.Scheduler.Common.Styles
         #endregion
         #region Public properties
 
-        public virtual IBorderItemStyle BorderStyle { get { return borderStyle; } set { borderStyle = value; Update(); } }
-        public virtual IBrushItemStyle BrushStyle { get { return brushStyle; } set { brushStyle = value; Update(); } }
-        public virtual IFontItemStyle FontStyle { get { return fontStyle; } set { fontStyle = value; Update(); } }
-        public virtual IColorItemStyle ColorStyle { get { return colorStyle; } set { colorStyle = value; Update(); } }
-        public virtual IShadowItemStyle ShadowStyle { get { return shadowStyle; } set { shadowStyle = value; Update(); } }
-        public virtual IPenItemStyle PenStyle { get { return penStyle; } set { penStyle = value; Update(); } }
-        public virtual IAlignmentItemStyle AlignmentStyle { get { return alignmentStyle; } set { alignmentStyle = value; Update(); } }
+        public virtual IBorderItemStyle BorderStyle { get { return borderStyle; } set { borderStyle.RemoveNotifier(this); borderStyle = value; borderStyle.AddNotifier(this); Update(); } }
+        public virtual IBrushItemStyle BrushStyle { get { return brushStyle; } set { brushStyle.RemoveNotifier(this); brushStyle = value; brushStyle.AddNotifier(this); Update(); } }
+        public virtual IFontItemStyle FontStyle { get { return fontStyle; } set { fontStyle.RemoveNotifier(this); fontStyle = value; fontStyle.AddNotifier(this); Update(); } }
+        public virtual IColorItemStyle ColorStyle { get { return colorStyle; } set { colorStyle.RemoveNotifier(this); colorStyle = value; colorStyle.AddNotifier(this); Update(); } }
+        public virtual IShadowItemStyle ShadowStyle { get { return shadowStyle; } set { shadowStyle.RemoveNotifier(this); shadowStyle = value; shadowStyle.AddNotifier(this); Update(); } }
+        public virtual IPenItemStyle PenStyle { get { return penStyle; } set { penStyle.RemoveNotifier(this); penStyle = value; penStyle.AddNotifier(this); Update(); } }
+        public virtual IAlignmentItemStyle AlignmentStyle { get { return alignmentStyle; } set { alignmentStyle.RemoveNotifier(this); alignmentStyle = value; alignmentStyle.AddNotifier(this); Update(); } }
 
         /// <summary>
         /// Gets or sets the color scheme; a change resets the style to it.
