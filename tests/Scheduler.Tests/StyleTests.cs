@@ -74,6 +74,19 @@ namespace Scheduler.Tests
         }
 
         [Fact]
+        public void SchedViewStyleCloneCopiesThePrevNextDateStyles()
+        {
+            SchedViewStyle style = new SchedViewStyle();
+            style.PrevNextDateStyle.ColorStyle.Color = Color.Red;
+            style.PrevNextDateHotStyle.ColorStyle.Color = Color.Blue;
+
+            ISchedViewStyle clone = (ISchedViewStyle)style.Clone();
+
+            Assert.Equal(Color.Red, clone.PrevNextDateStyle.ColorStyle.Color);
+            Assert.Equal(Color.Blue, clone.PrevNextDateHotStyle.ColorStyle.Color);
+        }
+
+        [Fact]
         public void ACloneCopiesTheViewStyleAndDisposingItLeavesTheOriginalsAlone()
         {
             EventViewStyle style = new EventViewStyle();

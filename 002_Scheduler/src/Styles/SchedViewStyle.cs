@@ -191,6 +191,8 @@ namespace VelneNo.Scheduler.Styles
 					buttonActiveStyle.Assign(src.ButtonActiveStyle);
 					buttonHotStyle.Assign(src.ButtonHotStyle);
 					buttonActiveHotStyle.Assign(src.ButtonActiveHotStyle);
+					prevNextDateStyle.Assign(src.PrevNextDateStyle);
+					prevNextDateHotStyle.Assign(src.PrevNextDateHotStyle);
 				}
 			}
 			finally
