@@ -415,6 +415,10 @@ namespace VelneNo.Scheduler.Styles
 				OnButtonHotStyleChanged();
 			else if (sender == buttonActiveHotStyle)
 				OnButtonActiveHotStyleChanged();
+			else if (sender == prevNextDateStyle)
+				OnPrevNextDateStyleChanged();
+			else if (sender == prevNextDateHotStyle)
+				OnPrevNextDateHotStyleChanged();
 			base.Notification(sender, e);
 		}
 		#endregion
