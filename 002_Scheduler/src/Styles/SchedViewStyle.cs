@@ -456,6 +456,18 @@ namespace VelneNo.Scheduler.Styles
 					buttonActiveHotStyle.Dispose();
 					buttonActiveHotStyle = null;
 				}
+				if (prevNextDateStyle != null)
+				{
+					prevNextDateStyle.RemoveNotifier(this);
+					prevNextDateStyle.Dispose();
+					prevNextDateStyle = null;
+				}
+				if (prevNextDateHotStyle != null)
+				{
+					prevNextDateHotStyle.RemoveNotifier(this);
+					prevNextDateHotStyle.Dispose();
+					prevNextDateHotStyle = null;
+				}
 			}
 			base.Dispose(disposing);
 		}
