@@ -109,6 +109,7 @@ namespace Scheduler.Tests
         [InlineData(typeof(EventViewStyle))]
         [InlineData(typeof(MonthViewStyle))]
         [InlineData(typeof(DateViewStyle))]
+        [InlineData(typeof(SchedViewStyle))]
         [InlineData(typeof(SelectionStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {

@@ -299,7 +299,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (buttonStyle != value)
 				{
+					buttonStyle.RemoveNotifier(this);
 					buttonStyle = value;
+					buttonStyle.AddNotifier(this);
 					OnButtonStyleChanged();
 				}
 			}
@@ -318,7 +320,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (buttonActiveStyle != value)
 				{
+					buttonActiveStyle.RemoveNotifier(this);
 					buttonActiveStyle = value;
+					buttonActiveStyle.AddNotifier(this);
 					OnButtonActiveStyleChanged();
 				}
 			}
@@ -337,7 +341,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (buttonHotStyle != value)
 				{
+					buttonHotStyle.RemoveNotifier(this);
 					buttonHotStyle = value;
+					buttonHotStyle.AddNotifier(this);
 					OnButtonHotStyleChanged();
 				}
 			}
@@ -356,7 +362,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (buttonActiveHotStyle != value)
 				{
+					buttonActiveHotStyle.RemoveNotifier(this);
 					buttonActiveHotStyle = value;
+					buttonActiveHotStyle.AddNotifier(this);
 					OnButtonActiveHotStyleChanged();
 				}
 			}
@@ -375,7 +383,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (prevNextDateStyle != value)
 				{
+					prevNextDateStyle.RemoveNotifier(this);
 					prevNextDateStyle = value;
+					prevNextDateStyle.AddNotifier(this);
 					OnPrevNextDateStyleChanged();
 				}
 			}
@@ -394,7 +404,9 @@ namespace VelneNo.Scheduler.Styles
 			{
 				if (prevNextDateHotStyle != value)
 				{
+					prevNextDateHotStyle.RemoveNotifier(this);
 					prevNextDateHotStyle = value;
+					prevNextDateHotStyle.AddNotifier(this);
 					OnPrevNextDateHotStyleChanged();
 				}
 			}
