@@ -181,7 +181,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (timeRulerStyle != value)
         {
+          timeRulerStyle.RemoveNotifier(this);
           timeRulerStyle = value;
+          timeRulerStyle.AddNotifier(this);
           OnTimeRulerStyleChanged();
         }
       }
@@ -194,7 +196,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (timeRulerTodayStyle != value)
         {
+          timeRulerTodayStyle.RemoveNotifier(this);
           timeRulerTodayStyle = value;
+          timeRulerTodayStyle.AddNotifier(this);
           OnTimeRulerTodayStyleChanged();
         }
       }
@@ -207,7 +211,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (workAreaStyle != value)
         {
+          workAreaStyle.RemoveNotifier(this);
           workAreaStyle = value;
+          workAreaStyle.AddNotifier(this);
           OnWorkAreaStyleChanged();
         }
       }
@@ -220,7 +226,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (dayAreaStyle != value)
         {
+          dayAreaStyle.RemoveNotifier(this);
           dayAreaStyle = value;
+          dayAreaStyle.AddNotifier(this);
           OnDayAreaStyleChanged();
         }
       }
@@ -233,7 +241,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (dateAreaStyle != value)
         {
+          dateAreaStyle.RemoveNotifier(this);
           dateAreaStyle = value;
+          dateAreaStyle.AddNotifier(this);
           OnDateAreaStyleChanged();
         }
       }
@@ -246,7 +256,9 @@ namespace VelneNo.Scheduler.Styles
       {
         if (wholeHourStyle != value)
         {
+          wholeHourStyle.RemoveNotifier(this);
           wholeHourStyle = value;
+          wholeHourStyle.AddNotifier(this);
           OnWholeHourStyleChanged();
         }
       }
