@@ -269,7 +269,9 @@ namespace VelneNo.Scheduler
 			{
 				if (selectionStyle != value)
 				{
+					selectionStyle.RemoveNotifier(this);
 					selectionStyle = value;
+					selectionStyle.AddNotifier(this);
 					OnSelectionStyleChanged();
 				}
 			}
