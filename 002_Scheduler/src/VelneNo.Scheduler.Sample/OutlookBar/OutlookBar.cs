@@ -181,7 +181,11 @@ namespace VelneNo.Scheduler.OutlookBar
 			{
 				if (images != value)
 				{
+					if (images != null)
+						images.RemoveNotifier(this);
 					images = value;
+					if (images != null)
+						images.AddNotifier(this);
 					OnImagesChanged();
 				}
 			}
