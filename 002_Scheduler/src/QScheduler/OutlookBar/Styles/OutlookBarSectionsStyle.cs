@@ -155,7 +155,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (normalStyle != value)
                 {
+                    normalStyle.RemoveNotifier(this);
                     normalStyle = value;
+                    normalStyle.AddNotifier(this);
                     OnNormalStyleChanged();
                 }
             }
