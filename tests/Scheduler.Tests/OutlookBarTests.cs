@@ -155,6 +155,7 @@ namespace Scheduler.Tests
         // heard and the old one's are not.
         [Theory]
         [InlineData(typeof(OutlookBarSectionsStyle), "NormalStyle")]
+        [InlineData(typeof(OutlookBarSectionsStyle), "HotStyle")]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

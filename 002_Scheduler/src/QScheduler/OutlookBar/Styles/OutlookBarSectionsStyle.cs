@@ -177,7 +177,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (hotStyle != value)
                 {
+                    hotStyle.RemoveNotifier(this);
                     hotStyle = value;
+                    hotStyle.AddNotifier(this);
                     OnHotStyleChanged();
                 }
             }
