@@ -156,6 +156,7 @@ namespace Scheduler.Tests
         [Theory]
         [InlineData(typeof(OutlookBarSectionsStyle), "NormalStyle")]
         [InlineData(typeof(OutlookBarSectionsStyle), "HotStyle")]
+        [InlineData(typeof(OutlookBarGroupsStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);

@@ -158,7 +158,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (normalStyle != value)
                 {
+                    normalStyle.RemoveNotifier(this);
                     normalStyle = value;
+                    normalStyle.AddNotifier(this);
                     OnNormalStyleChanged();
                 }
             }
@@ -171,7 +173,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (activeStyle != value)
                 {
+                    activeStyle.RemoveNotifier(this);
                     activeStyle = value;
+                    activeStyle.AddNotifier(this);
                     OnActiveStyleChanged();
                 }
             }
@@ -184,7 +188,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (hotStyle != value)
                 {
+                    hotStyle.RemoveNotifier(this);
                     hotStyle = value;
+                    hotStyle.AddNotifier(this);
                     OnHotStyleChanged();
                 }
             }
@@ -197,7 +203,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (activeHotStyle != value)
                 {
+                    activeHotStyle.RemoveNotifier(this);
                     activeHotStyle = value;
+                    activeHotStyle.AddNotifier(this);
                     OnActiveHotStyleChanged();
                 }
             }
@@ -210,7 +218,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             {
                 if (selectedStyle != value)
                 {
+                    selectedStyle.RemoveNotifier(this);
                     selectedStyle = value;
+                    selectedStyle.AddNotifier(this);
                     OnSelectedStyleChanged();
                 }
             }
