@@ -183,5 +183,21 @@ namespace Scheduler.Tests
             Assert.NotEmpty(tried);
             Assert.Empty(unheard);
         }
+
+        [Fact]
+        public void ANewGroupsStyleSetOnTheBarStyleIsHeardInsteadOfTheOldOne()
+        {
+            OutlookBarStyle style = new OutlookBarStyle();
+            IOutlookBarGroupsStyle old = style.GroupsStyle;
+            IOutlookBarGroupsStyle groups = new OutlookBarGroupsStyle();
+            style.GroupsStyle = groups;
+            Listener listener = new Listener();
+            style.AddNotifier(listener);
+
+            groups.NormalStyle.ColorStyle.Color = Color.Red;
+            old.NormalStyle.ColorStyle.Color = Color.Blue;
+
+            Assert.Equal(new object[] { groups.NormalStyle }, listener.Senders);
+        }
     }
 }

@@ -40,7 +40,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
 			{
 				if( this.groupsStyle != value )
 				{
+					this.groupsStyle.RemoveNotifier(this);
 					this.groupsStyle = value;
+					this.groupsStyle.AddNotifier(this);
 					OnGroupsStyleChanged();
 				}
 			}
