@@ -45,7 +45,9 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
 			{
 				if( this.sectionsStyle != value )
 				{
+					this.sectionsStyle.RemoveNotifier(this);
 					this.sectionsStyle = value;
+					this.sectionsStyle.AddNotifier(this);
 					OnSectionsStyleChanged();
 				}
 			}
