@@ -238,6 +238,8 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                 OnHotStyleChanged();
             else if (sender == activeHotStyle)
                 OnActiveHotStyleChanged();
+            else if (sender == selectedStyle)
+                OnSelectedStyleChanged();
 
             NotifyEvent(sender, e);
         }
