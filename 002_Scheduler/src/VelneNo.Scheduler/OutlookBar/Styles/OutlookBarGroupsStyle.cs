@@ -162,6 +162,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                     normalStyle = value;
                     normalStyle.AddNotifier(this);
                     OnNormalStyleChanged();
+                    Update();
                 }
             }
         }
@@ -177,6 +178,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                     activeStyle = value;
                     activeStyle.AddNotifier(this);
                     OnActiveStyleChanged();
+                    Update();
                 }
             }
         }
@@ -192,6 +194,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                     hotStyle = value;
                     hotStyle.AddNotifier(this);
                     OnHotStyleChanged();
+                    Update();
                 }
             }
         }
@@ -207,6 +210,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                     activeHotStyle = value;
                     activeHotStyle.AddNotifier(this);
                     OnActiveHotStyleChanged();
+                    Update();
                 }
             }
         }
@@ -222,6 +226,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
                     selectedStyle = value;
                     selectedStyle.AddNotifier(this);
                     OnSelectedStyleChanged();
+                    Update();
                 }
             }
         }
