@@ -235,5 +235,22 @@ namespace Scheduler.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void SaveStreamReturnsFalseWhenTheExportFails()
+        {
+            EventServer srv = new EventServer();
+            Add(srv, "plain", Monday.AddHours(8), 2).Label = (ItemLabel)20; // a number the enum does not name: the XML export fails
+            ErrorBehavior behavior = ErrorHandler.ErrorBehavior;
+            ErrorHandler.ErrorBehavior = ErrorBehavior.None;
+            try
+            {
+                Assert.False(srv.SaveStream(new MemoryStream()));
+            }
+            finally
+            {
+                ErrorHandler.ErrorBehavior = behavior;
+            }
+        }
     }
 }

@@ -899,7 +899,8 @@ namespace VelneNo.Scheduler.Server {
       TextWriter writer = new StreamWriter(stream);
       try {
         try {
-          SaveStream(writer);
+          if (!SaveStream(writer))
+            return false;
         } catch (Exception e) {
           ErrorHandler.Error(e);
           return false;
