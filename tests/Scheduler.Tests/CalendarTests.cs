@@ -127,6 +127,18 @@ namespace Scheduler.Tests
             Assert.Equal(week, sched.StartDate);
         }
 
+        [Theory]
+        [InlineData(1, 1)]
+        [InlineData(7, 1)]
+        [InlineData(8, 2)]
+        [InlineData(28, 4)]
+        [InlineData(29, 5)]
+        public void WeekNumberCountsTheDaysInSevens(int day, int week)
+        {
+            // as the recurrence dialog's instance of a weekday in its month
+            Assert.Equal(week, DateTimeUtils.GetWeekNumber(new DateTime(2024, 5, day)));
+        }
+
         [Fact]
         public void TheArrowsMoveTheMonths()
         {

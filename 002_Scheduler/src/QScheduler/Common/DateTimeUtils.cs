@@ -59,7 +59,7 @@ namespace VelneNo.Scheduler.Common
 
         public static int GetWeekNumber(DateTime date)
         {
-            return date.Day / 7 + 1;
+            return (date.Day - 1) / 7 + 1;
         }
 
         /// <summary>
