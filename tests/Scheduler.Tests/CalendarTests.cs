@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using VelneNo.Scheduler;
 using VelneNo.Scheduler.Calendar;
+using VelneNo.Scheduler.Calendar.Styles;
 using VelneNo.Scheduler.Common;
+using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.Server;
 using Xunit;
 
@@ -149,6 +152,24 @@ namespace Scheduler.Tests
             cal.ClickArrow(CalendarHitTest.PrevArrow);
             cal.ClickArrow(CalendarHitTest.PrevArrow);
             Assert.Equal(new DateTime(2024, 4, 1), cal.StartDate);
+        }
+
+        [Fact]
+        public void AStyleSetOnTheCalendarStyleRepaintsTheCalendarWhenItChangesAndTheOldOneNoLonger()
+        {
+            bool repainted = false;
+            cal.Invalidated += (s, e) => repainted = true;
+            foreach (string name in new[] { "HeaderStyle", "ArrowStyle", "SelectedStyle", "WeekDaysStyle", "WeekAreaStyle", "WeekNumberStyle", "MonthAreaStyle", "AnotherMonthAreaStyle" })
+            {
+                PropertyInfo property = typeof(ICalendarStyle).GetProperty(name);
+                IItemStyle old = (IItemStyle)property.GetValue(cal.Style), style = new ItemStyle();
+                property.SetValue(cal.Style, style);
+                repainted = false;
+                old.BrushStyle.BackColor = Color.Red;
+                Assert.False(repainted, name);
+                style.BrushStyle.BackColor = Color.Red;
+                Assert.True(repainted, name);
+            }
         }
 
         List<DateTime> BoldDays()

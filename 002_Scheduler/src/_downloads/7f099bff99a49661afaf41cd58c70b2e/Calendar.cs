@@ -210,7 +210,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(headerStyle!=value)
 				{					
+					headerStyle.RemoveNotifier(this);
 					headerStyle=value;
+					headerStyle.AddNotifier(this);
 					
 					OnHeaderStyleChanged();
 				}
@@ -227,7 +229,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(arrowStyle!=value)
 				{
+					arrowStyle.RemoveNotifier(this);
 					arrowStyle=value;
+					arrowStyle.AddNotifier(this);
 					
 					OnArrowStyleChanged();
 				}
@@ -244,7 +248,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(selectedStyle!=value)
 				{					
+					selectedStyle.RemoveNotifier(this);
 					selectedStyle=value;
+					selectedStyle.AddNotifier(this);
 
 					OnSelectedStyleChanged();
 				}
@@ -261,7 +267,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(weekDaysStyle!=value)
 				{					
+					weekDaysStyle.RemoveNotifier(this);
 					weekDaysStyle=value;
+					weekDaysStyle.AddNotifier(this);
 					
 					OnWeekDaysStyleChanged();
 				}
@@ -278,7 +286,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(weekAreaStyle!=value)
 				{					
+					weekAreaStyle.RemoveNotifier(this);
 					weekAreaStyle=value;
+					weekAreaStyle.AddNotifier(this);
 					
 					OnWeekAreaStyleChanged();
 				}
@@ -295,7 +305,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(weekNumberStyle!=value)
 				{					
+					weekNumberStyle.RemoveNotifier(this);
 					weekNumberStyle=value;
+					weekNumberStyle.AddNotifier(this);
 
 					OnWeekNumberStyleChanged();
 				}
@@ -312,7 +324,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(monthAreaStyle!=value)
 				{					
+					monthAreaStyle.RemoveNotifier(this);
 					monthAreaStyle=value;
+					monthAreaStyle.AddNotifier(this);
 
 					OnMonthAreaStyleChanged();
 				}
@@ -329,7 +343,9 @@ namespace VelneNo.Scheduler.Calendar.Styles
 			{
 				if(anotherMonthAreaStyle!=value)
 				{					
+					anotherMonthAreaStyle.RemoveNotifier(this);
 					anotherMonthAreaStyle=value;
+					anotherMonthAreaStyle.AddNotifier(this);
 					
 					OnAnotherMonthAreaStyleChanged();
 				}
