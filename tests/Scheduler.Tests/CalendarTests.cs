@@ -172,6 +172,15 @@ namespace Scheduler.Tests
             }
         }
 
+        [Fact]
+        public void TheTextAGetDisplayTextHandlerGivesIsTheTextTheViewShows()
+        {
+            sched.DayView.GetDisplayText += (s, e) => e.Text = e.Text + " (moved)";
+            string text = "Dentist";
+            ((EventView)sched.DayView).OnGetDisplayText(null, ref text);
+            Assert.Equal("Dentist (moved)", text);
+        }
+
         List<DateTime> BoldDays()
         {
             List<DateTime> days = new List<DateTime>();

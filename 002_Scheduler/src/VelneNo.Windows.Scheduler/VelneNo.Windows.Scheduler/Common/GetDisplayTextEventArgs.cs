@@ -27,6 +27,10 @@ namespace VelneNo.Scheduler.Common
 			{
 				return text;
 			}
+			set
+			{
+				this.text = value;
+			}
 		}
 	}
 }
