@@ -44,7 +44,7 @@ namespace VelneNo.Scheduler
                                 compareResult = currentItem.Finish == item.Finish ? 0 : (currentItem.Finish < item.Finish ? 1 : -1);
                                 if (compareResult == 0)
                                 {
-                                    compareResult = item == currentItem ? 0 : (currentItem.GetHashCode() - item.GetHashCode());
+                                    compareResult = item == currentItem ? 0 : (currentItem.GetHashCode() < item.GetHashCode() ? -1 : 1);
                                     if (compareResult == 0)
                                         return true;
                                 }
