@@ -217,7 +217,7 @@ namespace VelneNo.Scheduler.Calendar
 		{
 			get 
 			{
-				return StartDate.AddDays(WeeksInView * RowCount * ColCount * 7 - 1);
+				return GetMonthStart(RowCount - 1, ColCount - 1).AddDays(WeeksInView * 7 - 1);
 			}
         }
 
