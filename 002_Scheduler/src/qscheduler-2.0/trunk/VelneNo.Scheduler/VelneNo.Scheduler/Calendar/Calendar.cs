@@ -839,9 +839,11 @@ namespace VelneNo.Scheduler.Calendar
 
                 if(TestArea(CalendarHitTest.Header, hitTestInfo, xPos, yPos))
                 {
-                    if(TestArea(CalendarHitTest.PrevArrow, hitTestInfo, xPos, yPos))
+                    if(hitTestInfo.MonthColumn == 0 && hitTestInfo.MonthRow == 0 &&
+                        TestArea(CalendarHitTest.PrevArrow, hitTestInfo, xPos, yPos))
                         return true;
-                    if(TestArea(CalendarHitTest.NextArrow, hitTestInfo, xPos, yPos))
+                    if(hitTestInfo.MonthColumn == colCount - 1 && hitTestInfo.MonthRow == 0 &&
+                        TestArea(CalendarHitTest.NextArrow, hitTestInfo, xPos, yPos))
                         return true;
                     hitTestInfo.HitTest = CalendarHitTest.Header;
                     return true;
