@@ -856,7 +856,7 @@ namespace VelneNo.Scheduler.Calendar
                 monthFirstDate = start.AddMonths(hitTestInfo.MonthRow * colCount + hitTestInfo.MonthColumn);
                 firstWeekDate = DateTimeUtils.GetWeekStart(monthFirstDate, this.FirstWeekDay);
 
-                if(TestArea(CalendarHitTest.Days, hitTestInfo, xPos, yPos))
+                if(!TestArea(CalendarHitTest.Days, hitTestInfo, xPos, yPos))
                 {
                     if(yPos > hitTestInfo.Rectangle.Top)
                     {
