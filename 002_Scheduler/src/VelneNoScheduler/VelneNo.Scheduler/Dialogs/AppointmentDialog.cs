@@ -243,6 +243,7 @@ namespace VelneNo.Scheduler.Dialogs
             IRecurrenceDialog dlgRec = new RecurrenceDialog();
 
             DialogResult result = dlgRec.Execute(item, view);
+            ((IDisposable)dlgRec).Dispose();
 
             switch (result)
             {
