@@ -33,9 +33,12 @@ namespace VelneNo.Demo.Common
         /// </summary>
         public static void SetModernFont(Control control)
         {
-            if (SystemFonts.MenuFont.FontFamily.Name == "Segoe UI")
+            using (Font menuFont = SystemFonts.MenuFont)
             {
-                control.Font = SystemFonts.MenuFont;
+                if (menuFont.FontFamily.Name == "Segoe UI")
+                {
+                    control.Font = SystemFonts.MenuFont;
+                }
             }
         }
 
