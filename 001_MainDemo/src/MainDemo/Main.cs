@@ -497,9 +497,9 @@ namespace MainDemo
       if (sched.Look != ControlViewLook.Office2010)
         return;
 
-      Brush brush = new LinearGradientBrush(
-        e.ClipRectangle, Color.White, Color.FromArgb(232, 236, 240), 90);
-      e.Graphics.FillRectangle(brush, e.Graphics.ClipBounds);
+      using (Brush brush = new LinearGradientBrush(
+        e.ClipRectangle, Color.White, Color.FromArgb(232, 236, 240), 90))
+        e.Graphics.FillRectangle(brush, e.Graphics.ClipBounds);
     }
 
     private void pnlBottom_Paint(object sender, PaintEventArgs e)
