@@ -510,9 +510,9 @@ namespace MainDemo
       if (sched.Look != ControlViewLook.Office2010)
         return;
 
-      Brush brush = new LinearGradientBrush(
-        e.ClipRectangle, Color.FromArgb(232, 236, 240), Color.White, 90);
-      e.Graphics.FillRectangle(brush, e.Graphics.ClipBounds);
+      using (Brush brush = new LinearGradientBrush(
+        e.ClipRectangle, Color.FromArgb(232, 236, 240), Color.White, 90))
+        e.Graphics.FillRectangle(brush, e.Graphics.ClipBounds);
     }
 
     private void Main_FormClosed(object sender, FormClosedEventArgs e)
