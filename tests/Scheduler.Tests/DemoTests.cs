@@ -188,6 +188,8 @@ namespace Scheduler.Tests
                 });
                 Click(main, "miLoadData_Click");
                 Assert.Contains(srv.Items, i => i.Text == "Conference");
+                // the rows read at the start are marked deleted, so an adapter that writes the changes removes them
+                Assert.Equal(3, Field<AppointmentsDataSet>(main, "appointmentsDataSet1").Appointments.Select("", "", System.Data.DataViewRowState.Deleted).Length);
 
                 srv = Restart(ref main);
                 Assert.Equal(new[] { "Conference", "Project meeting", "Team call" }, srv.Items.Select(i => i.Text).OrderBy(t => t));

@@ -219,7 +219,8 @@ namespace MainDemo
 
     private void SaveAppointments()
     {
-      appointmentsDataSet1.Appointments.Clear();
+      foreach (AppointmentsDataSet.AppointmentsRow row in appointmentsDataSet1.Appointments.Select())
+        row.Delete();
       foreach (IEventItem item in srv.Items)
         AddDataItem(item);
     }
