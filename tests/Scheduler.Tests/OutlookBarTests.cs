@@ -1,13 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Common.Styles;
 using VelneNo.Scheduler.OutlookBar;
-using VelneNo.Scheduler.OutlookBar.Styles;
 using Xunit;
 
 namespace Scheduler.Tests
@@ -143,61 +139,6 @@ namespace Scheduler.Tests
                 Assert.Equal(button, GroupButton(bar, groups[2]));
                 splitter.Capture = false;
             }
-        }
-
-        class Listener : INotifier
-        {
-            public readonly List<object> Senders = new List<object>();
-            public void Notification(object sender, EventArgs e) { Senders.Add(sender); }
-        }
-
-        // Each item style property the type declares (or just the one named): once a new style is set, its changes are
-        // heard and the old one's are not.
-        [Theory]
-        [InlineData(typeof(OutlookBarSectionsStyle), "NormalStyle")]
-        [InlineData(typeof(OutlookBarSectionsStyle), "HotStyle")]
-        [InlineData(typeof(OutlookBarGroupsStyle))]
-        public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
-        {
-            INotify owner = (INotify)Activator.CreateInstance(type);
-            Listener listener = new Listener();
-            owner.AddNotifier(listener);
-            List<string> tried = new List<string>(), unheard = new List<string>();
-            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (property.PropertyType != typeof(IItemStyle) || !property.CanWrite || (only != null && property.Name != only))
-                    continue;
-                IItemStyle old = (IItemStyle)property.GetValue(owner);
-                IItemStyle style = new ItemStyle();
-                property.SetValue(owner, style);
-                listener.Senders.Clear();
-
-                style.ColorStyle.Color = Color.Red;
-                old.ColorStyle.Color = Color.Blue;
-
-                tried.Add(property.Name);
-                if (listener.Senders.Count != 1 || listener.Senders[0] != style)
-                    unheard.Add(property.Name);
-            }
-
-            Assert.NotEmpty(tried);
-            Assert.Empty(unheard);
-        }
-
-        [Fact]
-        public void ANewGroupsStyleSetOnTheBarStyleIsHeardInsteadOfTheOldOne()
-        {
-            OutlookBarStyle style = new OutlookBarStyle();
-            IOutlookBarGroupsStyle old = style.GroupsStyle;
-            IOutlookBarGroupsStyle groups = new OutlookBarGroupsStyle();
-            style.GroupsStyle = groups;
-            Listener listener = new Listener();
-            style.AddNotifier(listener);
-
-            groups.NormalStyle.ColorStyle.Color = Color.Red;
-            old.NormalStyle.ColorStyle.Color = Color.Blue;
-
-            Assert.Equal(new object[] { groups.NormalStyle }, listener.Senders);
         }
     }
 }

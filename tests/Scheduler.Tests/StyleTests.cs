@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using VelneNo.Scheduler.Common;
 using VelneNo.Scheduler.Common.Styles;
+using VelneNo.Scheduler.OutlookBar.Styles;
 using VelneNo.Scheduler.Styles;
 using Xunit;
 
@@ -111,6 +112,9 @@ namespace Scheduler.Tests
         [InlineData(typeof(DateViewStyle))]
         [InlineData(typeof(SchedViewStyle))]
         [InlineData(typeof(SelectionStyle))]
+        [InlineData(typeof(OutlookBarSectionsStyle), "NormalStyle")]
+        [InlineData(typeof(OutlookBarSectionsStyle), "HotStyle")]
+        [InlineData(typeof(OutlookBarGroupsStyle))]
         public void ANewItemStyleSetThroughAPropertyIsHeardInsteadOfTheOldOne(Type type, string only = null)
         {
             INotify owner = (INotify)Activator.CreateInstance(type);
@@ -165,6 +169,22 @@ namespace Scheduler.Tests
 
             Assert.Equal(7, tried.Count);
             Assert.Empty(unheard);
+        }
+
+        [Fact]
+        public void ANewGroupsStyleSetOnTheBarStyleIsHeardInsteadOfTheOldOne()
+        {
+            OutlookBarStyle style = new OutlookBarStyle();
+            IOutlookBarGroupsStyle old = style.GroupsStyle;
+            IOutlookBarGroupsStyle groups = new OutlookBarGroupsStyle();
+            style.GroupsStyle = groups;
+            Listener listener = new Listener();
+            style.AddNotifier(listener);
+
+            groups.NormalStyle.ColorStyle.Color = Color.Red;
+            old.NormalStyle.ColorStyle.Color = Color.Blue;
+
+            Assert.Equal(new object[] { groups.NormalStyle }, listener.Senders);
         }
     }
 }
