@@ -1,323 +1,522 @@
 using System;
-using System.ComponentModel;
-using System.Reflection;
-using System.Windows.Forms;
-using System.Runtime.CompilerServices;
-using VelneNo.Scheduler.Common;
-using VelneNo.Scheduler.Server;
-using VelneNo.Scheduler.Styles;
+using VelneNo.Scheduler.Common; 
 
-using MemberInfo = System.Reflection.MemberInfo;//Avoid conflicting when using Nested Types.
-
-namespace VelneNo.Scheduler
+namespace VelneNo.Scheduler.Common
 {
-	#region IEventSelection
-	/// <summary>
-	/// Represents a collection of selected events.
-	/// </summary>
-	public class EventSelection : Selection, IEventSelection
-	{
-		#region private fields
+    /// <summary>
+    /// Implements the selection date class. 
+    /// </summary>
+    public class Selection : Notify, ISelection
+    {
+        #region Protected methods
 
-		private IAppointments selectedItems;
-		private IEventItem selectedItem;
-		private ISelectionStyle selectionStyle;
+        /// <summary>
+        /// Selects the dates.
+        /// </summary>
+        /// <param name="proc">A method of selecting.</param>
+        /// <returns><c>true</c> if the date selecting is valid; otherwise, <c>false</c>.</returns>
+        protected virtual Boolean SelectDates(MoveProc proc)
+        {
+            Boolean result = true;
+            BeginUpdate();
+            try
+            {
+                DateTime start = selectionStart;
+                result = proc();
+                if (start != selectionStart)
+                    SelectDates(start, selectionFinish > start
+                        ? DateTimeUtils.MaxDate(selectionFinish, selectionStart)
+                        : DateTimeUtils.MinDate(selectionFinish, selectionStart));
+            }
+            finally
+            {
+                EndUpdate();
+            }
+            return result;
+        }
 
-		#endregion
+        /// <summary>
+        /// Called when the <see cref="SelectionStart"/> property is changed.
+        /// </summary>
+        protected virtual void OnSelectionStartChanged()
+        {
+            Update();
+        }
 
-		#region constructor, destructor
+        /// <summary>
+        /// Called when the <see cref="SelectionFinish"/> property is changed.
+        /// </summary>
+        protected virtual void OnSelectionFinishChanged()
+        {
+            Update();
+        }
 
-		/// <summary>
-		/// Create instance of <see cref="VelneNo.Scheduler.EventSelection"/>.
-		/// </summary>
-		public EventSelection()
-		{
-			selectedItems = new Appointments();
-			selectionStyle = CreateSelectionStyle();
-			selectionStyle.AddNotifier(this);
-		}
+        /// <summary>
+        /// Called when the <see cref="HideSelection"/> property is changed.
+        /// </summary>
+        protected virtual void OnHideSelectionChanged()
+        {
+            Invalidate();
+        }
 
-		/// <summary>
-		/// Finalizes object.
-		/// </summary>
-		~EventSelection()
-		{//Finalizer
-			Dispose(false);
-		}
+        /// <summary>
+        /// Called when the selection style is changed.
+        /// </summary>
+        protected virtual void OnSelectionStyleChanged()
+        {
+            Invalidate();
+        }
 
-		#endregion
+        /// <summary>
+        /// Called when the <see cref="SelectedDate"/> property is changed.
+        /// </summary>
+        protected virtual void OnSelectedDateChanged()
+        {
+            Update();
+        }
 
-		#region protected methods
+        #endregion
+        #region Private fields
 
-		/// <summary>
-		/// Creates instance of ISelectionStyle for internal using.
-		/// </summary>
-		/// <returns>Instance of the new ISelectionStyle.</returns>
-		protected virtual ISelectionStyle CreateSelectionStyle()
-		{
-			return new SelectionStyle();
-		}
+        private Boolean hideSelection = Consts.DefaultHideSelection;
+        private DateTime selectionStart = DateTime.MinValue;
+        private DateTime selectionFinish = DateTime.MinValue;
+        private DateTime selectedDate = DateTime.MinValue;
 
-		/// <summary>
-		/// Performs when changed SelectedItem.
-		/// </summary>
-		protected virtual void OnSelectedItemChanged()
-		{
-			if (selectedItem == null)
-				selectedItems.Clear();
-			OnChanged();
-		}
+        #endregion
+        #region ISelection methods
 
-		/// <summary>
-		/// Raises the <see cref="VelneNo.Scheduler.EventSelection.Changed"/> event.
-		/// </summary>
-		protected virtual void OnChanged()
-		{
-			if (Changed != null)
-				Changed(this, EventArgs.Empty);
-		}
+        /// <summary>
+        /// Gets the selection range by reference arguments.
+        /// </summary>
+        /// <param name="start">A start selection date.</param>
+        /// <param name="finish">A finish selection date.</param>
+        public virtual void GetSelectionRange(ref DateTime start, ref DateTime finish)
+        {
+            start = DateTimeUtils.MinDate(selectionStart, selectionFinish);
+            finish = DateTimeUtils.MaxDate(selectionStart, selectionFinish);
+        }
 
-		#endregion
+        /// <summary>
+        /// Sets the selection range side.
+        /// </summary>
+        /// <param name="start">A start range side.</param>
+        /// <param name="finish">A finish range side.</param>
+        public virtual void SetSelectionRange(DateTime start, DateTime finish)
+        {
+            selectionStart = start;
+            selectionFinish = finish;
+        }
 
-		#region public methods
+        /// <summary>
+        /// Selects previous view page from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectPageUp()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MovePageUp;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Reset <see cref="VelneNo.Scheduler.ISelectionStyle.ActiveStyle"/> and <see cref="VelneNo.Scheduler.ISelectionStyle.InactiveStyle"/> properties to default value.
-		/// </summary>
-		public virtual void ResetSelectionStyle()
-		{
-			selectionStyle.ActiveStyle.Reset();
-			selectionStyle.InactiveStyle.Reset();
-		}
+        /// <summary>
+        /// Selects next view page from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectPageDown()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MovePageDown;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Reset <see cref="IEventSelectionStyle"/> to default value.
-		/// </summary>
-		public override void Reset()
-		{
-			BeginUpdate();
-			try
-			{
-				base.Reset();
-				ResetSelectionStyle();
-			}
-			finally
-			{
-				EndUpdate();
-			}
-		}
+        /// <summary>
+        /// Selects a left date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectLeft()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveLeft;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Assign source to instance of object <see cref="IEventSelection"/>.
-		/// </summary>
-		/// <param name="source">Class that aggregate <see cref="IEventSelection"/>.</param>
-		public override void Assign(ISelection source)
-		{
-			BeginUpdate();
-			try
-			{
-				base.Assign(source);
-				IEventSelection src = source as IEventSelection;
-				if (src != null)
-					SelectionStyle.Assign(src.SelectionStyle);
-			}
-			finally
-			{
-				EndUpdate();
-			}
-		}
+        /// <summary>
+        /// Selects a right date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectRight()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveRight;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Clear selection and selected appointment.
-		/// </summary>
-		public override void Clear()
-		{//Reset selection
-			base.Clear();
-			selectedItems.Clear();
-			selectedItem = null;
-		}
+        /// <summary>
+        /// Selects an up date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectUp()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveUp;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Performs after changed properties of object.
-		/// </summary>
-		public override void Update()
-		{
-			base.Update();
-			if (UpdateCount == 0)
-				OnChanged();
-		}
+        /// <summary>
+        /// Selects a down date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectDown()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveDown;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Indicates that the appointment is selected.
-		/// </summary>
-		/// <param name="appointment">Instance of the appointment to check.</param>
-		/// <returns>Return true if the appointment is selected, otherwise false.</returns>
-		public virtual bool IsSelected(IAppointment appointment)
-		{
-			return selectedItems.IndexOf(appointment) >= 0;
-		}
+        /// <summary>
+        /// Selects a home date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectHome()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveHome;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Check that the item are selected.
-		/// </summary>
-		/// <param name="item">Instance of the item to check.</param>
-		/// <returns>Return true if item are selected, otherwise false.</returns>
-		public virtual bool IsSelected(IEventItem item)
-		{
-			foreach (IAppointment appointment in selectedItems)
-			{
-				if (appointment.Item == item)
-					return true;
-			}
-			return false;
-		}
+        /// <summary>
+        /// Selects an end date from the current view property.
+        /// </summary>
+        /// <returns><c>true</c> if the date is selected; otherwise, <c>false</c>.</returns>
+        public virtual Boolean SelectEnd()
+        {
+            Boolean result = false;
+            foreach (INotifier item in Notifiers)
+            {
+                INavigation n = item as INavigation;
+                if (n != null)
+                {
+                    MoveProc p = n.MoveEnd;
+                    if (SelectDates(p)) result = true;
+                }
+            };
+            return result;
+        }
 
-		/// <summary>
-		/// Adds the IAppointments to the collection of selected events.
-		/// </summary>
-		/// <param name="appointments">Instance of the <see cref="VelneNo.Scheduler.IAppointments"/>.</param>
-		public virtual void AddItems(IAppointments appointments)
-		{
-			foreach (IAppointment appointment in appointments)
-			{
-				if (appointment.Selected)
-				{
-					selectedItems.Add(appointment);
-					if (appointment.Item != null)
-						appointment.Item.ClonedItem = null;
-				}
-			}
-		}
+        /// <summary>
+        /// Selects the dates range.
+        /// </summary>
+        /// <param name="start">A start range date.</param>
+        /// <param name="finish">A finish range date.</param>
+        public void SelectDates(DateTime start, DateTime finish)
+        {
+            BeginUpdate();
+            try
+            {
+                selectionStart = start;
+                selectionFinish = finish;
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
 
-		#endregion
+        /// <summary>
+        /// Unselects the current selection date.
+        /// </summary>
+        public virtual void Clear()
+        {
+            SelectDates(DateTime.MinValue, DateTime.MinValue);
+        }
 
-		#region public properties
+        /// <summary>
+        /// Determines whether a date is selected.
+        /// </summary>
+        /// <param name="dateTime">The date to find.</param>
+        /// <returns><c>true</c> if the specified date is selected; 
+        /// otherwise, <c>false</c>.</returns>
+        public virtual Boolean IsSelected(DateTime dateTime)
+        {
+            return !IsEmpty && 
+                DateTimeUtils.MinDate(selectionStart, selectionFinish) <= dateTime &&
+                dateTime <= DateTimeUtils.MaxDate(selectionStart, selectionFinish);
+        }
 
-		/// <summary>
-		/// Gets the number of appointments in the collection.
-		/// </summary>
-		public virtual int Count
-		{
-			get
-			{
-				return selectedItems.Count;
-			}
-		}
+        /// <summary>
+        /// Invalidates the selection.
+        /// </summary>
+        public virtual void Invalidate()
+        {
+            if (!IsEmpty) NotifyEvent(this, EventArgs.Empty);
+        }
 
-		/// <summary>
-		/// Gets the appointment at the specified index.
-		/// </summary>
-		[System.Runtime.CompilerServices.IndexerName("ItemsCollection")]
-		public virtual IAppointment this[int index]
-		{
-			get
-			{
-				return selectedItems[index];
-			}
-		}
+        #endregion
+        #region INotifier methods
 
-		/// <summary>
-		/// Gets or sets the first selected appointment.
-		/// </summary>
-		public virtual IAppointment Selected
-		{
-			get
-			{
-				return (Count > 0) ? this[0] : null;
-			}
-			set
-			{
-				if (value != null)
-				{
-					if (selectedItems.IndexOf(value) < 0)
-						selectedItems.Add(value);
-				}
-				else
-					selectedItems.Clear();
-			}
-		}
+        /// <summary>
+        /// Starts the notifier.
+        /// </summary>
+        public void Start()
+        {
+            /*no handlers*/
+        }
 
-		/// <summary>
-		/// Gets or sets the selected <see cref="VelneNo.Scheduler.IEventItem"/>.
-		/// </summary>
-		public virtual IEventItem SelectedItem
-		{
-			get
-			{
-				return selectedItem;
-			}
-			set
-			{
-				if (selectedItem != value)
-				{
-					selectedItem = value;
-					OnSelectedItemChanged();
-				}
-			}
-		}
+        /// <summary>
+        /// Finishes the notifier.
+        /// </summary>
+        public void Finish()
+        {
+            NotifyEvent(this, new NotifyEventArgs(NotifyReason.Invalidate));
+        }
 
-		/// <summary>
-		/// Instance of the <see cref="VelneNo.Scheduler.ISelectionStyle"/> to deal with selection style in the <see cref="VelneNo.Scheduler.Control"/>.
-		/// </summary>
-		public virtual ISelectionStyle SelectionStyle
-		{
-			get
-			{
-				return selectionStyle;
-			}
-			set
-			{
-				if (selectionStyle != value)
-				{
-					selectionStyle.RemoveNotifier(this);
-					selectionStyle = value;
-					selectionStyle.AddNotifier(this);
-					OnSelectionStyleChanged();
-				}
-			}
-		}
+        #endregion
+        #region ISelection methods
 
-		#endregion
+        /// <summary>
+        /// Assigns the selection.
+        /// </summary>
+        /// <param name="source">An source selection object.</param>
+        public virtual void Assign(ISelection source)
+        {
+            BeginUpdate();
+            try
+            {
+                SelectionStart = source.SelectionStart;
+                SelectionFinish = source.SelectionFinish;
+                SelectedDate = source.SelectedDate;
+                HideSelection = source.HideSelection;
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
 
-		#region public events
+        /// <summary>
+        /// Clones the selection and returns a copy in a new object.
+        /// </summary>
+        /// <returns>An object that is a clone of the current selection object.</returns>
+        public virtual ISelection Clone()
+        {
+            ISelection sel = new Selection();
+            sel.Assign(this);
+            return sel;
+        }
 
-		/// <summary>
-		/// Occurs when the selection changes.
-		/// </summary>
-		public event EventHandler Changed;
+        /// <summary>
+        /// Resets the <see cref="HideSelection"/> property.
+        /// </summary>
+        public virtual void ResetHideSelection()
+        {
+            HideSelection = Consts.DefaultHideSelection;
+        }
 
-		#endregion
+        /// <summary>
+        /// Resets all of the selection properties.
+        /// </summary>
+        public virtual void Reset()
+        {
+            BeginUpdate();
+            try
+            {
+                ResetHideSelection();
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
 
-		#region protected override methods
-		/// <summary>
-		/// Releases the unmanaged resources used by the System.ComponentModel.Component and optionally releases the managed resources.
-		/// </summary>
-		/// <param name="disposing">true to release both managed and unmanaged resources; false to release only unmanaged resources.</param>
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{//Dispose managed resource
-				selectionStyle.RemoveNotifier(this);
-				selectionStyle.Dispose();
-				selectionStyle = null;
-			}
-			base.Dispose(disposing);
-		}
-		#endregion
+        /// <summary>
+        /// Determines whether the <see cref="HideSelection"/> property should be serialized.
+        /// </summary>
+        /// <returns><c>true</c> if the <see cref="HideSelection"/> property 
+        /// should be serialized; otherwise, <c>false</c>.</returns>
+        /// <remarks>
+        /// This function is useful when using a
+        /// PropertyBag control.
+        /// </remarks>
+        public virtual Boolean ShouldSerializeHideSelection()
+        {
+            return !(hideSelection == Consts.DefaultHideSelection);
+        }
 
-		#region interface IViewNotify
-		/// <summary>
-		/// Receives the message about the <paramref name="sender"/> raising the <paramref name="e"/>.
-		/// </summary>
-		/// <param name="sender">Sender of the message.</param>
-		/// <param name="e">Argument of the message.</param>
-		public override void Notification(object sender, EventArgs e)
-		{
-			if (sender == selectionStyle)
-				OnSelectionStyleChanged();
-			base.Notification(sender, e);
-		}
-		#endregion
-	}
-	#endregion
+        /// <summary>
+        /// Gets or sets the selection start date.
+        /// </summary>
+        /// <value>The selection start date.</value>
+        public virtual DateTime SelectionStart
+        {
+            get { return selectionStart; }
+            set
+            {
+                if (selectionStart != value)
+                {
+                    selectionStart = value;
+                    OnSelectionStartChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the selection finish date.
+        /// </summary>
+        /// <value>The selection finish date.</value>
+        public virtual DateTime SelectionFinish
+        {
+            get { return selectionFinish; }
+            set
+            {
+                if (selectionFinish != value)
+                {
+                    selectionFinish = value;
+                    OnSelectionFinishChanged();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the selection mark date.
+        /// </summary>
+        /// <value>The selection mark date.</value>
+        public virtual DateTime SelectedDate
+        {
+            get { return selectedDate; }
+            set
+            {
+                if (selectedDate != value)
+                {
+                    selectedDate = value;
+                    OnSelectedDateChanged();
+                }
+            }
+        }
+        
+        /// <summary>
+        /// Indicates whether a selection date range is empty.
+        /// </summary>
+        /// <value><c>true</c> if a selection date range is empty; 
+        /// otherwise, <c>false</c>.</value>
+        public virtual Boolean IsEmpty
+        {
+            get
+            {
+                return selectionStart == DateTime.MinValue ||
+                    selectionFinish == DateTime.MinValue;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets a value that indicates whether the selected date range is 
+        /// hidden when the control loses focus.
+        /// </summary>
+        /// <value><c>true</c> if the selected date range is hidden when the date 
+        /// control loses focus; otherwise, <c>false</c>.</value>
+        public virtual Boolean HideSelection
+        {
+            get { return hideSelection; }
+            set
+            {
+                if (hideSelection != value)
+                {
+                    hideSelection = value;
+                    OnHideSelectionChanged();
+                }
+            }
+        }
+
+        #endregion
+        #region IDisposable
+
+        /// <summary>
+        /// Releases the unmanaged resources used by the class and optionally releases the managed resources.
+        /// </summary>
+        /// <param name="disposing"><c>True</c> to release both managed and unmanaged resources; 
+        /// c</c>false</c> to release only unmanaged resources.</param>
+        protected virtual void Dispose(Boolean disposing)
+        {
+        }
+
+        /// <summary>
+        /// Performs defined application tasks associated with freeing, releasing, or resetting unmanaged resources.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+        #region INotifier methods
+
+        /// <summary>
+        /// Methods that is to be called when a message is sent to the object.
+        /// </summary>
+        /// <param name="sender">Object that is calling this method.</param>
+        /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
+        public virtual void Notification(Object sender, EventArgs e)
+        {
+            NotifyEvent(sender, e);
+        }
+
+        #endregion
+    }
 }
