@@ -480,7 +480,7 @@ namespace MainDemo
       pnlBottom.Invalidate();
     }    
 
-    private void outllok2007ToolStripMenuItem_Click(object sender, EventArgs e)
+    private void outlook2007ToolStripMenuItem_Click(object sender, EventArgs e)
     {      
       SetOutlookLook(ControlViewLook.Office2007);
     }
@@ -921,7 +921,7 @@ namespace MainDemo
       this.outlook2007ToolStripMenuItem.Name = "outlook2007ToolStripMenuItem";
       this.outlook2007ToolStripMenuItem.Size = new System.Drawing.Size(144, 22);
       this.outlook2007ToolStripMenuItem.Text = "Outlook 2007";
-      this.outlook2007ToolStripMenuItem.Click += new System.EventHandler(this.outllok2007ToolStripMenuItem_Click);
+      this.outlook2007ToolStripMenuItem.Click += new System.EventHandler(this.outlook2007ToolStripMenuItem_Click);
       // 
       // outlook2010ToolStripMenuItem
       // 
