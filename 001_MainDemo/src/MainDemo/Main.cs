@@ -247,7 +247,7 @@ namespace MainDemo
       }
     }
 
-    private void Form1_Load(object sender, System.EventArgs e)
+    private void Main_Load(object sender, System.EventArgs e)
     {
       openFileDialog1.InitialDirectory = dir;
       saveFileDialog1.InitialDirectory = dir;
@@ -1302,7 +1302,7 @@ namespace MainDemo
       this.Name = "Main";
       this.Text = "Scheduler Demo";
       this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-      this.Load += new System.EventHandler(this.Form1_Load);
+      this.Load += new System.EventHandler(this.Main_Load);
       this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Main_FormClosed);
       this.cmAppointments.ResumeLayout(false);
       this.toolStrip1.ResumeLayout(false);
