@@ -278,14 +278,14 @@ namespace VelneNo.Scheduler
 			if (dayColumns.Count == 0)
 				item.DateTime = dateTime;
 			else
-				item.DateTime = ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime.AddDays(1);
+				item.DateTime = dayColumns[dayColumns.Count - 1].DateTime.AddDays(1);
 			dayColumns.Add(item);
 			return item;
 		}
 
 		public IDayColumn AddDayColumn()
 		{
-			return AddDayColumn(dayColumns.Count == 0 ? StartDate : ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime.AddDays(1));
+			return AddDayColumn(dayColumns.Count == 0 ? StartDate : dayColumns[dayColumns.Count - 1].DateTime.AddDays(1));
 		}
 
 		#region ResetItemSpace
@@ -585,7 +585,7 @@ namespace VelneNo.Scheduler
 		{
 			get
 			{
-				return dayColumns.Count > 0 ? ((IDayColumn)dayColumns[0]).DateTime : base.StartDate;
+				return dayColumns.Count > 0 ? dayColumns[0].DateTime : base.StartDate;
 			}
 			set
 			{
@@ -599,7 +599,7 @@ namespace VelneNo.Scheduler
 		{
 			get
 			{
-				return dayColumns.Count > 0 ? ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime : base.FinishDate;
+				return dayColumns.Count > 0 ? dayColumns[dayColumns.Count - 1].DateTime : base.FinishDate;
 			}
 			set
 			{
@@ -826,9 +826,9 @@ namespace VelneNo.Scheduler
 							dayColumns.FindIndexOfDate(appointment.Finish, ref itemRight);
 							left = TimeRulerWidth;
 							itemHeigth = AppointmentHeight;
-							int appointmentOffsetFromRight = hitTestInfo.Item.Start.Date >= (dayColumns[0] as IDayColumn).DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
+							int appointmentOffsetFromRight = hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
 							DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-							int appointmentOffsetFromLeft = ItemFinishTimeOfDay <= (dayColumns[dayColumns.Count - 1] as IDayColumn).DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
+							int appointmentOffsetFromLeft = ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
 							i1 = ClientRectangle.Width - left;
 							// Full Day Items
 							top = appointment.Level != int.MaxValue ?
@@ -958,7 +958,7 @@ namespace VelneNo.Scheduler
 									switch (ht)
 									{
 										case hitTest.LeftDragBar:
-											if (hitTestInfo.Item.Start.Date >= (dayColumns[0] as IDayColumn).DateTime)
+											if (hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime)
 												if (hitTestInfo.Selected)
 												{
 													hitTestInfo.Rectangle = new Rectangle(
@@ -971,7 +971,7 @@ namespace VelneNo.Scheduler
 											break;
 										case hitTest.RightDragBar:
 											DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-											if (ItemFinishTimeOfDay <= (dayColumns[dayColumns.Count - 1] as IDayColumn).DateTime)
+											if (ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime)
 												if (hitTestInfo.Selected)
 												{
 													hitTestInfo.Rectangle = new Rectangle(
@@ -1043,7 +1043,7 @@ namespace VelneNo.Scheduler
 					if (Selection.SelectionFinish != DateTime.MinValue)
 						hitTestInfo.DateTime = Selection.SelectionFinish.Date;
 					else
-						hitTestInfo.DateTime = ((IDayColumn)dayColumns[0]).DateTime;
+						hitTestInfo.DateTime = dayColumns[0].DateTime;
 					hitTestInfo.DateTime = hitTestInfo.DateTime.AddMinutes(hitTestInfo.Row * timeInterval);
 					hitTestInfo.HitTest = hitTest.TimeRuler;
 					hitTestInfo.Rectangle = rect;
@@ -1060,7 +1060,7 @@ namespace VelneNo.Scheduler
 						if (ClientRectangle.Width != left)
 							hitTestInfo.Column = ((xPos - left) * dayColumns.Count) / (ClientRectangle.Width - left);
 						if (hitTestInfo.Column >= 0 && hitTestInfo.Column < dayColumns.Count)
-							hitTestInfo.DateTime = (dayColumns[hitTestInfo.Column] as IDayColumn).DateTime;
+							hitTestInfo.DateTime = dayColumns[hitTestInfo.Column].DateTime;
 						if (TestArea(hitTest.MoreUp, hitTestInfo, xPos, yPos))
 							return true;
 						if (TestArea(hitTest.MoreDown, hitTestInfo, xPos, yPos))
@@ -1237,9 +1237,9 @@ namespace VelneNo.Scheduler
 		protected virtual void PaintAppointment(IViewPainter painter, IEventHitTestInfo hitTestInfo)
 		{
 			Rectangle rect = hitTestInfo.Rectangle;
-			bool startInRange = hitTestInfo.Item.Start.Date >= (dayColumns[0] as IDayColumn).DateTime;
+			bool startInRange = hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime;
 			DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-			bool finishInRange = ItemFinishTimeOfDay <= (dayColumns[dayColumns.Count - 1] as IDayColumn).DateTime;
+			bool finishInRange = ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime;
 			if (painter.Style.BorderStyle.Active)
 			{
 				if (!startInRange)
@@ -1377,7 +1377,7 @@ namespace VelneNo.Scheduler
 		{
 			Rectangle rect = hitTestInfo.Rectangle;
 			rect.Inflate(-2, -2);
-			DateTime dateTime = (dayColumns[hitTestInfo.Column] as IDayColumn).DateTime;
+			DateTime dateTime = dayColumns[hitTestInfo.Column].DateTime;
 			String text = DateTimeFormat.GetSingleDayDateStr(dateTime);
 			rect = hitTestInfo.Rectangle;
 			painter.DrawEdge(ref rect, true);
@@ -1400,7 +1400,7 @@ namespace VelneNo.Scheduler
 
 		protected virtual void PaintHeaderDate(IViewPainter painter, IEventHitTestInfo hitTestInfo)
 		{
-			DateTime dateTime = (dayColumns[hitTestInfo.Column] as IDayColumn).DateTime;
+			DateTime dateTime = dayColumns[hitTestInfo.Column].DateTime;
 			String text = DateTimeFormat.GetSingleDayDateStr(dateTime);
 			painter.DrawText(text, hitTestInfo.Rectangle, TextFormatFlags.VerticalCenter);
 		}
@@ -1556,7 +1556,7 @@ namespace VelneNo.Scheduler
 					painter.Style = Style.TimeRulerTodayStyle;
 					break;
 				case hitTest.Date:
-					if (((IDayColumn)dayColumns[hitTestInfo.Column]).Selected)
+					if (dayColumns[hitTestInfo.Column].Selected)
 					{
 						hitTestInfo.Selected = true;
 						if ((State & ControlViewState.Focused) != 0)
@@ -1751,7 +1751,7 @@ namespace VelneNo.Scheduler
 				for (int i = StartRow; i < StartRow + itemsCount; i++)
 				{
 					hitTestInfo.Item = null;
-					hitTestInfo.DateTime = (dayColumns[c] as IDayColumn).DateTime.AddMinutes(i * timeInterval);
+					hitTestInfo.DateTime = dayColumns[c].DateTime.AddMinutes(i * timeInterval);
 					hitTestInfo.Row = i;
 					hitTestInfo.HitTest = hitTest.DayItem;
 					if (GetHitRect(hitTestInfo))
@@ -2307,7 +2307,7 @@ namespace VelneNo.Scheduler
 			IList<IAppointment> appointments = new List<IAppointment>();
 			for (int i = 0; i < dayColumns.Count; i++)
 			{
-				dayColumn = (IDayColumn)dayColumns[i];
+				dayColumn = dayColumns[i];
 				foreach (IAppointment appointment in dayColumn.Appointments)
 				{
 					IEventItem item = appointment.Item;
@@ -2358,7 +2358,7 @@ namespace VelneNo.Scheduler
 			{
 				int column = 0;
 				dayColumns.FindIndexOfDate(start, ref column);
-				appointments = (dayColumns[column] as IDayColumn).Appointments;
+				appointments = dayColumns[column].Appointments;
 				level = FindLevel(column, item, false);
 			}
 			IAppointment appointment = null;
@@ -2399,7 +2399,7 @@ namespace VelneNo.Scheduler
 			{
 				int column = 0;
 				dayColumns.FindIndexOfDate(start, ref column);
-				appointments = (dayColumns[column] as IDayColumn).Appointments;
+				appointments = dayColumns[column].Appointments;
 			}
 			else
 				appointments = Appointments;
@@ -2420,7 +2420,7 @@ namespace VelneNo.Scheduler
 				int column = 0;
 				if (!dayColumns.FindIndexOfDate(start, ref column))
 					return result;
-				appointments = (dayColumns[column] as IDayColumn).Appointments;
+				appointments = dayColumns[column].Appointments;
 			}
 			else
 				appointments = Appointments;
@@ -2488,7 +2488,7 @@ namespace VelneNo.Scheduler
 				return false;
 			int visibleItemsCount = VisibleItemsCount;
 			int newStartRow = -1;
-			IDayColumn dayColumn = dayColumns[hitTestInfo.Column] as IDayColumn;
+			IDayColumn dayColumn = dayColumns[hitTestInfo.Column];
 			int timeIndex;
 			foreach (IAppointment appointment in dayColumn.Appointments)
 			{
@@ -2565,7 +2565,7 @@ namespace VelneNo.Scheduler
 					DateTime finish = DateTime.MinValue;
 					Selection.GetSelectionRange(ref start, ref finish);
 					Invalidate(start, finish, TimeSpan.FromMinutes(timeInterval), null, hitTest.DayItem);
-					((IDayColumn)dayColumns[hitTestInfo.Column]).Selected = true;
+					dayColumns[hitTestInfo.Column].Selected = true;
 					Selection.SetSelectionRange(Selection.SelectionStart, DateTime.MinValue);
 					break;
 			}
@@ -2599,7 +2599,7 @@ namespace VelneNo.Scheduler
 				if (hitTestInfo.HitTest == hitTest.Date)
 					for (l = 0; l < dayColumns.Count; l++)
 					{
-						if ((dayColumns[l] as IDayColumn).Selected)
+						if (dayColumns[l].Selected)
 						{
 							column1 = l;
 							break;
@@ -2623,10 +2623,10 @@ namespace VelneNo.Scheduler
 									column1 = hitTestInfo.Column;
 								}
 								for (int i = l; i <= column1; i++)
-									(dayColumns[i] as IDayColumn).Selected = true;
+									dayColumns[i].Selected = true;
 							}
 							else
-								(dayColumns[hitTestInfo.Column] as IDayColumn).Selected = true;
+								dayColumns[hitTestInfo.Column].Selected = true;
 						}
 						else
 							if (shiftPressed)
@@ -2692,7 +2692,7 @@ namespace VelneNo.Scheduler
 				GetEditorRect(hitTestInfo);
 			}
 			else if (hitTestInfo.HitTest == hitTest.TimeAppointment &&
-				hitTestInfo.Item.Start < (dayColumns[hitTestInfo.Column] as IDayColumn).DateTime)
+				hitTestInfo.Item.Start < dayColumns[hitTestInfo.Column].DateTime)
 			{
 				TopTime = TimeSpan.Zero;
 				GetHitRect(hitTestInfo);
@@ -2933,7 +2933,7 @@ namespace VelneNo.Scheduler
 		#region ShiftToDate
 		protected override void ShiftToDate(DateTime dateTime)
 		{
-			if (dayColumns.Count > 0 && ((IDayColumn)dayColumns[0]).DateTime == dateTime)
+			if (dayColumns.Count > 0 && dayColumns[0].DateTime == dateTime)
 				return;
 			dayColumns.BeginUpdate();
 			try
@@ -3028,9 +3028,9 @@ namespace VelneNo.Scheduler
 					int column = 0;
 					if (!dayColumns.FindIndexOfDate(start, ref column) && column == 0)
 					{
-						DateTime firstDate = ((IDayColumn)dayColumns[0]).DateTime;
+						DateTime firstDate = dayColumns[0].DateTime;
 						ShiftLeft();
-						int count = Math.Max((int)firstDate.Subtract(((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime).TotalDays, 1);
+						int count = Math.Max((int)firstDate.Subtract(dayColumns[dayColumns.Count - 1].DateTime).TotalDays, 1);
 						start = start.AddDays(1 - count);
 						finish = finish.AddDays(1 - count);
 					}
@@ -3039,14 +3039,14 @@ namespace VelneNo.Scheduler
 				else
 				{
 					bool last = false;
-					if (((IDayColumn)dayColumns[0]).Selected)
+					if (dayColumns[0].Selected)
 					{
-						last = ((IDayColumn)dayColumns[dayColumns.Count - 1]).Selected;
+						last = dayColumns[dayColumns.Count - 1].Selected;
 						ShiftLeft();
 					}
 					for (int i = 0; i < dayColumns.Count- 1; i++)
-						((IDayColumn)dayColumns[i]).Selected = ((IDayColumn)dayColumns[i + 1]).Selected;
-					((IDayColumn)dayColumns[dayColumns.Count- 1]).Selected = last;
+						dayColumns[i].Selected = dayColumns[i + 1].Selected;
+					dayColumns[dayColumns.Count- 1].Selected = last;
 				}
 			}
 			return result;
@@ -3065,9 +3065,9 @@ namespace VelneNo.Scheduler
 					int column = 0;
 					if (!dayColumns.FindIndexOfDate(finish, ref column) && column == dayColumns.Count - 1)
 					{
-						DateTime dateTime = ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime;
+						DateTime dateTime = dayColumns[dayColumns.Count - 1].DateTime;
 						ShiftRight();
-						int count = Math.Max((int)((IDayColumn)dayColumns[0]).DateTime.Subtract(dateTime).TotalDays, 1);
+						int count = Math.Max((int)dayColumns[0].DateTime.Subtract(dateTime).TotalDays, 1);
 						start = start.AddDays(count - 1);
 						finish = finish.AddDays(count - 1);
 					}
@@ -3076,14 +3076,14 @@ namespace VelneNo.Scheduler
 				else
 				{
 					bool first = false;
-					if (((IDayColumn)dayColumns[dayColumns.Count - 1]).Selected)
+					if (dayColumns[dayColumns.Count - 1].Selected)
 					{
-						first = ((IDayColumn)dayColumns[0]).Selected;
+						first = dayColumns[0].Selected;
 						ShiftRight();
 					}
 					for (int i = dayColumns.Count - 1; i > 0; i--)
-						((IDayColumn)dayColumns[i]).Selected = ((IDayColumn)dayColumns[i - 1]).Selected;
-					((IDayColumn)dayColumns[0]).Selected = first;
+						dayColumns[i].Selected = dayColumns[i - 1].Selected;
+					dayColumns[0].Selected = first;
 				}
 			}
 			return result;
@@ -3196,9 +3196,9 @@ namespace VelneNo.Scheduler
 			dayColumns.BeginUpdate();
 			try
 			{
-				DateTime dateTime = ((IDayColumn)dayColumns[0]).DateTime.AddDays(-1);
+				DateTime dateTime = dayColumns[0].DateTime.AddDays(-1);
 				if (dayColumns.Count == 1)
-					((IDayColumn)dayColumns[0]).DateTime = dateTime;
+					dayColumns[0].DateTime = dateTime;
 				else
 				{
 					dayColumns.RemoveAt(dayColumns.Count - 1);
@@ -3223,9 +3223,9 @@ namespace VelneNo.Scheduler
 			dayColumns.BeginUpdate();
 			try
 			{
-				DateTime dateTime = ((IDayColumn)dayColumns[dayColumns.Count - 1]).DateTime.AddDays(1);
+				DateTime dateTime = dayColumns[dayColumns.Count - 1].DateTime.AddDays(1);
 				if (dayColumns.Count == 1)
-					((IDayColumn)dayColumns[0]).DateTime = dateTime;
+					dayColumns[0].DateTime = dateTime;
 				else
 				{
 					dayColumns.RemoveAt(0);
@@ -3252,7 +3252,7 @@ namespace VelneNo.Scheduler
 				{
 					for (int i = 0; i < dayColumns.Count; i++)
 					{
-						IDayColumn dayColumn = (IDayColumn)dayColumns[i];
+						IDayColumn dayColumn = dayColumns[i];
 						if (dayColumn.Selected)
 						{
 							start = dayColumn.DateTime;
@@ -3260,7 +3260,7 @@ namespace VelneNo.Scheduler
 							i++;
 							for (; i < dayColumns.Count; i++)
 							{
-								dayColumn = (IDayColumn)dayColumns[i];
+								dayColumn = dayColumns[i];
 								if (dayColumn.Selected)
 									finish = dayColumn.DateTime.AddDays(1);
 							}
@@ -3314,7 +3314,7 @@ namespace VelneNo.Scheduler
 								{
 									int column = 0;
 									if (dayColumns.FindIndexOfDate(item.Start, ref column))
-										(dayColumns[column] as IDayColumn).Selected = true;
+										dayColumns[column].Selected = true;
 								}
 							}
 							appointments.Add(appointment);
@@ -3359,7 +3359,7 @@ namespace VelneNo.Scheduler
 					}
 					if (!selected && dayColumns.Count > 0)
 					{
-						DateTime dt = ((IDayColumn)dayColumns[0]).DateTime.Add(TopTime);
+						DateTime dt = dayColumns[0].DateTime.Add(TopTime);
 						Selection.SelectDates(dt, dt);
 					}
 				}
