@@ -708,16 +708,16 @@ namespace VelneNo.Scheduler
 				int top;
 				int bottom;
 				int left;
-				int i1;
+				int daysWidth;
 				int x;
-				int width;
+				int right;
 				Size smallSize;
 				IAppointment appointment;
 				int y;
 				int itemStart;
 				int itemFinish;
-				int minItemHeigth;
-				int itemHeigth;
+				int rowHeight;
+				int itemHeight;
 				IAppointments appointments;
 				hitTest ht;
 				bool tempSelected;
@@ -787,10 +787,10 @@ namespace VelneNo.Scheduler
 									break;
 							}
 							left = TimeRulerWidth;
-							i1 = ClientRectangle.Width - left;
-							x = i1 * hitTestInfo.Column / dayColumns.Count;
-							width = i1 * (hitTestInfo.Column + 1) / dayColumns.Count;
-							hitTestInfo.Rectangle = new Rectangle(left + x, top, width - x, bottom - top);
+							daysWidth = ClientRectangle.Width - left;
+							x = daysWidth * hitTestInfo.Column / dayColumns.Count;
+							right = daysWidth * (hitTestInfo.Column + 1) / dayColumns.Count;
+							hitTestInfo.Rectangle = new Rectangle(left + x, top, right - x, bottom - top);
 							result = true;
 						}
 						break;
@@ -825,20 +825,20 @@ namespace VelneNo.Scheduler
 							dayColumns.FindIndexOfDate(appointment.Start, ref itemLeft);
 							dayColumns.FindIndexOfDate(appointment.Finish, ref itemRight);
 							left = TimeRulerWidth;
-							itemHeigth = AppointmentHeight;
-							int appointmentOffsetFromRight = hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
-							DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-							int appointmentOffsetFromLeft = ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
-							i1 = ClientRectangle.Width - left;
+							itemHeight = AppointmentHeight;
+							int leftOffset = hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
+							DateTime dateFinish = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
+							int rightOffset = dateFinish <= dayColumns[dayColumns.Count - 1].DateTime ? EventViewConsts.DefaultAppointmentOffset : 0;
+							daysWidth = ClientRectangle.Width - left;
 							// Full Day Items
 							top = appointment.Level != int.MaxValue ?
-								HeaderHeight + itemHeigth * appointment.Level + 2 :
-								HeaderHeight + DayHeight - itemHeigth - 2;
+								HeaderHeight + itemHeight * appointment.Level + 2 :
+								HeaderHeight + DayHeight - itemHeight - 2;
 							itemRect = new Rectangle(
-								left + (i1 * itemLeft) / dayColumns.Count + appointmentOffsetFromRight,
+								left + (daysWidth * itemLeft) / dayColumns.Count + leftOffset,
 								top,
-								(i1 * (itemRight - itemLeft + 1)) / dayColumns.Count - (appointmentOffsetFromRight + appointmentOffsetFromLeft),
-								itemHeigth);
+								(daysWidth * (itemRight - itemLeft + 1)) / dayColumns.Count - (leftOffset + rightOffset),
+								itemHeight);
 							hitTestInfo.Rectangle = itemRect;
 							result = true;
 						}
@@ -851,10 +851,10 @@ namespace VelneNo.Scheduler
 							itemFinish = GetItemFinish(hitTestInfo.Column, hitTestInfo.Item) - StartRow * timeInterval;
 							if (itemFinish >= 0 && itemStart < VisibleItemsCount*timeInterval)
 							{
-								i1 = HeaderHeight + DayHeight;
-								minItemHeigth = ItemHeight;
-								int yStart = i1 + (itemStart * minItemHeigth) / timeInterval;
-								int yFinish = i1 + ((itemFinish * minItemHeigth) / timeInterval);
+								top = HeaderHeight + DayHeight;
+								rowHeight = ItemHeight;
+								int yStart = top + (itemStart * rowHeight) / timeInterval;
+								int yFinish = top + ((itemFinish * rowHeight) / timeInterval);
 								y = yStart - 1;
 								bottom = yFinish - 1;
 								left = TimeRulerWidth;
@@ -886,13 +886,13 @@ namespace VelneNo.Scheduler
 					case hitTest.DayItem:
 						if (dayInRange && hitTestInfo.Row >= StartRow)
 						{
-							itemHeigth = DayItemHeight;
+							itemHeight = DayItemHeight;
 							left = TimeRulerWidth;
 							hitTestInfo.Rectangle = new Rectangle(
 								left + ((ClientRectangle.Width - left) * hitTestInfo.Column) / dayColumns.Count,
-								HeaderHeight + DayHeight + ((hitTestInfo.Row - StartRow) * itemHeigth),
+								HeaderHeight + DayHeight + ((hitTestInfo.Row - StartRow) * itemHeight),
 								(ClientRectangle.Width - left) / dayColumns.Count,
-								itemHeigth);
+								itemHeight);
 							result = true;
 						} 
 						break;
@@ -970,8 +970,8 @@ namespace VelneNo.Scheduler
 												}
 											break;
 										case hitTest.RightDragBar:
-											DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-											if (ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime)
+											DateTime dateFinish = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
+											if (dateFinish <= dayColumns[dayColumns.Count - 1].DateTime)
 												if (hitTestInfo.Selected)
 												{
 													hitTestInfo.Rectangle = new Rectangle(
@@ -997,15 +997,15 @@ namespace VelneNo.Scheduler
 							IsMoreVisible(hitTestInfo.HitTest == hitTest.MoreUp, hitTestInfo.Column))
 						{
 							left = TimeRulerWidth;
-							i1 = ClientRectangle.Width - left;
-							width = left + (i1 * (hitTestInfo.Column + 1)) / dayColumns.Count;
+							daysWidth = ClientRectangle.Width - left;
+							right = left + (daysWidth * (hitTestInfo.Column + 1)) / dayColumns.Count;
 							size = MoreButtonSize;
 							if (hitTestInfo.HitTest == hitTest.MoreUp)
-								hitTestInfo.Rectangle = new Rectangle(width - size.Width - EventViewConsts.DefaultMoreButtonsOffset,
+								hitTestInfo.Rectangle = new Rectangle(right - size.Width - EventViewConsts.DefaultMoreButtonsOffset,
 									HeaderHeight + DayHeight + 1,
 									size.Width, size.Height);
 							else
-								hitTestInfo.Rectangle = new Rectangle(width - size.Width - EventViewConsts.DefaultMoreButtonsOffset,
+								hitTestInfo.Rectangle = new Rectangle(right - size.Width - EventViewConsts.DefaultMoreButtonsOffset,
 									ClientRectangle.Height - size.Height - 1,
 									size.Width, size.Height);
 							result = true;
@@ -1238,8 +1238,8 @@ namespace VelneNo.Scheduler
 		{
 			Rectangle rect = hitTestInfo.Rectangle;
 			bool startInRange = hitTestInfo.Item.Start.Date >= dayColumns[0].DateTime;
-			DateTime ItemFinishTimeOfDay = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
-			bool finishInRange = ItemFinishTimeOfDay <= dayColumns[dayColumns.Count - 1].DateTime;
+			DateTime dateFinish = hitTestInfo.Item.Finish.TimeOfDay > TimeSpan.Zero ? hitTestInfo.Item.Finish : hitTestInfo.Item.Finish.AddDays(-1);
+			bool finishInRange = dateFinish <= dayColumns[dayColumns.Count - 1].DateTime;
 			if (painter.Style.BorderStyle.Active)
 			{
 				if (!startInRange)
