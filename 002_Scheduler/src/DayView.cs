@@ -2237,33 +2237,32 @@ namespace VelneNo.Scheduler
 		protected virtual bool GetAppointments(IDayColumn dayColumn, DateTime start, DateTime finish, IList<IAppointment> appointments)
 		{
 			bool result = false;
-			DateTime dt1 = DateTimeUtils.MaxDate(start, dayColumn.DateTime);
-			DateTime dt2 = DateTimeUtils.MinDate(finish, dayColumn.DateTime.AddDays(1));
-			DateTime dt3 = dayColumn.DateTime.AddMinutes(dt1.TimeOfDay.TotalMinutes);
-			DateTime dt4 = dt2 < dayColumn.DateTime.Date.AddDays(1) ? dayColumn.DateTime.AddMinutes(Math.Max((dt1.TimeOfDay.TotalMinutes + timeInterval), dt2.TimeOfDay.TotalMinutes)) : dayColumn.DateTime.AddDays(1);
-			DateTime rangeStart = dt4;
-			DateTime maxDT1 = dt1;
-			DateTime maxDT2 = dt2;
+			DateTime dayStart = DateTimeUtils.MaxDate(start, dayColumn.DateTime);
+			DateTime dayFinish = DateTimeUtils.MinDate(finish, dayColumn.DateTime.AddDays(1));
+			DateTime rangeStart = dayColumn.DateTime.AddMinutes(dayStart.TimeOfDay.TotalMinutes);
+			DateTime rangeFinish = dayFinish < dayColumn.DateTime.Date.AddDays(1) ? dayColumn.DateTime.AddMinutes(Math.Max((dayStart.TimeOfDay.TotalMinutes + timeInterval), dayFinish.TimeOfDay.TotalMinutes)) : dayColumn.DateTime.AddDays(1);
+			DateTime overlapStart = dayStart;
+			DateTime overlapFinish = dayFinish;
 			if (appointments != null)
 				appointments.Clear();
 			foreach (IAppointment appointment in dayColumn.Appointments)
 			{
 				IEventItem item = appointment.Item;
-				if (item.Start <= rangeStart && item.Finish >= dt3)
+				if (item.Start <= rangeFinish && item.Finish >= rangeStart)
 				{
 					result = true;
 					if (appointments != null)
 						appointments.Add(appointment);
 					else
 						return result;
-					if (item.Start < maxDT1)
-						maxDT1 = DateTimeUtils.MaxDate(item.Start, dayColumn.DateTime);
-					if (item.Finish > maxDT2)
-						maxDT2 = DateTimeUtils.MinDate(item.Finish, dayColumn.DateTime.AddDays(1));
+					if (item.Start < overlapStart)
+						overlapStart = DateTimeUtils.MaxDate(item.Start, dayColumn.DateTime);
+					if (item.Finish > overlapFinish)
+						overlapFinish = DateTimeUtils.MinDate(item.Finish, dayColumn.DateTime.AddDays(1));
 				}
 			}
-			if (maxDT1 != dt1 || maxDT2 != dt2)
-				if (GetAppointments(dayColumn, maxDT1, maxDT2, appointments))
+			if (overlapStart != dayStart || overlapFinish != dayFinish)
+				if (GetAppointments(dayColumn, overlapStart, overlapFinish, appointments))
 					result = true;
 			if (appointments != null)
 				((List<IAppointment>)appointments).Sort(CompareAppointments);
@@ -2848,18 +2847,18 @@ namespace VelneNo.Scheduler
 
 		protected virtual void UpdateStartRow()
 		{
-			TimeSpan oldTopTime = topTime;
-			int newStartRow = GetTimeIndex(oldTopTime);
+			TimeSpan newTopTime = topTime;
+			int newStartRow = GetTimeIndex(newTopTime);
 			if (IsHandleCreated)
 			{
 				int itemsCount = Math.Min(MaxItemsCount, totalItems);
 				if (itemsCount > totalItems - newStartRow)
 					newStartRow = totalItems - itemsCount;
-				oldTopTime = TimeSpan.FromMinutes(newStartRow * timeInterval);
+				newTopTime = TimeSpan.FromMinutes(newStartRow * timeInterval);
 			}
-			if (newStartRow != StartRow || oldTopTime != topTime)
+			if (newStartRow != StartRow || newTopTime != topTime)
 			{
-				topTime = oldTopTime;
+				topTime = newTopTime;
 				StartRow = newStartRow;
 				UpdateScroll();
 			}
