@@ -190,8 +190,7 @@ namespace VelneNo.Scheduler
 
 		protected override IControlViewStyle CreateStyle()
 		{
-			IDayViewStyle style = new DayViewStyle();
-			return style;
+			return new DayViewStyle();
 		}
 
 		#region OnTimeZoneChanged
@@ -1031,7 +1030,6 @@ namespace VelneNo.Scheduler
 				hitTestInfo.Column = 0;
 				Rectangle rect;
 				int left;
-				IAppointment appointment;
 				DateTime dateTime;
 				if (TestArea(hitTest.TimeRuler, hitTestInfo, xPos, yPos))
 				{
@@ -1092,9 +1090,8 @@ namespace VelneNo.Scheduler
 								rect = hitTestInfo.Rectangle;
 								hitTestInfo.Row = (yPos - rect.Top - 1) / this.DayItemHeight + StartRow;
 								hitTestInfo.DateTime = hitTestInfo.DateTime.AddMinutes(hitTestInfo.Row * timeInterval);
-								foreach (IAppointment a in dayColumns[hitTestInfo.Column].Appointments)
+								foreach (IAppointment appointment in dayColumns[hitTestInfo.Column].Appointments)
 								{
-									appointment = a;
 									hitTestInfo.Appointment = appointment;
 									hitTestInfo.Item = appointment.Item;
 									if (TestArea(hitTest.TimeAppointment, hitTestInfo, xPos, yPos) ||
@@ -1113,9 +1110,8 @@ namespace VelneNo.Scheduler
 								return true;
 							}
 							dateTime = hitTestInfo.DateTime;
-							foreach (IAppointment a in Appointments)
+							foreach (IAppointment appointment in Appointments)
 							{
-								appointment = a;
 								hitTestInfo.Appointment = appointment;
 								hitTestInfo.Item = appointment.Item;
 								hitTestInfo.DateTime = appointment.Start;
@@ -1973,8 +1969,7 @@ namespace VelneNo.Scheduler
 				}
 				int baseHeight = ClientRectangle.Height - HeaderHeight;
 				int count = Math.Min((baseHeight - (internalHeight +1) * AppointmentHeight) / DateItemHeight, totalItems);
-				count = baseHeight - DateItemHeight * count;
-				return count;
+				return baseHeight - DateItemHeight * count;
 			}
 		}
 		#endregion DayHeight
@@ -2216,12 +2211,11 @@ namespace VelneNo.Scheduler
 			else
 			{
 				result = 0;
-				int c = column;
-				int itemStart = GetItemStart(c, item);
-				int itemFinish = GetItemFinish(c, item);
+				int itemStart = GetItemStart(column, item);
+				int itemFinish = GetItemFinish(column, item);
 				foreach (IAppointment a in appointments)
 				{
-					if (itemFinish > GetItemStart(c, a.Item) && itemStart < GetItemFinish(c, a.Item))
+					if (itemFinish > GetItemStart(column, a.Item) && itemStart < GetItemFinish(column, a.Item))
 					{
 						if (result < a.Level)
 							break;
@@ -2290,9 +2284,8 @@ namespace VelneNo.Scheduler
 				{
 					dayColumn = dayColumn1;
 					Server.Items.GetItems(dayColumn.DateTime, itemList);
-					foreach (IEventItem item1 in itemList)
+					foreach (IEventItem item in itemList)
 					{
-						IEventItem item = item1;
 						if ((DisplayOptions & scheduler.DisplayOptions.DisplayTimeAppointments) != 0 ||
 							item.Duration.TotalDays >= 1)
 						{
@@ -3285,18 +3278,15 @@ namespace VelneNo.Scheduler
 			if (!ReadOnly)
 			{
 				IList<IAppointment> appointments = new List<IAppointment>();
-				IAppointment appointment;
-				foreach (IAppointment appointment1 in Appointments)
+				foreach (IAppointment appointment in Appointments)
 				{
-					appointment = appointment1;
 					if (appointment.Selected && CanDeleteItem(appointment.Item))
 						appointments.Add(appointment);
 				}
 				foreach (IDayColumn dayColumn in dayColumns)
 				{
-					foreach (IAppointment appointment1 in dayColumn.Appointments)
+					foreach (IAppointment appointment in dayColumn.Appointments)
 					{
-						appointment = appointment1;
 						if (appointment.Selected && CanDeleteItem(appointment.Item))
 						{
 							if (appointments.Count == 0)
