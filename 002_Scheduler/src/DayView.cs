@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using scheduler = VelneNo.Scheduler;
-using day = VelneNo.Scheduler.Common.DateTimeUtils;
 using VelneNo.Scheduler.Common.Styles;
 
 namespace VelneNo.Scheduler
@@ -2919,7 +2918,7 @@ namespace VelneNo.Scheduler
 
 		protected bool IsWorkDate(DateTime date)
 		{
-			return (day.GetWeekDay(date.DayOfWeek) & WorkDays) != 0;
+			return (DateTimeUtils.GetWeekDay(date.DayOfWeek) & WorkDays) != 0;
 		}
 
 		#region ShiftToDate
