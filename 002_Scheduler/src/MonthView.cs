@@ -588,8 +588,8 @@ namespace VelneNo.Scheduler
 
                     case EventHitTest.WeekNumber:
 
-                        hitTestInfo.Row = ((TimeSpan)(
-                            hitTestInfo.DateTime - StartDate)).Days / 7;
+                        hitTestInfo.Row = (
+                            hitTestInfo.DateTime - StartDate).Days / 7;
 
                         if (hitTestInfo.Row >= 0 && hitTestInfo.Row < WeeksInView)
                         {
@@ -715,8 +715,8 @@ namespace VelneNo.Scheduler
 
                                             DateTime min = DateTime.Now;
                                             DateTime max = DateTime.Now;
-                                            if (((TimeSpan)(item.Finish -
-                                                item.Start)).Days < 1)
+                                            if ((item.Finish -
+                                                item.Start).Days < 1)
                                             {
                                                 min = hitTestInfo.DateTime.Date;
                                                 max = hitTestInfo.DateTime.Date;
@@ -782,10 +782,10 @@ namespace VelneNo.Scheduler
                                                         DateTime max2 = DateTimeUtils.Ceil(item.Finish.AddDays(-1));
                                                         if (max > max2) max = max2;
 
-                                                        int indStart = hitTestInfo.Column - ((TimeSpan)(
-                                                            hitTestInfo.DateTime - min)).Days;
-                                                        int indEnd = hitTestInfo.Column + ((TimeSpan)(
-                                                            max - hitTestInfo.DateTime)).Days;
+                                                        int indStart = hitTestInfo.Column - (
+                                                            hitTestInfo.DateTime - min).Days;
+                                                        int indEnd = hitTestInfo.Column + (
+                                                            max - hitTestInfo.DateTime).Days;
 
                                                         bool leftSide = (hitTestInfo.Column > 0 ||
                                                             item.Start.Date >= GetDateAt(hitTestInfo.Row, hitTestInfo.Column));
@@ -883,8 +883,8 @@ namespace VelneNo.Scheduler
                     if (value == DateTime.MinValue)
                         internalWeeksInView = 0;
                     else
-                        internalWeeksInView = Math.Min(Math.Max(((TimeSpan)(
-                            value - StartDate)).Days / 7, 0) + 1, EventViewConsts.DefaultWeeksInView);
+                        internalWeeksInView = Math.Min(Math.Max((
+                            value - StartDate).Days / 7, 0) + 1, EventViewConsts.DefaultWeeksInView);
                     OnWeeksInViewChanged();
                 }
             }
@@ -1188,7 +1188,7 @@ namespace VelneNo.Scheduler
                 }
             }
 
-            textRect.X = Math.Max((int)textRect.X, rect.Left + deltaStart);
+            textRect.X = Math.Max(textRect.X, rect.Left + deltaStart);
 
             if (recurrence != RecurrenceType.None && textRect.Width > imageSize.Width)
             {
@@ -1892,7 +1892,7 @@ namespace VelneNo.Scheduler
                 int index;
                 while (start <= finish)
                 {
-                    if (((TimeSpan)(item.Finish - item.Start)).Days < 1)
+                    if ((item.Finish - item.Start).Days < 1)
                     {
                         min = start;
                         max = start;
@@ -1964,7 +1964,7 @@ namespace VelneNo.Scheduler
 
             foreach (IAppointment appointment in this.Appointments)
             {
-                int weekIndex = (int)((TimeSpan)(appointment.Start.Date - StartDate)).TotalDays / 7;
+                int weekIndex = (int)(appointment.Start.Date - StartDate).TotalDays / 7;
 
                 if (weekIndex > currentWeek)
                 {
