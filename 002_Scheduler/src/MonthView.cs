@@ -1151,7 +1151,7 @@ namespace VelneNo.Scheduler
 
             if (rect.Width > tw)
             {
-                if (hitTestInfo.Item.Duration.TotalSeconds < 86400)
+                if (hitTestInfo.Item.Duration.TotalSeconds < Consts.SecondsInDay)
                 {
                     dateStart = String.Format(CultureInfo.CurrentCulture, StringConsts.TimeRangeStr,
                         DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start),
@@ -1441,7 +1441,7 @@ namespace VelneNo.Scheduler
                     }
                     else
                     {
-                        painter.Style = ((hitTestInfo.Item != null && hitTestInfo.Item.Duration.TotalSeconds < 86400)) ?
+                        painter.Style = ((hitTestInfo.Item != null && hitTestInfo.Item.Duration.TotalSeconds < Consts.SecondsInDay)) ?
                             painter.Style = Style.TimeItemStyle : painter.Style = Style.AppointmentStyle;
                     }
 
