@@ -2426,12 +2426,12 @@ namespace VelneNo.Scheduler
             bool result = !Selection.IsEmpty;
             if (result)
             {
-                DateTime finish = DateTimeUtils.GetWeekStart(Selection.SelectionStart,
+                DateTime start = DateTimeUtils.GetWeekStart(Selection.SelectionStart,
                     FirstWeekDay).AddDays(6);
-                int delta = Selection.SelectionStart.Subtract(finish).Days;
-                DateTime start = Selection.SelectionFinish.AddDays(-delta);
+                int delta = Selection.SelectionStart.Subtract(start).Days;
+                DateTime finish = Selection.SelectionFinish.AddDays(-delta);
                 SetSelectedItem(null, false);
-                Selection.SelectDates(finish, start);
+                Selection.SelectDates(start, finish);
             }
             return result;
         }
