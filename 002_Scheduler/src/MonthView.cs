@@ -119,8 +119,7 @@ namespace VelneNo.Scheduler
         /// <returns></returns>
         protected override IControlViewStyle CreateStyle()
         {
-            IControlViewStyle style = new MonthViewStyle();
-            return style;
+            return new MonthViewStyle();
         }
 
         /// <summary>
