@@ -67,7 +67,7 @@ namespace VelneNo.Scheduler
 		private int selFinishRow;
 		private Font editorFont;
 
-		private int totalItems = (24 * 60) / EventViewConsts.DefaultTimeInterval;
+		private int totalItems = Consts.MinutesInDay / EventViewConsts.DefaultTimeInterval;
 		#endregion fields
 
 		#region constructors
@@ -230,7 +230,7 @@ namespace VelneNo.Scheduler
 		#region OnTimeIntervalChanged
 		protected virtual void OnTimeIntervalChanged()
 		{
-			totalItems = (24 * 60) / timeInterval;
+			totalItems = Consts.MinutesInDay / timeInterval;
 			OnTopTimeChanged();
 			Invalidate();
 		}
@@ -653,7 +653,7 @@ namespace VelneNo.Scheduler
 				(int)item.Start.TimeOfDay.TotalMinutes + timeInterval :
 				(int)item.Finish.TimeOfDay.TotalMinutes) 
 				:
-				(24 * 60);
+				Consts.MinutesInDay;
 		}
 
 		private int GetTimeIndex(TimeSpan time)
@@ -2031,7 +2031,7 @@ namespace VelneNo.Scheduler
 		{
 			get
 			{
-				return Math.Min(ItemsCount, ((24 * 60)/timeInterval) - StartRow + 1);
+				return Math.Min(ItemsCount, (Consts.MinutesInDay/timeInterval) - StartRow + 1);
 			}
 		}
 		#endregion VisibleItemsCount
@@ -2543,7 +2543,7 @@ namespace VelneNo.Scheduler
 						hitTestInfo.DateTime -= TimeSpan.FromMinutes(timeInterval);
 					}
 					else if (hitTestInfo.Row == StartRow + VisibleItemsCount - 1 &&
-						hitTestInfo.Row < ((24 * 60)/timeInterval) - 1)
+						hitTestInfo.Row < (Consts.MinutesInDay/timeInterval) - 1)
 					{
 						TopTime += TimeSpan.FromMinutes(timeInterval);
 						hitTestInfo.DateTime += TimeSpan.FromMinutes(timeInterval);
@@ -2661,7 +2661,7 @@ namespace VelneNo.Scheduler
 			}
 			else
 			{
-				size = (24 * 60)/timeInterval;
+				size = Consts.MinutesInDay/timeInterval;
 				pagesize = MaxItemsCount + 1;
 				pos = StartRow;
 				if (pagesize > size)
