@@ -1443,7 +1443,7 @@ namespace VelneNo.Scheduler
 					{
 						int w = 0;
 						TimeSpan timeSpan = TimeSpan.FromHours(index);
-						string text3 = DateTimeFormat.GetTimeStr(timeSpan);
+						string timeText = DateTimeFormat.GetTimeStr(timeSpan);
 						if (index2 == 1)
 						{
 							painter.FillRectangle(rect);
@@ -1467,11 +1467,11 @@ namespace VelneNo.Scheduler
 							}
 							else
 							{
-								w = painter.StringWidth(text3);
+								w = painter.StringWidth(timeText);
 								r = new Rectangle(rect.Right - w - 2, 
 									rect.Top + (itemHeight - painter.FontHeight) / 2, 
 									w, rect.Height);
-								painter.DrawText(text3, r);
+								painter.DrawText(timeText, r);
 							}
 						}
 					}
