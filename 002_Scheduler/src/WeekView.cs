@@ -44,12 +44,10 @@ namespace VelneNo.Scheduler
 
 		static DateTime GetWeekStart(DateTime date, WeekDay firstDay)
 		{
-			DateTime result;
 			int k = (int)date.DayOfWeek - (int)DateTimeUtils.GetDayOfWeek(firstDay);
 			if (k < 0)
 				k += 7;
-			result = date.AddDays(-k);
-			return result;
+			return date.AddDays(-k);
 		}
 
 		protected override DateTime AdjustStartDate(DateTime dateTime)
