@@ -33,7 +33,7 @@ namespace VelneNo.Scheduler {
     /// <summary>
     /// Initializes a new instance of the <see cref="EventView"/> class with the specified IContainer.
     /// </summary>
-    public EventView(IContainer contaienr) : base(contaienr) {}
+    public EventView(IContainer container) : base(container) {}
 
     protected internal override void InitializeComponent() {
       base.InitializeComponent();
@@ -1646,9 +1646,9 @@ namespace VelneNo.Scheduler {
 
     #region Tooltip
 
-    protected virtual void CreateTooltip(IEventHitTestInfo hitTestInto) {
+    protected virtual void CreateTooltip(IEventHitTestInfo hitTestInfo) {
       ToolTip.Show(String.Format(CultureInfo.CurrentCulture, 
-        StringConsts.ItemTooltip, DateTimeFormat.GetTimeStr(hitTestInto.Item.Start), DateTimeFormat.GetTimeStr(hitTestInto.Item.Finish), hitTestInto.Item.Text), this);
+        StringConsts.ItemTooltip, DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start), DateTimeFormat.GetTimeStr(hitTestInfo.Item.Finish), hitTestInfo.Item.Text), this);
     }
     #endregion
     #endregion
@@ -2126,7 +2126,7 @@ namespace VelneNo.Scheduler {
             SetSelectedItem(eventItem, true);
             return;
           }
-          bool differentItem = ((hitTestInfo.Item == Selection.SelectedItem) && (hitTestInfo.Item == item));
+          bool sameItem = ((hitTestInfo.Item == Selection.SelectedItem) && (hitTestInfo.Item == item));
           bool shiftPressed = ((ModifierKeys & Keys.Shift) != 0);
           bool controlPressed = ((ModifierKeys & Keys.Control) != 0);
           if (hitTestInfo.IsAppointment) {
@@ -2149,7 +2149,7 @@ namespace VelneNo.Scheduler {
                     textBoxBase.WordWrap = true;
                     break;
                 }
-                if (differentItem || ((Options & EventOptions.InstantEdit) != 0)) 
+                if (sameItem || ((Options & EventOptions.InstantEdit) != 0)) 
                   StartTimer(NativeMethods.GetDoubleClickTime());
               }
             }
