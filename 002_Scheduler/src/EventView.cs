@@ -2040,7 +2040,7 @@ namespace VelneNo.Scheduler {
     #region Undo
     public virtual bool ProcessUndo() {
       bool result = Server.CanUndo();
-      if (result) ((IEventUndo)Server).Undo();
+      if (result) Server.Undo();
       return result;
     }
 
@@ -2222,8 +2222,7 @@ namespace VelneNo.Scheduler {
     }
 
     protected override void OnKeyDown(KeyEventArgs e) {
-      bool result = ProcessKey(e.KeyCode);
-      e.Handled = result;
+      e.Handled = ProcessKey(e.KeyCode);
       base.OnKeyDown(e);
     }
 
