@@ -1063,11 +1063,11 @@ namespace VelneNo.Scheduler
                             View.FinishDate);
                     break;
             }
-            int actWidth = (ButtonSize.Width + 
+            int buttonsWidth = (ButtonSize.Width + 
                 EventViewConsts.DefaultSchedHeaderButtonOffset) * 2 + 
                 EventViewConsts.DefaultSchedHeaderButtonOffset * 2;
-            rect.X += actWidth;
-            rect.Width -= actWidth;
+            rect.X += buttonsWidth;
+            rect.Width -= buttonsWidth;
             painter.DrawText(date, rect, 
                 TextFormatFlags.VerticalCenter);
         }
@@ -1566,9 +1566,9 @@ namespace VelneNo.Scheduler
         /// <summary>
         /// Creates a timebale hint..
         /// </summary>
-        protected override void CreateTooltip(IEventHitTestInfo hitTestInto)
+        protected override void CreateTooltip(IEventHitTestInfo hitTestInfo)
         {
-            switch (hitTestInto.HitTest)
+            switch (hitTestInfo.HitTest)
             {
                 case EventHitTest.PrevDate:
                     ToolTip.Show(StringConsts.PrevDateToolTip, this);
