@@ -1026,7 +1026,6 @@ namespace VelneNo.Scheduler
             IEventHitTestInfo hitTestInfo)
         {
             Rectangle rect = hitTestInfo.Rectangle;
-            rect = hitTestInfo.Rectangle;
             painter.DrawEdge(ref rect, true);
         }
 
@@ -1037,7 +1036,6 @@ namespace VelneNo.Scheduler
             IEventHitTestInfo hitTestInfo)
         {
             Rectangle rect = hitTestInfo.Rectangle;
-            rect = hitTestInfo.Rectangle;
             painter.DrawEdge(ref rect, true);
             string date = string.Empty;
             switch (ViewMode)
@@ -1465,8 +1463,7 @@ namespace VelneNo.Scheduler
         /// </summary>         
         protected override IControlViewStyle CreateStyle()
         {
-            ISchedViewStyle style = new SchedViewStyle();            
-            return style;
+            return new SchedViewStyle();
         }        
 
         #endregion
