@@ -776,9 +776,9 @@ namespace VelneNo.Scheduler
                     TimeSpan span = finish.AddDays(1).Subtract(start);
                     if (span.TotalDays >= 14)
                         ViewMode = ViewMode.Month;
-                    else if (span.TotalDays >= 7)
+                    else if (span.TotalDays >= Consts.DaysInWeek)
                         ViewMode = ViewMode.Week;
-                    else if ((span.TotalDays >= 5) && 
+                    else if ((span.TotalDays >= Consts.DaysInWorkWeek) && 
                         (start.DayOfWeek == 
                         DateTimeUtils.GetDayOfWeek(weekStart)))
                             ViewMode = ViewMode.WorkWeek;
