@@ -666,11 +666,11 @@ namespace VelneNo.Scheduler.Calendar
             painter.DrawEdge(ref r, true);
 
             DateTime date = hitTestInfo.DateTime.Date;
-            DateTime friday = date.AddDays(6);
+            DateTime weekLastDay = date.AddDays(6);
 
             string s = string.Empty;
             s = Thread.CurrentThread.CurrentUICulture.Calendar.GetWeekOfYear(
-                friday, CalendarWeekRule.FirstDay, DateTimeUtils.GetDayOfWeek(this.firstDayOfWeek)).ToString(CultureInfo.CurrentCulture);
+                weekLastDay, CalendarWeekRule.FirstDay, DateTimeUtils.GetDayOfWeek(this.firstDayOfWeek)).ToString(CultureInfo.CurrentCulture);
             painter.DrawText(s, r, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
         }
         /// <summary>
@@ -1033,9 +1033,9 @@ namespace VelneNo.Scheduler.Calendar
 						hitTestInfo.HitTest = CalendarHitTest.Days;
 						if(GetHitRect(hitTestInfo))
 						{
-							for(int weekRowIndex = 0; weekRowIndex < WeeksInView * 7; weekRowIndex++)
+							for(int dayIndex = 0; dayIndex < WeeksInView * 7; dayIndex++)
 							{
-								hitTestInfo.DateTime = firstWeekDate.AddDays(weekRowIndex);
+								hitTestInfo.DateTime = firstWeekDate.AddDays(dayIndex);
                                 hitTestInfo.IsAnotherMonth = hitTestInfo.DateTime.Month != monthFirstDate.Month;
 								hitTestInfo.HitTest = CalendarHitTest.Day;
 								if(GetHitRect(hitTestInfo))
