@@ -107,8 +107,7 @@ namespace VelneNo.Scheduler.Calendar
         /// <returns>Instance of cell style.</returns>
         protected override IControlViewStyle CreateStyle()
         {
-            ICalendarStyle style = new CalendarStyle();
-            return style;
+            return new CalendarStyle();
         }
 
         #endregion
@@ -553,8 +552,7 @@ namespace VelneNo.Scheduler.Calendar
                     painter.Style = Style.WeekDaysStyle;
                     break;
                 case CalendarHitTest.Day:
-                    IItemStyle inside = hitTestInfo.IsAnotherMonth ? Style.AnotherMonthAreaStyle : Style.MonthAreaStyle;
-                    painter.Style = inside;
+                    painter.Style = hitTestInfo.IsAnotherMonth ? Style.AnotherMonthAreaStyle : Style.MonthAreaStyle;
                     DateTime hitDate = hitTestInfo.DateTime.Date;
 
                     DateTime start = DateTime.MinValue;
@@ -668,8 +666,7 @@ namespace VelneNo.Scheduler.Calendar
             DateTime date = hitTestInfo.DateTime.Date;
             DateTime weekLastDay = date.AddDays(6);
 
-            string s = string.Empty;
-            s = Thread.CurrentThread.CurrentUICulture.Calendar.GetWeekOfYear(
+            string s = Thread.CurrentThread.CurrentUICulture.Calendar.GetWeekOfYear(
                 weekLastDay, CalendarWeekRule.FirstDay, DateTimeUtils.GetDayOfWeek(this.firstDayOfWeek)).ToString(CultureInfo.CurrentCulture);
             painter.DrawText(s, r, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
         }
