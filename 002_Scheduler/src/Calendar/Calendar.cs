@@ -216,7 +216,7 @@ namespace VelneNo.Scheduler.Calendar
 		{
 			get 
 			{
-				return GetMonthStart(RowCount - 1, ColCount - 1).AddDays(WeeksInView * 7 - 1);
+				return GetMonthStart(RowCount - 1, ColCount - 1).AddDays(WeeksInView * Consts.DaysInWeek - 1);
 			}
         }
 
@@ -400,12 +400,12 @@ namespace VelneNo.Scheduler.Calendar
                         start = selectionStart; // stay selecting from the first selected date.
                         if(DateTimeUtils.GetWeekStart(start, firstDayOfWeek) != DateTimeUtils.GetWeekStart(finish, firstDayOfWeek) || extendedMode) 
                         {
-                            if(finish > start.AddDays(7) || finish >= start && extendedMode) 
+                            if(finish > start.AddDays(Consts.DaysInWeek) || finish >= start && extendedMode) 
                             {
                                 start = DateTimeUtils.GetWeekStart(start, firstDayOfWeek);
                                 finish = DateTimeUtils.GetWeekStart(finish, firstDayOfWeek).AddDays(6);
                             }
-                            else if(finish.AddDays(7) < start || finish < start && extendedMode) 
+                            else if(finish.AddDays(Consts.DaysInWeek) < start || finish < start && extendedMode) 
                             {
                                 start = DateTimeUtils.GetWeekStart(start, firstDayOfWeek).AddDays(6);
                                 finish = DateTimeUtils.GetWeekStart(finish, firstDayOfWeek);
@@ -512,7 +512,7 @@ namespace VelneNo.Scheduler.Calendar
 			int width = 0;
 			DateTime date = DateTime.MinValue;
 
-			for(int i = 0; i < 7; i++)
+			for(int i = 0; i < Consts.DaysInWeek; i++)
 			{
 				string str = this.DateTimeFormat.GetDayOfWeekStr(date);
 				width = Math.Max(width, painter.StringWidth(str));
@@ -760,7 +760,7 @@ namespace VelneNo.Scheduler.Calendar
                         return true;
                     case CalendarHitTest.WeekNumber:
                         DateTime start = GetMonthStart(hitTestInfo.MonthRow, hitTestInfo.MonthColumn);
-                        hitTestInfo.DayRow = (hitTestInfo.DateTime.Subtract(start).Days) / 7;
+                        hitTestInfo.DayRow = (hitTestInfo.DateTime.Subtract(start).Days) / Consts.DaysInWeek;
                         if (hitTestInfo.DayRow >= 0 && hitTestInfo.DayRow < WeeksInView)
                         {
                             left += CalendarConsts.DefaultCalendarMonthOffset;
@@ -773,9 +773,9 @@ namespace VelneNo.Scheduler.Calendar
                     case CalendarHitTest.Day:
                         start = GetMonthStart(hitTestInfo.MonthRow, hitTestInfo.MonthColumn);
                         int weekColumn = ((int)hitTestInfo.DateTime.DayOfWeek - (int)DateTimeUtils.GetDayOfWeek(this.FirstWeekDay));
-                        if (weekColumn < 0) weekColumn += 7;
+                        if (weekColumn < 0) weekColumn += Consts.DaysInWeek;
                         hitTestInfo.DayColumn = weekColumn;
-                        hitTestInfo.DayRow = hitTestInfo.DateTime.Subtract(start).Days / 7;
+                        hitTestInfo.DayRow = hitTestInfo.DateTime.Subtract(start).Days / Consts.DaysInWeek;
                         left += CalendarConsts.DefaultCalendarOffset + CalendarConsts.DefaultCalendarMonthOffset +
                             WeekNumberWidth + DayWidth * weekColumn;
 
@@ -860,7 +860,7 @@ namespace VelneNo.Scheduler.Calendar
                         hitTestInfo.DayRow = DayHeight > 0
                             ? (yPos - hitTestInfo.Rectangle.Top) / DayHeight
                             : 0;
-                        hitTestInfo.DateTime = firstWeekDate.AddDays(hitTestInfo.DayRow * 7);
+                        hitTestInfo.DateTime = firstWeekDate.AddDays(hitTestInfo.DayRow * Consts.DaysInWeek);
                         if(TestArea(CalendarHitTest.WeekNumber, hitTestInfo, xPos, yPos))
                             return true;
                     }
@@ -891,7 +891,7 @@ namespace VelneNo.Scheduler.Calendar
                     hitTestInfo.DayColumn = DayWidth > 0
                         ? (xPos - hitTestInfo.Rectangle.Left) / DayWidth
                         : 0;
-                    hitTestInfo.DateTime = firstWeekDate.AddDays(hitTestInfo.DayRow * 7 + hitTestInfo.DayColumn);
+                    hitTestInfo.DateTime = firstWeekDate.AddDays(hitTestInfo.DayRow * Consts.DaysInWeek + hitTestInfo.DayColumn);
                     hitTestInfo.IsAnotherMonth = monthFirstDate.Month != hitTestInfo.DateTime.Month;
 
                     if(TestArea(CalendarHitTest.Day, hitTestInfo, xPos, yPos))
@@ -985,7 +985,7 @@ namespace VelneNo.Scheduler.Calendar
                             }
 						}
 
-						for(int weekColIndex = 0; weekColIndex < 7; weekColIndex++)
+						for(int weekColIndex = 0; weekColIndex < Consts.DaysInWeek; weekColIndex++)
 						{
 							hitTestInfo.DateTime = firstWeekDate.AddDays(weekColIndex);
 							hitTestInfo.HitTest = CalendarHitTest.WeekDay;
@@ -1009,7 +1009,7 @@ namespace VelneNo.Scheduler.Calendar
 									Rectangle weekRect = hitTestInfo.Rectangle;
 									for(int weekRowIndex = 0; weekRowIndex < WeeksInView; weekRowIndex++)
 									{
-										hitTestInfo.DateTime = firstWeekDate.AddDays(weekRowIndex * 7);
+										hitTestInfo.DateTime = firstWeekDate.AddDays(weekRowIndex * Consts.DaysInWeek);
 										hitTestInfo.HitTest = CalendarHitTest.WeekNumber;
 										if(GetHitRect(hitTestInfo))
 										{
@@ -1030,7 +1030,7 @@ namespace VelneNo.Scheduler.Calendar
 						hitTestInfo.HitTest = CalendarHitTest.Days;
 						if(GetHitRect(hitTestInfo))
 						{
-							for(int dayIndex = 0; dayIndex < WeeksInView * 7; dayIndex++)
+							for(int dayIndex = 0; dayIndex < WeeksInView * Consts.DaysInWeek; dayIndex++)
 							{
 								hitTestInfo.DateTime = firstWeekDate.AddDays(dayIndex);
                                 hitTestInfo.IsAnotherMonth = hitTestInfo.DateTime.Month != monthFirstDate.Month;
@@ -1062,7 +1062,7 @@ namespace VelneNo.Scheduler.Calendar
         {
             get 
             {
-                return Painter.StringWidth("09") + 3;
+                return Painter.StringWidth(CalendarConsts.TestString) + 3;
             }
         }
         /// <summary>
@@ -1146,7 +1146,7 @@ namespace VelneNo.Scheduler.Calendar
         {
             get
             {
-                return DayWidth * 7;
+                return DayWidth * Consts.DaysInWeek;
             }
         }
         /// <summary>
