@@ -49,12 +49,10 @@ namespace VelneNo.Scheduler.Common
         }
         public static DateTime GetWeekStart(DateTime date, WeekDay firstDay)
         {
-            DateTime result;
-            int StartInd = (int)date.DayOfWeek - (int)(DateTimeUtils.GetDayOfWeek(GetRealFirstDayOfWeek(firstDay)));
-            if (StartInd < 0)
-                StartInd += 7;
-            result = date.AddDays(-StartInd);
-            return result;
+            int daysFromWeekStart = (int)date.DayOfWeek - (int)(DateTimeUtils.GetDayOfWeek(GetRealFirstDayOfWeek(firstDay)));
+            if (daysFromWeekStart < 0)
+                daysFromWeekStart += 7;
+            return date.AddDays(-daysFromWeekStart);
         }
 
         public static int GetWeekNumber(DateTime date)
