@@ -51,13 +51,13 @@ namespace VelneNo.Scheduler.Common
         {
             int daysFromWeekStart = (int)date.DayOfWeek - (int)(DateTimeUtils.GetDayOfWeek(GetRealFirstDayOfWeek(firstDay)));
             if (daysFromWeekStart < 0)
-                daysFromWeekStart += 7;
+                daysFromWeekStart += Consts.DaysInWeek;
             return date.AddDays(-daysFromWeekStart);
         }
 
         public static int GetWeekNumber(DateTime date)
         {
-            return (date.Day - 1) / 7 + 1;
+            return (date.Day - 1) / Consts.DaysInWeek + 1;
         }
 
         /// <summary>
