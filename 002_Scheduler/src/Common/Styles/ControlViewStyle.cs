@@ -170,11 +170,11 @@ namespace VelneNo.Scheduler.Common.Styles
 
 		public virtual bool SaveStream( Stream stream)
 		{
-			TextWriter _tw			= new StreamWriter( stream );
+			TextWriter writer		= new StreamWriter( stream );
 
 			try
 			{
-				SaveStream(_tw);
+				SaveStream(writer);
 			}
 			catch (Exception ex)
 			{
@@ -184,7 +184,7 @@ namespace VelneNo.Scheduler.Common.Styles
 			}
 			finally
 			{
-				_tw.Close();
+				writer.Close();
 			}
 
 			return true;
