@@ -55,8 +55,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.DateStyle"/>.</returns>
 		protected override IItemStyle CreateDateStyle()
 		{
-			IItemStyle b = new SchedDateStyle();
-			return b;
+			return new SchedDateStyle();
 		}
 
 		/// <summary>
@@ -65,8 +64,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.HeaderStyle"/></returns>
 		protected override IItemStyle CreateHeaderStyle()
 		{
-			IItemStyle b = new SchedHeaderStyle();
-			return b;
+			return new SchedHeaderStyle();
 		}
 
 		/// <summary>
@@ -75,8 +73,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.ButtonStyle"/>.</returns>
 		protected virtual IItemStyle CreateSchedButtonStyle()
 		{
-			IItemStyle b = new SchedButtonStyle();
-			return b;
+			return new SchedButtonStyle();
 		}
 
 		/// <summary>
@@ -85,8 +82,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.ButtonActiveStyle"/>.</returns>
 		protected virtual IItemStyle CreateSchedButtonActiveStyle()
 		{
-			IItemStyle b = new SchedButtonActiveStyle();
-			return b;
+			return new SchedButtonActiveStyle();
 		}
 
 		/// <summary>
@@ -95,8 +91,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.ButtonHotStyle"/>.</returns>
 		protected virtual IItemStyle CreateSchedButtonHotStyle()
 		{
-			IItemStyle b = new SchedButtonHotStyle();
-			return b;
+			return new SchedButtonHotStyle();
 		}
 
 		/// <summary>
@@ -105,8 +100,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.ButtonActiveHotStyle"/>.</returns>
 		protected virtual IItemStyle CreateSchedButtonActiveHotStyle()
 		{
-			IItemStyle b = new SchedButtonActiveHotStyle();
-			return b;
+			return new SchedButtonActiveHotStyle();
 		}
 
 		/// <summary>
@@ -115,8 +109,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.PrevNextDateStyle"/>.</returns>
 		protected virtual IItemStyle CreatePrevNextDateStyle()
 		{
-			IItemStyle b = new PrevNextDateStyle();
-			return b;
+			return new PrevNextDateStyle();
 		}
 
 		/// <summary>
@@ -125,8 +118,7 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>Instance of the new <see cref="VelneNo.Scheduler.Styles.PrevNextDateHotStyle"/>.</returns>
 		protected virtual IItemStyle CreatePrevNextDateHotStyle()
 		{
-			IItemStyle b = new PrevNextDateHotStyle();
-			return b;
+			return new PrevNextDateHotStyle();
 		}
 
 		/// <summary>
