@@ -247,9 +247,9 @@ namespace VelneNo.Scheduler.Styles
 		/// <returns>New instance of created class.</returns>
 		public override IControlViewStyle Clone()
 		{
-			ISchedViewStyle b = new SchedViewStyle();
-			b.Assign(this);
-			return b;
+			ISchedViewStyle clone = new SchedViewStyle();
+			clone.Assign(this);
+			return clone;
 		}
 
 		/// <summary>
