@@ -99,9 +99,7 @@ namespace VelneNo.Scheduler.Server {
     public virtual bool GetItems(DateTime start, DateTime finish, IEventItemList items, bool includeRecurrent) {
       if (items != null) items.Clear();
       if ((start == DateTime.MinValue) || (finish == DateTime.MaxValue)) {
-        IEventItem item;
-        foreach (IEventItem cycleItem in this) {
-          item = cycleItem;
+        foreach (IEventItem item in this) {
           if (
                (item.Start.Date >= start) &&
                (DateTimeUtils.Ceil(item.Start) <= finish)
@@ -159,9 +157,7 @@ namespace VelneNo.Scheduler.Server {
         }
       }
       if (includeRecurrent) {
-        IEventItem item;
-        foreach (IEventItem cycleItem in recurrentItems) {
-          item = cycleItem;
+        foreach (IEventItem item in recurrentItems) {
           if (item.Recurrence.RecurrenceType == RecurrenceType.Recurrence) {
             if (item.Start.Date <= finish)
               if (recurrentItems.GetItems(item, start, finish, items) && items == null) return true;
