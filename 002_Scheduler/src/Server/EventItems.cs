@@ -37,12 +37,12 @@ namespace VelneNo.Scheduler.Server {
       recurrentItems.RemoveItem(item);
       base.RemoveItem(item);
     }
-    protected virtual IEventItem GetPrevNextItem(DateTime dateTime, bool direction) {
+    protected virtual IEventItem GetPrevNextItem(DateTime dateTime, bool forward) {
       // fisrt : calc normal (not recurrent) items
       IEventItem res = null;
       int index = 0;
       FindLast(dateTime, ref index, dateComparer);
-      if (direction) index = Math.Max(index, 0);
+      if (forward) index = Math.Max(index, 0);
       else index = Math.Min(index, Count - 1);
       IEventItem current;
       while ((index >= 0) && (index < Count)) {
@@ -51,29 +51,29 @@ namespace VelneNo.Scheduler.Server {
           case RecurrenceType.None:
           case RecurrenceType.CanceledRecurrence:
             if (
-                (direction && (current.Start > dateTime)) ||
-                (!direction && (current.Start < dateTime))
+                (forward && (current.Start > dateTime)) ||
+                (!forward && (current.Start < dateTime))
                )
               res = current;
             break;
         }
         if (res != null) break;
-        if (direction) index = index + 1;
+        if (forward) index = index + 1;
         else index = index - 1;
       }
       
       // second : calc next from recurrent items
       foreach (IEventItem item in recurrentItems) {
         if (item.Recurrence.RecurrenceType == RecurrenceType.Recurrence) {
-          current = direction ? recurrentItems.NextItem(item, dateTime) : recurrentItems.PrevItem(item, dateTime);
+          current = forward ? recurrentItems.NextItem(item, dateTime) : recurrentItems.PrevItem(item, dateTime);
           if (current != null) {
             if (
-                  (direction && (current.Start > dateTime)) ||
-                  (!direction && (current.Start < dateTime))
+                  (forward && (current.Start > dateTime)) ||
+                  (!forward && (current.Start < dateTime))
                 ) {
               if (res != null) {
-                if ((direction && (current.Start < res.Start)) ||
-                     (!direction && (current.Start > res.Start)))
+                if ((forward && (current.Start < res.Start)) ||
+                     (!forward && (current.Start > res.Start)))
                   res = current;
               }
               else res = current;
