@@ -64,13 +64,13 @@ namespace VelneNo.Scheduler.Server {
             period = period.AddDays(interval);
             break;
           case RecurrenceRange.Week:
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < Consts.DaysInWeek; i++)
               if ((weekDays & DateTimeUtils.GetWeekDay(period.AddDays(i).DayOfWeek)) != 0) dates.Add(period.AddDays(i));
-            period = period.AddDays(7 * interval);
+            period = period.AddDays(Consts.DaysInWeek * interval);
             break;
           default:
             dates.Add(GetDayOfMonth(period.Year, period.Month, item));
-            period = period.AddMonths(recurrence.Range == RecurrenceRange.Year ? 12 * interval : interval);
+            period = period.AddMonths(recurrence.Range == RecurrenceRange.Year ? Consts.MonthsInYear * interval : interval);
             break;
         }
         foreach (DateTime date in dates) {
