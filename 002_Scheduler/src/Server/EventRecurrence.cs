@@ -109,9 +109,9 @@ namespace VelneNo.Scheduler.Server
 
         public IEventRecurrence Clone()
         {
-            IEventRecurrence Recurrence = CreateRecurrence();
-            Recurrence.Assign(this);
-            return Recurrence;
+            IEventRecurrence recurrence = CreateRecurrence();
+            recurrence.Assign(this);
+            return recurrence;
         }
 
         public virtual void ResetRecurrenceType()
