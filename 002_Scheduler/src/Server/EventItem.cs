@@ -279,13 +279,13 @@ namespace VelneNo.Scheduler.Server {
 		}
 		public override void Update() {
 			if(server != null)
-				((IEventNotify)server).Update(this);
+				server.Update(this);
 			else
 				base.Update();
 		}
 		public override void Update(IEventItem item, NotifyReason reason) {
 			if(server != null)
-				((IEventNotify)server).Update(item, reason);
+				server.Update(item, reason);
 			else
 				base.Update(item, reason);
 		}
