@@ -42,9 +42,9 @@ namespace VelneNo.Scheduler.Server.Serialization
 						owner.Clear();
 						foreach( XmlEventItemInfo info in value )
 						{
-							IEventItem obj = owner.CreateItem(owner);
-							obj.SerializationInfo = info;
-							owner.Items.AddItem(obj);
+							IEventItem item = owner.CreateItem(owner);
+							item.SerializationInfo = info;
+							owner.Items.AddItem(item);
 						}
 					}
 					finally
