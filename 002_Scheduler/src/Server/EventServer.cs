@@ -114,7 +114,7 @@ namespace VelneNo.Scheduler.Server {
         if (this.inUndo)
           this.inUndo = false;
         else ClearRedo();
-        Update((EventItem)null);
+        Update(null);
       }
       return this.updateCount;
     }
@@ -130,7 +130,7 @@ namespace VelneNo.Scheduler.Server {
     }
     /// <include file='doc.xml' path='//member[@name="M:VelneNo.Scheduler.Server.EventServer.Update"]/*' />
     public virtual void Update() {
-      this.Update((IEventItem)null, NotifyReason.Unknown);
+      this.Update(null, NotifyReason.Unknown);
     }
     /// <include file='doc.xml' path='//member[@name="M:VelneNo.Scheduler.Server.EventServer.Update(VelneNo.Scheduler.Server.EventItem)"]/*' />
     public virtual void Update(IEventItem item) {
@@ -873,8 +873,7 @@ namespace VelneNo.Scheduler.Server {
     /// <include file='doc.xml' path='//member[@name="M:VelneNo.Scheduler.Server.EventServer.LoadStream(System.IO.TextReader)"]/*' />
     public virtual bool LoadStream(TextReader reader) {
       IXmlImport import = new XmlImport();
-      object appData = this;
-      import.BeginRead(reader, appData);
+      import.BeginRead(reader, this);
       BeginUpdate();
       try {
         return import.Read();
@@ -913,8 +912,7 @@ namespace VelneNo.Scheduler.Server {
     /// <include file='doc.xml' path='//member[@name="M:VelneNo.Scheduler.Server.EventServer.SaveStream(System.IO.TextWriter)"]/*' />
     public virtual bool SaveStream(TextWriter writer) {
       IXmlExport export = new XmlExport();
-      object appData = this;
-      export.BeginWrite(writer, appData);
+      export.BeginWrite(writer, this);
       try {
         return export.Write();
       }
