@@ -607,8 +607,8 @@ namespace VelneNo.Scheduler.Server {
     #region "Undo/Redo"
     private void ApplyUndoLimit() {
       if ((undoLimit != 0) && (undoList.Count >= undoLimit)) {
-        int dt = Math.Min(undoLimitDelta + (undoList.Count - undoLimit), undoList.Count);
-        for (int i = 0; i < dt; i++)
+        int count = Math.Min(undoLimitDelta + (undoList.Count - undoLimit), undoList.Count);
+        for (int i = 0; i < count; i++)
           undoList.RemoveAt(0);
       }
     }
