@@ -412,7 +412,7 @@ namespace VelneNo.Scheduler.Server {
     public virtual void GetReminderItems(IEventItemList started, IEventItemList ended, bool includeRecurrent) {
       DateTime now = DateTime.Now;
       IEventItemList list = new EventItemList(); 
-      this.items.GetItems(DateTime.MinValue, now.AddDays(7), list, includeRecurrent);
+      this.items.GetItems(DateTime.MinValue, now.AddDays(Consts.DaysInWeek), list, includeRecurrent);
       foreach (IEventItem item in list) {
         if (item.AlarmInfo.Enabled) {
           if (started != null && item.Started(now))
