@@ -20,8 +20,7 @@ namespace VelneNo.Scheduler.Dialogs
     #region methods
     private static string TimeSpanToReminderString(int index)
     {
-      TimeSpan reminder = EventViewConsts.Reminders[index];
-      return TimeSpanToReminderString(reminder);
+      return TimeSpanToReminderString(EventViewConsts.Reminders[index]);
     }
 
     private static string TimeSpanToReminderString(TimeSpan reminder)
@@ -200,7 +199,7 @@ namespace VelneNo.Scheduler.Dialogs
     {
       if (lvItems.SelectedIndices.Count > 0)
       {
-        int index = (int)lvItems.SelectedIndices[0];
+        int index = lvItems.SelectedIndices[0];
         CurItem = items[index];
       }
       else
