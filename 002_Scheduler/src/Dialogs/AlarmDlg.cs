@@ -25,20 +25,20 @@ namespace VelneNo.Scheduler.Dialogs
 
     private static string TimeSpanToReminderString(TimeSpan reminder)
     {
-      if (reminder.TotalMinutes < 60)
+      if (reminder.TotalMinutes < Consts.MinutesInHour)
         return string.Format(System.Globalization.CultureInfo.CurrentCulture, 
           StringConsts.ReminderMinuteString, reminder.Minutes); 
       else
-        if (reminder.TotalHours < 24)
+        if (reminder.TotalHours < Consts.HoursInDay)
           return string.Format(System.Globalization.CultureInfo.CurrentCulture, 
             (reminder.Hours == 1) ? StringConsts.ReminderHourString : StringConsts.ReminderHoursString, reminder.Hours); 
         else
-          if (reminder.TotalDays < 7)
+          if (reminder.TotalDays < Consts.DaysInWeek)
             return string.Format(System.Globalization.CultureInfo.CurrentCulture, 
               (reminder.Days == 1) ? StringConsts.ReminderDayString : StringConsts.ReminderDaysString, reminder.Days); 
           else
             return string.Format(System.Globalization.CultureInfo.CurrentCulture,
-              (reminder.Days == 7) ? StringConsts.ReminderWeekString : StringConsts.ReminderWeeksString, reminder.Days/7); 
+              (reminder.Days == Consts.DaysInWeek) ? StringConsts.ReminderWeekString : StringConsts.ReminderWeeksString, reminder.Days/Consts.DaysInWeek); 
     }
 
     private void FillReminder()
