@@ -30,23 +30,23 @@ namespace VelneNo.Scheduler.Dialogs
         {
             TimeSpan timeSpan = EventViewConsts.Reminders[index];
 
-            if (timeSpan.TotalMinutes < 60)
+            if (timeSpan.TotalMinutes < Consts.MinutesInHour)
             {
                 return String.Format(CultureInfo.CurrentCulture, StringConsts.ReminderMinuteString , timeSpan.Minutes);
             }
             else
-            if (timeSpan.TotalHours < 24)
+            if (timeSpan.TotalHours < Consts.HoursInDay)
             {
                 return String.Format(CultureInfo.CurrentCulture, timeSpan.Hours == 1 ? StringConsts.ReminderHourString : StringConsts.ReminderHoursString, timeSpan.Hours);
             }
             else
-            if (timeSpan.TotalDays < 7)
+            if (timeSpan.TotalDays < Consts.DaysInWeek)
             {
                 return String.Format(CultureInfo.CurrentCulture, timeSpan.Days == 1 ? StringConsts.ReminderDayString : StringConsts.ReminderDaysString, timeSpan.Days);
             }
             else
             {
-                return String.Format(CultureInfo.CurrentCulture, timeSpan.Days == 7 ? StringConsts.ReminderWeekString : StringConsts.ReminderWeeksString, timeSpan.Days / 7);
+                return String.Format(CultureInfo.CurrentCulture, timeSpan.Days == Consts.DaysInWeek ? StringConsts.ReminderWeekString : StringConsts.ReminderWeeksString, timeSpan.Days / Consts.DaysInWeek);
             }
         }
 
