@@ -265,7 +265,7 @@ namespace VelneNo.Scheduler.Dialogs
         }
 
         #region Brushes
-        IBrushItemStyle GetLabelBursh(int index)
+        IBrushItemStyle GetLabelBrush(int index)
         {
             object o = Enum.Parse(typeof(ItemLabel), cbCategory.Items[index].ToString());
 
@@ -318,7 +318,7 @@ namespace VelneNo.Scheduler.Dialogs
 
         private void cbCategory_DrawItem(object sender, DrawItemEventArgs e)
         {
-            IBrushItemStyle brushStyle = sender == cbShowAs ? GetItemKindBrush(e.Index) : GetLabelBursh(e.Index);
+            IBrushItemStyle brushStyle = sender == cbShowAs ? GetItemKindBrush(e.Index) : GetLabelBrush(e.Index);
 
             DrawComboBox((ComboBox)sender, e, brushStyle);
         }
