@@ -267,17 +267,17 @@ namespace VelneNo.Scheduler.Dialogs
         #region Brushes
         IBrushItemStyle GetLabelBrush(int index)
         {
-            object o = Enum.Parse(typeof(ItemLabel), cbCategory.Items[index].ToString());
+            object label = Enum.Parse(typeof(ItemLabel), cbCategory.Items[index].ToString());
 
-            if (o != null && (ItemLabel)o != ItemLabel.None) return (view.Style as IEventViewStyle).GetLabelStyle((ItemLabel)o).BrushStyle;
+            if (label != null && (ItemLabel)label != ItemLabel.None) return (view.Style as IEventViewStyle).GetLabelStyle((ItemLabel)label).BrushStyle;
 
             return null;
         }
 
         IBrushItemStyle GetItemKindBrush(int index)
         {
-            object o = Enum.Parse(typeof(ItemKind), cbShowAs.Items[index].ToString());
-            if (o != null) return (view.Style as IEventViewStyle).GetKindStyle((ItemKind)o).BrushStyle;
+            object kind = Enum.Parse(typeof(ItemKind), cbShowAs.Items[index].ToString());
+            if (kind != null) return (view.Style as IEventViewStyle).GetKindStyle((ItemKind)kind).BrushStyle;
 
             return null;
         }
