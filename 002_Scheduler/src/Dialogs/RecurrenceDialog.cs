@@ -42,7 +42,7 @@ namespace VelneNo.Scheduler.Dialogs
 
         static string DurationToString(TimeSpan timeSpan)
         {
-            if (timeSpan.TotalMinutes < 60)
+            if (timeSpan.TotalMinutes < Consts.MinutesInHour)
             {
                 return String.Format(CultureInfo.CurrentCulture, StringConsts.ReminderMinuteString, timeSpan.Minutes);
             }
@@ -87,9 +87,9 @@ namespace VelneNo.Scheduler.Dialogs
             string[] instances = { StringConsts.FirstWeek, StringConsts.SecondWeek, StringConsts.ThirdWeek, StringConsts.ForthWeek, StringConsts.LastWeek };
             string[] kinds = { StringConsts.Day, StringConsts.WeekDay, StringConsts.WeekendDay, StringConsts.SundayCaption, StringConsts.MondayCaption,
                 StringConsts.TuesdayCaption, StringConsts.WednesdayCaption, StringConsts.ThursdayCaption, StringConsts.FridayCaption, StringConsts.SaturdayCaption };
-            string[] months = new string[12];
+            string[] months = new string[Consts.MonthsInYear];
 
-            Array.Copy(CultureInfo.CurrentCulture.DateTimeFormat.MonthNames, months, 12);
+            Array.Copy(CultureInfo.CurrentCulture.DateTimeFormat.MonthNames, months, Consts.MonthsInYear);
 
             foreach (ComboBox comboBox in new ComboBox[] { cbMonthInstance, cbYearInstance })
             {
@@ -122,7 +122,7 @@ namespace VelneNo.Scheduler.Dialogs
             int interval = Math.Max(recurrence.Interval, 1);
             int dayOfMonth = recurrence.DayOfMonth > 0 ? recurrence.DayOfMonth : start.Day;
             int month = (recurrence.MonthOfYear > 0 ? recurrence.MonthOfYear : start.Month) - 1;
-            int instance = (recurrence.Instance > 0 ? recurrence.Instance : Math.Min((start.Day - 1) / 7 + 1, 5)) - 1;
+            int instance = (recurrence.Instance > 0 ? recurrence.Instance : Math.Min((start.Day - 1) / Consts.DaysInWeek + 1, 5)) - 1;
             RecurrenceRange range = isRecurrence ? recurrence.Range : RecurrenceRange.Week;
 
             days = (int)item.Finish.Date.Subtract(start.Date).TotalDays;
