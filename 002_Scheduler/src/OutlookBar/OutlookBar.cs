@@ -89,9 +89,7 @@ namespace VelneNo.Scheduler.OutlookBar
 
 		protected override Common.Styles.IControlViewStyle CreateStyle() 
 		{
-			Styles.IOutlookBarStyle itemStyle = new Styles.OutlookBarStyle();
-			
-			return itemStyle;
+			return new Styles.OutlookBarStyle();
 		}
 		#endregion
 

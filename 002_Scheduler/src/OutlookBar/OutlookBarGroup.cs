@@ -260,8 +260,7 @@ namespace VelneNo.Scheduler.OutlookBar
 
 		protected override IControlViewStyle CreateStyle()
 		{
-			IOutlookBarGroupStyle result = new OutlookBarGroupStyle();
-			return result;
+			return new OutlookBarGroupStyle();
 		}
 
 		protected virtual int SectionHeight

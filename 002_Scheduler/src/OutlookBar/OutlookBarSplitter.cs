@@ -94,8 +94,7 @@ namespace VelneNo.Scheduler.OutlookBar
 		/// <returns>Instance of <see cref="VelneNo.Scheduler.Common.Styles.IControlViewStyle"/>.</returns>
 		protected override IControlViewStyle CreateStyle()
 		{
-			IControlViewStyle b = new OutlookBarSplitterStyle();
-			return b;
+			return new OutlookBarSplitterStyle();
 		}
 		#endregion
 		
