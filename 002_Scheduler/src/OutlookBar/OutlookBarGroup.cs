@@ -317,10 +317,10 @@ namespace VelneNo.Scheduler.OutlookBar
 				if (outlookBar != value)
 				{
 					if (outlookBar != null)
-						RemoveNotifier(outlookBar as INotifier);
+						RemoveNotifier(outlookBar);
 					outlookBar = value;
 					if (outlookBar != null)
-						AddNotifier(outlookBar as INotifier);
+						AddNotifier(outlookBar);
 				}
 			}
 		}
