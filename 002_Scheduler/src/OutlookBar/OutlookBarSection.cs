@@ -219,29 +219,29 @@ namespace VelneNo.Scheduler.OutlookBar
 			base.Invalidate();
 		}
 
-		void IControl.Invalidate(Rectangle b)
+		void IControl.Invalidate(Rectangle rect)
 		{
-			base.Invalidate(b);
+			base.Invalidate(rect);
 		}
 
-		void IControl.Invalidate(Region b)
+		void IControl.Invalidate(Region region)
 		{
-			base.Invalidate(b);
+			base.Invalidate(region);
 		}
 
-		void IControl.Invalidate(Region b, bool e)
+		void IControl.Invalidate(Region region, bool invalidateChildren)
 		{
-			base.Invalidate(b, e);
+			base.Invalidate(region, invalidateChildren);
 		}
 
-		Point IControl.PointToClient(Point b)
+		Point IControl.PointToClient(Point point)
 		{
-			return base.PointToClient(b);
+			return base.PointToClient(point);
 		}
 
-		Point IControl.PointToScreen(Point b)
+		Point IControl.PointToScreen(Point point)
 		{
-			return base.PointToScreen(b);
+			return base.PointToScreen(point);
 		}
 
 		bool IControl.Focus()
