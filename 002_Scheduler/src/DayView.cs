@@ -610,7 +610,7 @@ namespace VelneNo.Scheduler
 					{
 						DateTime dateTime = StartDate;
 						dayColumns.Clear();
-						int count = Math.Min(Math.Max((int)value.Subtract(dateTime).TotalDays, 0) + 1, 7);
+						int count = Math.Min(Math.Max((int)value.Subtract(dateTime).TotalDays, 0) + 1, Consts.DaysInWeek);
 						for (int i = 0; i < count; i++)
 						{
 							AddDayColumn(dateTime);
@@ -658,7 +658,7 @@ namespace VelneNo.Scheduler
 
 		private int GetTimeIndex(TimeSpan time)
 		{
-			return (int)(time.TotalSeconds / (timeInterval * 60));
+			return (int)(time.TotalSeconds / (timeInterval * Consts.SecondsInMinute));
 		}
 
 		private bool IsMoreVisible(bool up, int column)
@@ -1430,10 +1430,10 @@ namespace VelneNo.Scheduler
 			painter.DrawEdge(ref rect, true);
 			
 			int firstGlobalItem = StartRow;
-			int itemsInHour = 60 / timeInterval;
+			int itemsInHour = Consts.MinutesInHour / timeInterval;
 			int itemHeight = ItemHeight;
 			int top = rect.Top;
-			for (int index = firstGlobalItem / itemsInHour; index < 24; index++)
+			for (int index = firstGlobalItem / itemsInHour; index < Consts.HoursInDay; index++)
 			{
 				rect.Y = (index * itemsInHour - firstGlobalItem) * itemHeight + top;
 				rect.Height = itemHeight * itemsInHour;
@@ -1449,7 +1449,7 @@ namespace VelneNo.Scheduler
 							painter.FillRectangle(rect);
 							painter.DrawLine(rect.Left + 2, rect.Bottom - 1, rect.Right - 4, rect.Bottom - 1);
 							Rectangle r;
-							if (timeInterval != 60)
+							if (timeInterval != Consts.MinutesInHour)
 							{
 								string hour = DateTimeFormat.GetHourStr(timeSpan);
 								string minute = DateTimeFormat.GetMinuteStr(timeSpan);
@@ -1519,12 +1519,12 @@ namespace VelneNo.Scheduler
 		protected override void InitPainter(IViewPainter painter, IEventHitTestInfo hitTestInfo)
 		{
 			base.InitPainter(painter, hitTestInfo);
-			IItemStyle temp;
+			IItemStyle areaStyle;
 			Point point;
 			Border3DSide borderSide;
 			DateTime dateTime;
-			DateTime dateTime1;
-			DateTime dateTime2;
+			DateTime selectionStart;
+			DateTime selectionFinish;
 			switch (hitTestInfo.HitTest)
 			{
 				case hitTest.HeaderDate:
@@ -1663,32 +1663,32 @@ namespace VelneNo.Scheduler
 						painter.Style = Style.DateAreaStyle;
 					break;
 				case hitTest.DayItem:
-					temp = IsWorkTime(hitTestInfo.DateTime, hitTestInfo.Row) ?
+					areaStyle = IsWorkTime(hitTestInfo.DateTime, hitTestInfo.Row) ?
 						Style.WorkAreaStyle : Style.DayAreaStyle;
-					painter.Style = temp;
-					if (hitTestInfo.DateTime.TimeOfDay.Minutes == 60 - timeInterval)
+					painter.Style = areaStyle;
+					if (hitTestInfo.DateTime.TimeOfDay.Minutes == Consts.MinutesInHour - timeInterval)
 						painter.Style = Style.WholeHourStyle;
 
 					dateTime = hitTestInfo.DateTime.Date;
-					dateTime1 = DateTime.MinValue;
-					dateTime2 = DateTime.MinValue;
-					Selection.GetSelectionRange(ref dateTime1, ref dateTime2);
-					if (dateTime1 != DateTime.MinValue && dateTime2 != DateTime.MinValue)
+					selectionStart = DateTime.MinValue;
+					selectionFinish = DateTime.MinValue;
+					Selection.GetSelectionRange(ref selectionStart, ref selectionFinish);
+					if (selectionStart != DateTime.MinValue && selectionFinish != DateTime.MinValue)
 						if (!Selection.HideSelection || (State & ControlViewState.Focused) != 0)
-							if ((dateTime > dateTime1.Date || (dateTime == dateTime1.Date && hitTestInfo.Row >= selStartRow)) &&
-								(dateTime < dateTime2.Date || (dateTime == dateTime2.Date && hitTestInfo.Row <= selFinishRow)))
+							if ((dateTime > selectionStart.Date || (dateTime == selectionStart.Date && hitTestInfo.Row >= selStartRow)) &&
+								(dateTime < selectionFinish.Date || (dateTime == selectionFinish.Date && hitTestInfo.Row <= selFinishRow)))
 							{
 								if ((State & ControlViewState.Focused) != 0)
 								{
 									painter.Style = Selection.SelectionStyle.ActiveStyle;
-									if (temp.BorderStyle.Active)
-										painter.Style.BorderStyle.Assign(temp.BorderStyle);
+									if (areaStyle.BorderStyle.Active)
+										painter.Style.BorderStyle.Assign(areaStyle.BorderStyle);
 								}
 								else if (!Selection.HideSelection)
 								{
 									painter.Style = Selection.SelectionStyle.InactiveStyle;
-									if (temp.BorderStyle.Active)
-										painter.Style.BorderStyle.Assign(temp.BorderStyle);
+									if (areaStyle.BorderStyle.Active)
+										painter.Style.BorderStyle.Assign(areaStyle.BorderStyle);
 								}
 							}
 					break;
@@ -2003,7 +2003,7 @@ namespace VelneNo.Scheduler
 				int w;
 				Font oldFont = Painter.Style.FontStyle.Font;
 				Painter.Style.FontStyle.Font = Font;
-				if (timeInterval == 60)
+				if (timeInterval == Consts.MinutesInHour)
 					w = Painter.StringWidth("WgWgM"); // Hour, Minute
 				else
 					w = Painter.StringWidth("WgWg"); // Hour, Minute 

@@ -186,7 +186,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         public void ResetMinScrollDate()
         {
-            MinScrollDate = DateTime.Now.AddMonths(-12);
+            MinScrollDate = DateTime.Now.AddMonths(-Consts.MonthsInYear);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         public void ResetMaxScrollDate()
         {
-            MaxScrollDate = DateTime.Now.AddMonths(+12);
+            MaxScrollDate = DateTime.Now.AddMonths(+Consts.MonthsInYear);
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace VelneNo.Scheduler
             }
             set
             {
-                if (value <= 0) value = 5;
+                if (value <= 0) value = EventViewConsts.DefaultWeeksInView;
                 if (WeeksInView != value)
                 {
                     internalWeeksInView = 0;
@@ -467,7 +467,7 @@ namespace VelneNo.Scheduler
                 hitTestInfo.Column = DayAreaWidth > 0 ?
                     ((xPos - WeekNumberWidth) * ColumnCount) / DayAreaWidth : 0;
 
-                hitTestInfo.DateTime = StartDate.AddDays(hitTestInfo.Row * 7 + hitTestInfo.Column);
+                hitTestInfo.DateTime = StartDate.AddDays(hitTestInfo.Row * Consts.DaysInWeek + hitTestInfo.Column);
 
                 if (TestArea(EventHitTest.WeekNumber, hitTestInfo, xPos, yPos))
                 {
@@ -544,7 +544,7 @@ namespace VelneNo.Scheduler
                 if (TestArea(EventHitTest.WeekDays, hitTestInfo, xPos, yPos))
                 {
                     DateTime dateTime = StartDate;
-                    for (int i = 0; i < 7; i++)
+                    for (int i = 0; i < Consts.DaysInWeek; i++)
                     {
                         hitTestInfo.DateTime = dateTime.AddDays(i);
                         hitTestInfo.HitTest = EventHitTest.WeekDay;
@@ -588,7 +588,7 @@ namespace VelneNo.Scheduler
                     case EventHitTest.WeekNumber:
 
                         hitTestInfo.Row = (
-                            hitTestInfo.DateTime - StartDate).Days / 7;
+                            hitTestInfo.DateTime - StartDate).Days / Consts.DaysInWeek;
 
                         if (hitTestInfo.Row >= 0 && hitTestInfo.Row < WeeksInView)
                         {
@@ -651,10 +651,10 @@ namespace VelneNo.Scheduler
 
                             int delta = (int)hitTestInfo.DateTime.DayOfWeek -
                                 (int)DateTimeUtils.GetDayOfWeek(FirstWeekDay);
-                            if (delta < 0) delta += 7;
+                            if (delta < 0) delta += Consts.DaysInWeek;
 
                             hitTestInfo.Column = delta;
-                            hitTestInfo.Row = hitTestInfo.DateTime.Subtract(StartDate).Days / 7;
+                            hitTestInfo.Row = hitTestInfo.DateTime.Subtract(StartDate).Days / Consts.DaysInWeek;
 
                             int left = WeekNumberWidth + (DayAreaWidth * hitTestInfo.Column) / ColumnCount;
                             int right = WeekNumberWidth + (DayAreaWidth * (hitTestInfo.Column + 1)) / ColumnCount;
@@ -662,7 +662,7 @@ namespace VelneNo.Scheduler
                             int top = HeaderHeight + ((ClientRectangle.Height - HeaderHeight) * (hitTestInfo.Row + 0)) / WeeksInView;
                             int bottom = HeaderHeight + ((ClientRectangle.Height - HeaderHeight) * (hitTestInfo.Row + 1)) / WeeksInView;
 
-                            DateTime date = StartDate.AddDays(hitTestInfo.Row * 7);
+                            DateTime date = StartDate.AddDays(hitTestInfo.Row * Consts.DaysInWeek);
                             switch (hitTestInfo.HitTest)
                             {
                                 case EventHitTest.WeekDay:
@@ -762,7 +762,7 @@ namespace VelneNo.Scheduler
                                                 {
                                                     if (level >= topLevel && level != Int32.MaxValue)
                                                     {
-                                                        right = WeekNumberWidth + (DayAreaWidth * (delta + 1)) / 7;
+                                                        right = WeekNumberWidth + (DayAreaWidth * (delta + 1)) / Consts.DaysInWeek;
                                                         hitTestInfo.Rectangle = new Rectangle(
                                                             right - EventViewConsts.DefaultMoreButtonsOffset - moreBtnSize.Width,
                                                             bottom - moreBtnSize.Height - 1,
@@ -874,7 +874,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         public override DateTime FinishDate
         {
-            get { return StartDate.AddDays(WeeksInView * 7 - 1); }
+            get { return StartDate.AddDays(WeeksInView * Consts.DaysInWeek - 1); }
             set
             {
                 if (FinishDate != value)
@@ -883,7 +883,7 @@ namespace VelneNo.Scheduler
                         internalWeeksInView = 0;
                     else
                         internalWeeksInView = Math.Min(Math.Max((
-                            value - StartDate).Days / 7, 0) + 1, EventViewConsts.DefaultWeeksInView);
+                            value - StartDate).Days / Consts.DaysInWeek, 0) + 1, EventViewConsts.DefaultWeeksInView);
                     OnWeeksInViewChanged();
                 }
             }
@@ -915,7 +915,7 @@ namespace VelneNo.Scheduler
         /// <returns></returns>
         private DateTime GetDateAt(int row, int column)
         {
-            return StartDate.AddDays(row * 7 + column);
+            return StartDate.AddDays(row * Consts.DaysInWeek + column);
         }
 
         /// <summary>
@@ -927,7 +927,7 @@ namespace VelneNo.Scheduler
         {
             int width = 0;
             DateTime dateTime = DateTime.MinValue;
-            for (int row = 0; row < 7; row++)
+            for (int row = 0; row < Consts.DaysInWeek; row++)
             {
                 string s = DateTimeFormat.GetDayOfWeekStr(dateTime);
                 width = Math.Max(width, painter.StringWidth(s));
@@ -1081,22 +1081,22 @@ namespace VelneNo.Scheduler
 
             int deltaStart = 0;
             int deltaFinish = 0;
-            string dateStart = String.Empty;
-            string dateFinish2 = String.Empty;
+            string startText = String.Empty;
+            string finishText = String.Empty;
 
             rect.Inflate(-2, 0);
 
             string s = hitTestInfo.Item.Text;
             OnGetDisplayText(hitTestInfo, ref s);
 
-            int tw = painter.StringWidth(s);
+            int textWidth = painter.StringWidth(s);
             Size imageSize = Images.Images.ImageSize;
 
             RecurrenceType recurrence = hitTestInfo.Item.Recurrence.RecurrenceType;
 
             Rectangle textRect = new Rectangle(
-                rect.Left + Math.Max((rect.Width - tw) / 2, 0), rect.Top,
-                Math.Min(tw, rect.Width), rect.Height);
+                rect.Left + Math.Max((rect.Width - textWidth) / 2, 0), rect.Top,
+                Math.Min(textWidth, rect.Width), rect.Height);
 
             Rectangle imageRect;
 
@@ -1106,11 +1106,11 @@ namespace VelneNo.Scheduler
                 if (CanPaintImage(recurrence == RecurrenceType.Recurrence ?
                     Images.RecurrenceImage : Images.RecurrenceCancelImage, imageRect))
                 {
-                    tw += imageSize.Width;
+                    textWidth += imageSize.Width;
 
                     textRect = new Rectangle(
-                        rect.Left + Math.Max((rect.Width - tw) / 2, 0), rect.Top,
-                        Math.Min(tw, rect.Width), rect.Height);
+                        rect.Left + Math.Max((rect.Width - textWidth) / 2, 0), rect.Top,
+                        Math.Min(textWidth, rect.Width), rect.Height);
                 }
             }
 
@@ -1126,8 +1126,8 @@ namespace VelneNo.Scheduler
                         rect.X += imageSize.Width;
 
                         textRect = new Rectangle(
-                            rect.Left + Math.Max((rect.Width - tw) / 2, 0), rect.Top,
-                            Math.Min(tw, rect.Width), rect.Height);
+                            rect.Left + Math.Max((rect.Width - textWidth) / 2, 0), rect.Top,
+                            Math.Min(textWidth, rect.Width), rect.Height);
                     }
                 }
             }
@@ -1142,45 +1142,45 @@ namespace VelneNo.Scheduler
                         rect.Width -= imageSize.Width;
 
                         textRect = new Rectangle(
-                            rect.Left + Math.Max((rect.Width - tw) / 2, 0), rect.Top,
-                            Math.Min(tw, rect.Width), rect.Height);
+                            rect.Left + Math.Max((rect.Width - textWidth) / 2, 0), rect.Top,
+                            Math.Min(textWidth, rect.Width), rect.Height);
                     }
                 }
             }
 
-            if (rect.Width > tw)
+            if (rect.Width > textWidth)
             {
                 if (hitTestInfo.Item.Duration.TotalSeconds < Consts.SecondsInDay)
                 {
-                    dateStart = String.Format(CultureInfo.CurrentCulture, StringConsts.TimeRangeStr,
+                    startText = String.Format(CultureInfo.CurrentCulture, StringConsts.TimeRangeStr,
                         DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start),
                         DateTimeFormat.GetTimeStr(hitTestInfo.Item.Finish));
-                    deltaStart = painter.StringWidth(dateStart);
+                    deltaStart = painter.StringWidth(startText);
 
-                    if (rect.Width < tw + deltaStart)
+                    if (rect.Width < textWidth + deltaStart)
                     {
-                        dateStart = DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start);
-                        deltaStart = painter.StringWidth(dateStart);
+                        startText = DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start);
+                        deltaStart = painter.StringWidth(startText);
                     }
 
-                    if (rect.Width < tw + deltaStart)
+                    if (rect.Width < textWidth + deltaStart)
                     {
                         deltaStart = 0;
-                        dateStart = String.Empty;
+                        startText = String.Empty;
                     }
                 }
                 else if (hitTestInfo.Item.Start.TimeOfDay != TimeSpan.Zero ||
                     hitTestInfo.Item.Finish.TimeOfDay != TimeSpan.Zero)
                 {
-                    dateStart = leftSide ? DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start) : String.Empty;
-                    dateFinish2 = rightSide ? DateTimeFormat.GetTimeStr(hitTestInfo.Item.Finish) : String.Empty;
-                    deltaStart = dateStart.Length != 0 ? painter.StringWidth(dateStart) : 0;
-                    deltaFinish = dateFinish2.Length != 0 ? painter.StringWidth(dateFinish2) : 0;
+                    startText = leftSide ? DateTimeFormat.GetTimeStr(hitTestInfo.Item.Start) : String.Empty;
+                    finishText = rightSide ? DateTimeFormat.GetTimeStr(hitTestInfo.Item.Finish) : String.Empty;
+                    deltaStart = startText.Length != 0 ? painter.StringWidth(startText) : 0;
+                    deltaFinish = finishText.Length != 0 ? painter.StringWidth(finishText) : 0;
 
-                    if (rect.Width - tw < deltaStart + deltaFinish)
+                    if (rect.Width - textWidth < deltaStart + deltaFinish)
                     {
-                        dateStart = String.Empty;
-                        dateFinish2 = String.Empty;
+                        startText = String.Empty;
+                        finishText = String.Empty;
                         deltaStart = 0;
                         deltaFinish = 0;
                     }
@@ -1202,13 +1202,13 @@ namespace VelneNo.Scheduler
             painter.DrawText(s, textRect, TextFormatFlags.HorizontalCenter |
                 TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis);
 
-            if (dateStart.Length != 0 || dateFinish2.Length != 0)
+            if (startText.Length != 0 || finishText.Length != 0)
             {
                 painter.Style = Style.TimeAppointmentStyle;
-                if (dateStart.Length != 0)
-                    painter.DrawText(dateStart, rect, TextFormatFlags.VerticalCenter);
-                if (dateFinish2.Length != 0)
-                    painter.DrawText(dateFinish2, rect, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+                if (startText.Length != 0)
+                    painter.DrawText(startText, rect, TextFormatFlags.VerticalCenter);
+                if (finishText.Length != 0)
+                    painter.DrawText(finishText, rect, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
             }
         }
 
@@ -1555,7 +1555,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         protected virtual int ColumnCount
         {
-            get { return 7; }
+            get { return Consts.DaysInWeek; }
         }
 
         /// <summary>
@@ -1587,7 +1587,7 @@ namespace VelneNo.Scheduler
                             OnCustomDraw(painter, DrawStage.After, hitTestInfo);
                         }
 
-                        for (int i = 0; i < 7; i++)
+                        for (int i = 0; i < Consts.DaysInWeek; i++)
                         {
                             hitTestInfo.DateTime = minDate.AddDays(i);
                             hitTestInfo.HitTest = EventHitTest.WeekDay;
@@ -1616,7 +1616,7 @@ namespace VelneNo.Scheduler
                             for (int i = 0; i < WeeksInView; i++)
                             {
                                 hitTestInfo.Item = null;
-                                hitTestInfo.DateTime = minDate.AddDays(i * 7);
+                                hitTestInfo.DateTime = minDate.AddDays(i * Consts.DaysInWeek);
                                 hitTestInfo.HitTest = EventHitTest.WeekNumber;
                                 if (GetHitRect(hitTestInfo))
                                 {
@@ -1634,7 +1634,7 @@ namespace VelneNo.Scheduler
                 hitTestInfo.HitTest = EventHitTest.Days;
                 if (GetHitRect(hitTestInfo))
                 {
-                    for (int i = 0; i < WeeksInView * 7; i++)
+                    for (int i = 0; i < WeeksInView * Consts.DaysInWeek; i++)
                     {
                         hitTestInfo.Item = null;
                         hitTestInfo.DateTime = minDate.AddDays(i);
@@ -1937,7 +1937,7 @@ namespace VelneNo.Scheduler
 
                 IEventItemList items = new EventItemList();
                 DateTime start = StartDate;
-                DateTime finish = start.AddDays(WeeksInView * 7);
+                DateTime finish = start.AddDays(WeeksInView * Consts.DaysInWeek);
                 Server.Items.GetItems(start, finish, items, true);
                 foreach (IEventItem item in items)
                 {
@@ -1963,7 +1963,7 @@ namespace VelneNo.Scheduler
 
             foreach (IAppointment appointment in this.Appointments)
             {
-                int weekIndex = (int)(appointment.Start.Date - StartDate).TotalDays / 7;
+                int weekIndex = (int)(appointment.Start.Date - StartDate).TotalDays / Consts.DaysInWeek;
 
                 if (weekIndex > currentWeek)
                 {
@@ -2223,10 +2223,10 @@ namespace VelneNo.Scheduler
             {
                 case ScrollEventType.First: ShiftDays(delta = DateTime.Now.Subtract(StartDate).Days - 364); break;
                 case ScrollEventType.Last: ShiftDays(delta = DateTime.Now.Subtract(StartDate).Days + 364); break;
-                case ScrollEventType.SmallIncrement: ShiftDays(7); break;
-                case ScrollEventType.SmallDecrement: ShiftDays(-7); break;
-                case ScrollEventType.LargeIncrement: ShiftDays(WeeksInView * 7); break;
-                case ScrollEventType.LargeDecrement: ShiftDays(-WeeksInView * 7); break;
+                case ScrollEventType.SmallIncrement: ShiftDays(Consts.DaysInWeek); break;
+                case ScrollEventType.SmallDecrement: ShiftDays(-Consts.DaysInWeek); break;
+                case ScrollEventType.LargeIncrement: ShiftDays(WeeksInView * Consts.DaysInWeek); break;
+                case ScrollEventType.LargeDecrement: ShiftDays(-WeeksInView * Consts.DaysInWeek); break;
                 case ScrollEventType.ThumbPosition:
                     {
                         int size = 4 * 26;
@@ -2257,8 +2257,8 @@ namespace VelneNo.Scheduler
         {
             base.OnMouseWheel(e);
             int i = -e.Delta / 120;
-            if (i > 0) StartDate = StartDate.AddDays(7);
-            else if (i < 0) StartDate = StartDate.AddDays(-7);
+            if (i > 0) StartDate = StartDate.AddDays(Consts.DaysInWeek);
+            else if (i < 0) StartDate = StartDate.AddDays(-Consts.DaysInWeek);
         }
 
         /// <summary>
@@ -2266,7 +2266,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         protected virtual void ShiftTop()
         {
-            StartDate = StartDate.AddDays(-7);
+            StartDate = StartDate.AddDays(-Consts.DaysInWeek);
         }
 
         /// <summary>
@@ -2274,7 +2274,7 @@ namespace VelneNo.Scheduler
         /// </summary>
         protected virtual void ShiftBottom()
         {
-            StartDate = StartDate.AddDays(7);
+            StartDate = StartDate.AddDays(Consts.DaysInWeek);
         }
 
         /// <summary>
@@ -2295,7 +2295,7 @@ namespace VelneNo.Scheduler
             bool result = CheckSelected();
             if (result)
             {
-                int delta = -WeeksInView * 7;
+                int delta = -WeeksInView * Consts.DaysInWeek;
                 DateTime start = Selection.SelectionFinish.AddDays(delta);
                 SetSelectedItem(null, false);
                 ShiftDays(delta);
@@ -2313,7 +2313,7 @@ namespace VelneNo.Scheduler
             bool result = CheckSelected();
             if (result)
             {
-                int delta = WeeksInView * 7;
+                int delta = WeeksInView * Consts.DaysInWeek;
                 DateTime start = Selection.SelectionFinish.AddDays(delta);
                 SetSelectedItem(null, false);
                 ShiftDays(delta);
@@ -2354,7 +2354,7 @@ namespace VelneNo.Scheduler
                 DateTime start = Selection.SelectionStart.AddDays(days);
                 DateTime finish = Selection.SelectionFinish.AddDays(days);
                 SetSelectedItem(null, false);
-                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(7 * WeeksInView)) ShiftBottom();
+                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(Consts.DaysInWeek * WeeksInView)) ShiftBottom();
                 Selection.SelectDates(start, finish);
             }
             return result;
@@ -2369,7 +2369,7 @@ namespace VelneNo.Scheduler
             bool result = CheckSelected();
             if (result)
             {
-                int days = -7;
+                int days = -Consts.DaysInWeek;
                 DateTime start = Selection.SelectionStart.AddDays(days);
                 DateTime finish = Selection.SelectionFinish.AddDays(days);
                 SetSelectedItem(null, false);
@@ -2388,11 +2388,11 @@ namespace VelneNo.Scheduler
             bool result = CheckSelected();
             if (result)
             {
-                int days = 7;
+                int days = Consts.DaysInWeek;
                 DateTime start = Selection.SelectionStart.AddDays(days);
                 DateTime finish = Selection.SelectionFinish.AddDays(days);
                 SetSelectedItem(null, false);
-                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(7 * WeeksInView)) ShiftBottom();
+                if (DateTimeUtils.MaxDate(start, finish) >= StartDate.AddDays(Consts.DaysInWeek * WeeksInView)) ShiftBottom();
                 Selection.SelectDates(start, finish);
             }
             return result;

@@ -46,7 +46,7 @@ namespace VelneNo.Scheduler
 		{
 			int k = (int)date.DayOfWeek - (int)DateTimeUtils.GetDayOfWeek(firstDay);
 			if (k < 0)
-				k += 7;
+				k += Consts.DaysInWeek;
 			return date.AddDays(-k);
 		}
 
@@ -87,7 +87,7 @@ namespace VelneNo.Scheduler
 
 		protected virtual int DaysCount
 		{
-			get { return fullWeek ? 7 : 5; }
+			get { return fullWeek ? Consts.DaysInWeek : Consts.DaysInWorkWeek; }
 		}
 
 		protected virtual WeekDay FirstWeekDay
@@ -148,7 +148,7 @@ namespace VelneNo.Scheduler
 			BeginUpdate();
 			try
 			{
-				StartDate = StartDate.AddDays(-7);
+				StartDate = StartDate.AddDays(-Consts.DaysInWeek);
 				UpdateColumns();
 			}
 			finally
@@ -167,7 +167,7 @@ namespace VelneNo.Scheduler
 			BeginUpdate();
 			try
 			{
-				StartDate = StartDate.AddDays(7);
+				StartDate = StartDate.AddDays(Consts.DaysInWeek);
 				UpdateColumns();
 			}
 			finally
