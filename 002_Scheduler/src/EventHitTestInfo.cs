@@ -49,9 +49,9 @@ namespace VelneNo.Scheduler
 		/// Assign properties of source object.
 		/// </summary>
 		/// <param name="source">Instance of the <see cref="VelneNo.Scheduler.Common.IHitTestInfo"/>.</param>
-		public override void Assing(IHitTestInfo source)
+		public override void Assign(IHitTestInfo source)
 		{
-			base.Assing(source);
+			base.Assign(source);
 			IEventHitTestInfo src = source as IEventHitTestInfo;
 			if (src != null)
 			{

@@ -33,7 +33,7 @@ namespace VelneNo.Scheduler.Common
     /// Assigns another <see cref="IHitTestInfo"/> implementor instance properties to self.
     /// </summary>
     /// <param name="source">A <see cref="IHitTestInfo"/> instance to be copied from.</param>
-	public virtual void Assing(IHitTestInfo source)
+	public virtual void Assign(IHitTestInfo source)
 	{
 	  this.HitTest = source.HitTest;
 	  this.Rectangle = source.Rectangle;
@@ -47,7 +47,7 @@ namespace VelneNo.Scheduler.Common
 	public virtual IHitTestInfo Clone()
 	{
 	  IHitTestInfo cloned = new HitTestInfo();
-	  cloned.Assing(this);
+	  cloned.Assign(this);
       return cloned;
 	}
 

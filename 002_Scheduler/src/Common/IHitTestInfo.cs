@@ -5,7 +5,7 @@ namespace VelneNo.Scheduler.Common
 	public interface IHitTestInfo
 	{
 		void Init();
-		void Assing(IHitTestInfo source);
+		void Assign(IHitTestInfo source);
 		IHitTestInfo Clone();
 		HitTest HitTest
 		{
