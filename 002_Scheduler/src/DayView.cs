@@ -751,7 +751,7 @@ namespace VelneNo.Scheduler
 						{
 							hitTestInfo.Rectangle = new Rectangle(2, 
 								(GetTimeIndex(hitTestInfo.DateTime.TimeOfDay) - StartRow) * ItemHeight + HeaderHeight + DayHeight,
-								TimeRulerWidth - 2, EventViewConsts.DefaultTimerRulerTodayAreaHeight);
+								TimeRulerWidth - 2, EventViewConsts.DefaultTimeRulerTodayAreaHeight);
 							result = true;
 						}
 						break;

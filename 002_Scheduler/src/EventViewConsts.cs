@@ -72,7 +72,7 @@ namespace VelneNo.Scheduler
     public static int DefaultMoreButtonsHeight = 14;//px
     public static int DefaultMoreButtonsOffset = 2;//px
     public static int DefaultTimeKindWidth = 6;//px
-    public static int DefaultTimerRulerTodayAreaHeight = 3;//px
+    public static int DefaultTimeRulerTodayAreaHeight = 3;//px
     public static int DefaultViewModeWidth = 80;//px
     public static int DefaultSchedDateOffset = 6;//px
     public static int DefaultSchedHeaderOffset = 4;//px
