@@ -23,7 +23,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
             }
           case ControlViewLook.Office2010:
             {
-              BrushStyle.Brush = new SolidBrush(OutlookBarStyles2010Consts.DefaultOutllokBackColor);
+              BrushStyle.Brush = new SolidBrush(OutlookBarStyles2010Consts.DefaultOutlookBackColor);
               break;
             }
         }

@@ -11,7 +11,7 @@ namespace VelneNo.Scheduler.OutlookBar.Styles
         public static FontStyle DefaultActiveFontStyle = FontStyle.Bold;
         public static int DefaultOutlookGroupSelectedFontSize = 12;
         public static FontStyle DefaultOutlookGroupSelectedFontStyle = FontStyle.Bold;
-        public static Color DefaultOutllokBackColor = Color.FromArgb(232, 236, 240);
+        public static Color DefaultOutlookBackColor = Color.FromArgb(232, 236, 240);
         public static Color DefaultOutlookBorderColor = Color.FromArgb(165, 172, 181);
         public static Color DefaultOutbarSectionColor = Color.White;
         public static Color DefaultOutbarGroupColor = Color.FromArgb(232, 236, 240);
