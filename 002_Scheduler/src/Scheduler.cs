@@ -1097,7 +1097,7 @@ namespace VelneNo.Scheduler
         protected virtual void PaintDay(IViewPainter painter, 
             IEventHitTestInfo hitTestInfo)
         {
-            PaintButton(painter, hitTestInfo, StringConsts.DefaultDaySting);
+            PaintButton(painter, hitTestInfo, StringConsts.DefaultDayString);
         }
 
         /// <summary>
@@ -1106,7 +1106,7 @@ namespace VelneNo.Scheduler
         protected virtual void PaintWeek(IViewPainter painter, 
             IEventHitTestInfo hitTestInfo)
         {
-            PaintButton(painter, hitTestInfo, StringConsts.DefaultWeekSting);
+            PaintButton(painter, hitTestInfo, StringConsts.DefaultWeekString);
         }
 
         /// <summary>
@@ -1115,7 +1115,7 @@ namespace VelneNo.Scheduler
         protected virtual void PaintMonth(IViewPainter painter, 
             IEventHitTestInfo hitTestInfo)
         {
-            PaintButton(painter, hitTestInfo, StringConsts.DefaultMonthSting);
+            PaintButton(painter, hitTestInfo, StringConsts.DefaultMonthString);
         }
 
         /// <summary>

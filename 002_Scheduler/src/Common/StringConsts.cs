@@ -22,9 +22,9 @@ namespace VelneNo.Scheduler.Common
             try
             {
                 ErrorText = rm.GetString( "ErrorText" );
-                DefaultDaySting = rm.GetString( "DefaultDaySting" );
-                DefaultWeekSting = rm.GetString( "DefaultWeekSting" );
-                DefaultMonthSting = rm.GetString( "DefaultMonthSting" );
+                DefaultDayString = rm.GetString( "DefaultDaySting" );
+                DefaultWeekString = rm.GetString( "DefaultWeekSting" );
+                DefaultMonthString = rm.GetString( "DefaultMonthSting" );
                 DefaultFromDateString = rm.GetString( "DefaultFromDateString" );
                 DefaultToDateString = rm.GetString( "DefaultToDateString" );
                 PrevAppointment = rm.GetString( "PrevAppointment" );
@@ -107,7 +107,7 @@ namespace VelneNo.Scheduler.Common
                 FirstWeek = rm.GetString( "first_RecurrenceDlg" );
                 SecondWeek = rm.GetString( "second_RecurrenceDlg" );
                 ThirdWeek = rm.GetString( "third_RecurrenceDlg" );
-                ForthWeek = rm.GetString( "forth_RecurrenceDlg" );
+                FourthWeek = rm.GetString( "forth_RecurrenceDlg" );
                 LastWeek = rm.GetString( "last_RecurrenceDlg" );
                 Day = rm.GetString( "day_RecurrenceDlg" );
                 WeekDay = rm.GetString( "weekday_RecurrenceDlg" );
@@ -140,9 +140,9 @@ namespace VelneNo.Scheduler.Common
         #region Common
 
         public static string ErrorText = "Error";
-        public static string DefaultDaySting = "Day";
-        public static string DefaultWeekSting = "Week";
-        public static string DefaultMonthSting = "Month";
+        public static string DefaultDayString = "Day";
+        public static string DefaultWeekString = "Week";
+        public static string DefaultMonthString = "Month";
         public static string DefaultFromDateString = "From: {0}";
         public static string DefaultToDateString = "To: {0}";
         public static string PrevAppointment = "Previous Appointment";
@@ -258,7 +258,7 @@ namespace VelneNo.Scheduler.Common
         public static string FirstWeek = "first";
         public static string SecondWeek = "second";
         public static string ThirdWeek = "third";
-        public static string ForthWeek = "forth";
+        public static string FourthWeek = "forth";
         public static string LastWeek = "last";
         public static string Day = "day";
         public static string WeekDay = "weekday";

@@ -84,7 +84,7 @@ namespace VelneNo.Scheduler.Dialogs
 
         void FillControls()
         {
-            string[] instances = { StringConsts.FirstWeek, StringConsts.SecondWeek, StringConsts.ThirdWeek, StringConsts.ForthWeek, StringConsts.LastWeek };
+            string[] instances = { StringConsts.FirstWeek, StringConsts.SecondWeek, StringConsts.ThirdWeek, StringConsts.FourthWeek, StringConsts.LastWeek };
             string[] kinds = { StringConsts.Day, StringConsts.WeekDay, StringConsts.WeekendDay, StringConsts.SundayCaption, StringConsts.MondayCaption,
                 StringConsts.TuesdayCaption, StringConsts.WednesdayCaption, StringConsts.ThursdayCaption, StringConsts.FridayCaption, StringConsts.SaturdayCaption };
             string[] months = new string[Consts.MonthsInYear];
