@@ -120,8 +120,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MovePageUp;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MovePageUp)) result = true;
                 }
             };
             return result;
@@ -139,8 +138,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MovePageDown;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MovePageDown)) result = true;
                 }
             };
             return result;
@@ -158,8 +156,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveLeft;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveLeft)) result = true;
                 }
             };
             return result;
@@ -177,8 +174,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveRight;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveRight)) result = true;
                 }
             };
             return result;
@@ -196,8 +192,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveUp;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveUp)) result = true;
                 }
             };
             return result;
@@ -215,8 +210,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveDown;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveDown)) result = true;
                 }
             };
             return result;
@@ -234,8 +228,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveHome;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveHome)) result = true;
                 }
             };
             return result;
@@ -253,8 +246,7 @@ namespace VelneNo.Scheduler.Common
                 INavigation n = item as INavigation;
                 if (n != null)
                 {
-                    MoveProc p = n.MoveEnd;
-                    if (SelectDates(p)) result = true;
+                    if (SelectDates(n.MoveEnd)) result = true;
                 }
             };
             return result;
