@@ -51,7 +51,7 @@ namespace VelneNo.Scheduler.Dialogs
             this.panel1 = new Panel();
             this.chbReminder = new CheckBox();
             this.laShowAs = new Label();
-            this.btSouthPath = new Button();
+            this.btSoundPath = new Button();
             this.imageList2 = new ImageList(this.components);
             this.cbShowAs = new ComboBox();
             this.cbReminder = new ComboBox();
@@ -310,7 +310,7 @@ namespace VelneNo.Scheduler.Dialogs
             this.panel1.BackColor = SystemColors.Control;
             this.panel1.Controls.Add(this.chbReminder);
             this.panel1.Controls.Add(this.laShowAs);
-            this.panel1.Controls.Add(this.btSouthPath);
+            this.panel1.Controls.Add(this.btSoundPath);
             this.panel1.Controls.Add(this.cbShowAs);
             this.panel1.Controls.Add(this.tbDescription);
             this.panel1.Controls.Add(this.cbReminder);
@@ -340,16 +340,16 @@ namespace VelneNo.Scheduler.Dialogs
             this.laShowAs.TabIndex = 1;
             this.laShowAs.Text = "Show as:";
             // 
-            // btSouthPath
+            // btSoundPath
             // 
-            this.btSouthPath.ImageIndex = 0;
-            this.btSouthPath.ImageList = this.imageList2;
-            this.btSouthPath.Location = new Point(233, 6);
-            this.btSouthPath.Name = "btSouthPath";
-            this.btSouthPath.Size = new Size(24, 24);
-            this.btSouthPath.TabIndex = 15;
-            this.btSouthPath.UseVisualStyleBackColor = true;
-            this.btSouthPath.Click += new System.EventHandler(this.btSouthPath_Click);
+            this.btSoundPath.ImageIndex = 0;
+            this.btSoundPath.ImageList = this.imageList2;
+            this.btSoundPath.Location = new Point(233, 6);
+            this.btSoundPath.Name = "btSoundPath";
+            this.btSoundPath.Size = new Size(24, 24);
+            this.btSoundPath.TabIndex = 15;
+            this.btSoundPath.UseVisualStyleBackColor = true;
+            this.btSoundPath.Click += new System.EventHandler(this.btSoundPath_Click);
             // 
             // imageList2
             // 
@@ -428,7 +428,7 @@ namespace VelneNo.Scheduler.Dialogs
         private Label laStart;
         private Panel panel1;
         private Label laShowAs;
-        private Button btSouthPath;
+        private Button btSoundPath;
         private ImageList imageList2;
         private ComboBox cbShowAs;
         private ComboBox cbReminder;

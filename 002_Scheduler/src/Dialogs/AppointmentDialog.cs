@@ -329,7 +329,7 @@ namespace VelneNo.Scheduler.Dialogs
             ControlPaint.DrawBorder3D(e.Graphics, ((Panel)sender).ClientRectangle, Border3DStyle.SunkenOuter, Border3DSide.Top);
         }
 
-        private void btSouthPath_Click(object sender, EventArgs e)
+        private void btSoundPath_Click(object sender, EventArgs e)
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK) item.AlarmInfo.SoundPath = openFileDialog1.FileName;
         }
